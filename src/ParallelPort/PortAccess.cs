@@ -1,0 +1,12 @@
+namespace ParallelPort
+{
+    /// <summary>
+    /// Only an empty constructor is declared, so an instance carries no state.
+    /// </summary>
+    class PortAccess
+    {
+        public PortAccess()
+        {
+        }
+    }
+}

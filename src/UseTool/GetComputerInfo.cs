@@ -1,0 +1,104 @@
+using System;
+using System.Text ;
+
+namespace UseTool
+{
+	/// <summary>
+	/// 创建一个包含CPU信息、内存信息的类。
+	/// </summary>
+	public class GetComputerInfo
+	{
+		#region  获取cpu信息
+
+		/// <summary>
+		/// 获取CPU信息
+		/// </summary>
+		public string  GetCpuInfo()
+		{
+			string cpu = "";
+			int pHKEY=0,errno=0;
+			// Only processor 0 is read; if its key cannot be opened, an empty string is returned.
+			errno=Win32Lib.AdvApi.RegOpenKeyEx((IntPtr)unchecked(((int)0x80000002)),"HARDWARE\\DESCRIPTION\\System\\CentralProcessor\\0" ,0, 131097,ref pHKEY);
+			if (errno ==0)
+			{ 
+				StringBuilder strCpuType = new StringBuilder(100);
+				uint uID = 1;
+				uint bufSizeCpuType = 100;
+
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"Identifier",0,out uID,strCpuType,ref bufSizeCpuType);
+
+				StringBuilder strCpuVendor = new StringBuilder(100);
+				uint VIDentifier = 1;
+				uint bufSizeCpuVendor = 100;
+
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"VendorIdentifier",0,out VIDentifier ,strCpuVendor,ref bufSizeCpuVendor);
+
+				StringBuilder  strNameString = new StringBuilder(100);
+				uint uPID = 1;
+				uint bufSizeNameString = 100;
+
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"ProcessorNameString",0, out uPID,strNameString,ref bufSizeNameString);
+					
+				StringBuilder  strFrequency = new StringBuilder(100);
+				uint uMhz = 1;
+				uint bufSizeFrequency = 100;
+
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"~MHz",0,out uMhz ,strFrequency,ref bufSizeFrequency);
+
+				// The format is Identifier/VendorIdentifier/ProcessorNameString, and the
+				// separators remain even when a value fails to read.
+				cpu =strCpuType +"/"+ strCpuVendor +"/" +strNameString;	
+            }
+			return cpu;
+		}
+		#endregion  
+
+		#region 获取芯片组信息
+
+		/// <summary>
+		/// 获取芯片组信息
+		/// </summary>
+		public string GetChipset()
+		{
+			string chipset = "" ;
+			int pHKEY = 0,errno=0;
+			uint uID =1;
+
+			// Only the first device under this class (subkey 0000) is read; the result is empty
+			// when it cannot be opened.
+			errno = Win32Lib.AdvApi.RegOpenKeyEx((IntPtr)unchecked(((int)0x80000002)),"SYSTEM\\CurrentControlSet\\Control\\Class\\{4D36E96A-E325-11CE-BFC1-08002BE10318}\\0000" ,0, 131097,ref pHKEY);
+			if (errno ==0)
+			{ 
+				StringBuilder strChipsetName = new StringBuilder(512);
+				uint bufSizeChipsetName = 512;
+
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"DriverDesc",0,out uID ,strChipsetName,ref bufSizeChipsetName);
+				chipset = strChipsetName.ToString();
+			}
+			return chipset;
+		}
+		#endregion
+
+		#region  获取内存信息
+
+		/// <summary>
+		/// 获取内存信息
+		/// </summary>
+		public void GetMemoryInfo(ref string dwTotalPhys,ref string dwAvailPhys)
+		{	
+			int dwUse=0;
+
+			Win32Lib.MEMORYSTATUS memStatus = new Win32Lib.MEMORYSTATUS();
+			Win32Lib.Kernel.GlobalMemoryStatus(ref memStatus);
+
+			// Integer division truncates to whole megabytes, e.g. 2147483648 bytes gives 2048 and
+			// 1572863 bytes gives 1.
+			dwUse = memStatus.dwAvailPhys/1024/1024;
+			dwAvailPhys  = System.Convert.ToString(dwUse) + "MB";
+
+			dwUse = memStatus.dwTotalPhys/1024/1024;
+			dwTotalPhys = System.Convert.ToString(dwUse) + "MB";			
+		}
+		#endregion
+	}
+}
