@@ -104,8 +104,8 @@ namespace WeltaNex
         /// OpenData replace the stored value without closing the old one, so each open needs the
         /// matching close before the next open.
         /// </summary>
-        public static nint hRWDevice;
-        public static nint hRWData;
+        public static IntPtr hRWDevice;
+        public static IntPtr hRWData;
         /// <summary>
         /// Every LBA-to-byte conversion in this class uses this fixed size, including on devices
         /// whose geometry reports another BytesPerSector.
@@ -1300,7 +1300,7 @@ namespace WeltaNex
             uint cbBytesReturned = 0;
             for (int i = 0; i < 26; i++)
             {
-                var hDevice = new nint();
+                var hDevice = new IntPtr();
                 Win32Lib.STORAGE_DEVICE_NUMBER sdn = new Win32Lib.STORAGE_DEVICE_NUMBER();
                 szFileName = @"\\.\" + char.ConvertFromUtf32(67 + i) + ":";
 
@@ -1783,7 +1783,7 @@ namespace WeltaNex
 
                 // The driver returns the descriptor directly after the request header, in the same
                 // buffer.
-                nint ptrStringDesc = new nint(ptrRequest.ToInt32()+Marshal.SizeOf(DescriptorRequest));
+                IntPtr ptrStringDesc = ptrRequest + Marshal.SizeOf(DescriptorRequest);
                 var StringDesc = (Win32Lib.USB_STRING_DESCRIPTOR)Marshal.PtrToStructure(ptrStringDesc, typeof(Win32Lib.USB_STRING_DESCRIPTOR));
                 buffer = StringDesc.bString;
             }
