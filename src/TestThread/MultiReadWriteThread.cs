@@ -105,7 +105,7 @@ namespace TestThread
             {
                 try
                 {
-                    File.Delete(sLogicalDrive + ":\\" + sFileName + j.ToString());
+                    File.Delete(sLogicalDrive + ":" + Path.DirectorySeparatorChar + sFileName + j.ToString());
                 }
                 catch
                 {
@@ -280,7 +280,7 @@ namespace TestThread
                 {
                     try
                     {
-                        File.Delete(sLogicalDrive + ":\\" + sFileName + j.ToString());
+                        File.Delete(sLogicalDrive + ":" + Path.DirectorySeparatorChar + sFileName + j.ToString());
                     }
                     catch
                     {

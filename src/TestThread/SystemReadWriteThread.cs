@@ -116,7 +116,7 @@ namespace TestThread
                     // lasts at least 0.1 s, so tiny fast writes are timed over a measurable span.
                     do
                     {
-                        File.Delete(LogicalDrive + ":\\TESTFILE");
+                        File.Delete(LogicalDrive + ":" + Path.DirectorySeparatorChar + "TESTFILE");
                         timeStart = DateTime.Now;
                         i = 0;
                         for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)

@@ -272,7 +272,7 @@ namespace WeltaNex
                                 // The arrays are 256 bytes and only 20 are copied, so the tail
                                 // stays zero. That is why the strings below trim '\0' as well as
                                 // spaces.
-                                Array.Clear(Tstring12, 0, 256);
+                                Tstring12 = new byte[256];
                                 // Offsets into the returned Identify bytes as this code reads
                                 // them: 4..23 for serial, 24..43 for model, 64..83 for firmware.
                                 for (j = 4, k = 0; j < 24; j++, k++)
