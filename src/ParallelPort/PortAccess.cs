@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace ParallelPort
 {
     /// <summary>
@@ -8,5 +10,15 @@ namespace ParallelPort
         public PortAccess()
         {
         }
+
+        // The WinIo port library: initialise it once, write a port value of bSize bytes, shut it down.
+        [DllImport("WinIo.dll")]
+        public static extern bool InitializeWinIo();
+
+        [DllImport("WinIo.dll")]
+        public static extern bool SetPortVal(ushort wPortAddr, uint dwPortVal, byte bSize);
+
+        [DllImport("WinIo.dll")]
+        public static extern void ShutdownWinIo();
     }
 }

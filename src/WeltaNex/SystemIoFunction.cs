@@ -2057,12 +2057,16 @@ namespace WeltaNex
         }
         public static void InitalWinIo()
         {
+            ParallelPort.PortAccess.InitializeWinIo();
         }
         public static void SetParallelPort(uint value)
         {
+            // LPT1's data port, one byte.
+            ParallelPort.PortAccess.SetPortVal(0x378, value, 1);
         }
         public static void CloseWinIo()
         {
+            ParallelPort.PortAccess.ShutdownWinIo();
         }
         /*打开数据归档文件 
         参数说明：
