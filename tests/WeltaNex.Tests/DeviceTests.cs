@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace WeltaNex.Tests
+{
+    public class DeviceTests
+    {
+        [Fact]
+        public void ScanFindsSampleAtaDrive()
+        {
+            Disks.Copy();
+            ScanDevice scan = new ScanDevice();
+            scan.StartScanDevice();
+            SystemIoFunction.DISKINFO d = scan.DiskInfo[0];
+            Assert.True(scan.DiskState[0]);
+            Assert.Equal("WELTA WN-A64 SSD", d.strModelName.Trim(' ', '\0'));
+            Assert.Equal("WNA0M64000123", d.strSN.Trim(' ', '\0'));
+            Assert.Equal("WA1.02", d.strFirmware.Trim(' ', '\0'));
+            Assert.Equal("64.00MB", d.strCapacity);
+            Assert.Equal("D", d.strDriveName);
+            SystemIoFunction.SMARTINFO t = Array.Find(d.mSmartInfo, s => s.iAttribIndex == 194);
+            Assert.Equal(35ul, t.iAttribValue);
+            Assert.Equal(10, t.iThreshold);
+        }
+
+        static string Name(string bus, string model, string type, int id)
+        {
+            return DRAROTIXTools.SmartName(new SystemIoFunction.DISKINFO { strDiskBusType = bus, strModelName = model, strDiskType = type }, id);
+        }
+
+        [Fact]
+        public void SmartNameFollowsFamily()
+        {
+            Assert.Equal("Composite Temperature", Name("PCIe", "NVME SSD", "FIXED(0)", 1));
+            Assert.Equal("Spare Block Count Attribute", Name("ATA", "CSS00004X", "FIXED(40)", 0xc4));
+            Assert.Equal("Uncorrectable Sector Count On Line", Name("ATA", "CSS00007X", "FIXED(40)", 160));
+            Assert.Equal("Supplier Spec", Name("ATA", "SDCF", "CompactFlash ATA(35466)", 0xe5));
+            Assert.Equal("Uncorrectable Sector Count", Name("ATA", "SAMPLE", "FIXED(40)", 160));
+        }
+
+        [Fact]
+        public void ConfigRoundTripsThroughIni()
+        {
+            string file = Path.Combine(Disks.Copy(), "WeltaNex.ini");
+            CONFIG c = new CONFIG { iTestMode = 3, sTestModeList = "Random Write", iLoop = 5, iPowerPin = 2, sStartLBA = "10",
+                sEndLBA = "2000", sLBAStep = "128", iTestTime = 4, iPowerOffMode = 1, iPowerOffTime = 7, bExecuteLLF = true,
+                bPowerCycle = true, bRandomSize = true, iFormatData = 170, bAutoPicture = true, iDriveList = 2 };
+            c.SaveConfigFile(file);
+            CONFIG back = new CONFIG();
+            back.LoadConfigFile(file);
+            foreach (var f in typeof(CONFIG).GetFields())
+                Assert.Equal(f.GetValue(c), f.GetValue(back));
+        }
+    }
+}
