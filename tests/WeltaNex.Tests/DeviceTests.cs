@@ -24,6 +24,33 @@ namespace WeltaNex.Tests
             Assert.Equal(10, t.iThreshold);
         }
 
+        [Fact]
+        public void ScanFindsSampleUsbAndNvmeDrives()
+        {
+            Disks.Copy();
+            ScanDevice scan = new ScanDevice();
+            scan.StartScanDevice();
+            SystemIoFunction.DISKINFO u = scan.DiskInfo[1];
+            Assert.Equal("USB", u.strDiskBusType);
+            Assert.Equal("WELTA FlashKey U64", u.strModelName);
+            Assert.Equal("1.00", u.strFirmware);
+            Assert.Equal("WX20240601USB01", u.strSN);
+            Assert.Equal("5745", u.strVID);
+            Assert.Equal("4E58", u.strPID);
+            Assert.Equal("WeltaNex Labs", u.strManufacturer);
+            Assert.Equal("FlashKey U64 Drive", u.strProductName);
+            Assert.Equal("64.00MB", u.strCapacity);
+            SystemIoFunction.DISKINFO n = scan.DiskInfo[2];
+            Assert.Equal("PCIe", n.strDiskBusType);
+            Assert.Equal("WELTA WN-P64 NVMe", n.strModelName);
+            Assert.Equal("WNP0M64000777", n.strSN);
+            Assert.Equal("WP2.10", n.strFirmware);
+            Assert.Equal("64.00MB", n.strCapacity);
+            Assert.Equal(29, n.iSmartValue);
+            Assert.Equal(37ul, Array.Find(n.mSmartInfo, s => s.iAttribIndex == 1).iAttribValue);
+            Assert.Equal(321ul, Array.Find(n.mSmartInfo, s => s.iAttribIndex == 128).iAttribValue);
+        }
+
         static string Name(string bus, string model, string type, int id)
         {
             return DRAROTIXTools.SmartName(new SystemIoFunction.DISKINFO { strDiskBusType = bus, strModelName = model, strDiskType = type }, id);
