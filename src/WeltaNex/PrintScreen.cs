@@ -28,10 +28,9 @@ namespace WeltaNex
 
             directory = directory.TrimEnd('\0');
 
-            fileName = Path.GetDirectoryName(Application.ExecutablePath)
-                + "\\" + directory.Trim() + "\\" + fileName;
+            fileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), directory.Trim(), fileName);
 
-            Directory.CreateDirectory(Path.GetDirectoryName(Application.ExecutablePath) + "\\" + directory + "\\");
+            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), directory));
             bmp.Save(fileName, ImageFormat.Jpeg);
         }
     }

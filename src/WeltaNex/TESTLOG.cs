@@ -366,7 +366,7 @@ namespace WeltaNex
 
             // The header is written only when the report file does not exist yet. Deleting the
             // file, or changing SN or FileName, starts a new report with a fresh header.
-            if (!System.IO.File.Exists(SN + "\\" + FileName))
+            if (!System.IO.File.Exists(Path.Combine(SN, FileName)))
             {
                 this.GetHtmlHead(ref strContent);
             }
@@ -445,11 +445,11 @@ namespace WeltaNex
             }
             // AppendAllText does not create missing folders, so the SN folder must exist first.
             // CreateDirectory does nothing when the folder is already there.
-            System.IO.Directory.CreateDirectory(SN + "\\");
+            System.IO.Directory.CreateDirectory(SN);
             // AppendAllText creates the file if it is absent and closes it on every call. The next
             // call therefore finds it and adds only its entry. The string is written as UTF-8,
             // which matches the charset in the meta tag.
-            System.IO.File.AppendAllText(SN + "\\" + FileName, strContent);
+            System.IO.File.AppendAllText(Path.Combine(SN, FileName), strContent);
         }
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace WeltaNex
             DateTime now = DateTime.Now;
             string strContent = "";
 
-            if (!System.IO.File.Exists(SN + "\\" + FileName))
+            if (!System.IO.File.Exists(Path.Combine(SN, FileName)))
             {
                 this.GetHtmlHead(ref strContent);
             }
@@ -504,8 +504,8 @@ namespace WeltaNex
             // so every later call on this instance, WriteErrorLog included, uses it.
             SN = SN.TrimEnd('\u0000');
 
-            System.IO.Directory.CreateDirectory(SN + "\\");
-            System.IO.File.AppendAllText(SN + "\\" + FileName, strContent);
+            System.IO.Directory.CreateDirectory(SN);
+            System.IO.File.AppendAllText(Path.Combine(SN, FileName), strContent);
         }
     }
 }
