@@ -1,6 +1,8 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using TestThread;
 
 namespace WeltaNex
 {
@@ -26,6 +28,25 @@ namespace WeltaNex
         internal ScanDevice scanDevice;
         internal string sOS, sCPU, sChipset, sTotalMemory, sAvailMemory;
 
+        /// <summary>
+        /// The run of the Test tab: its report, model and thread; sPhaseInfo is the phase in progress.
+        /// </summary>
+        internal TESTLOG testlog;
+        internal ReadWriteModel rwModel;
+        internal ReadWriteThread rwThread;
+        string sPhaseInfo;
+
+        /// <summary>
+        /// The modes of ReadWriteThread.Proc_Thread and Proc_Thread_PowerCycle, in SelectMod order.
+        /// </summary>
+        static readonly string[] TestModes = { "Sequential Write -> Sequential Read", "Sequential Write/Read",
+            "Random Write -> Random Read", "Random Write/Read", "Random Mode : Full", "Data Erase and Check(SMCrypto-level2)",
+            "Data Write -> Data Read", "Sequential Read Only", "Sequential Write Only", "Random Read Only", "Random Write Only",
+            "Add latest rule" };
+        static readonly string[] PowerCycleModes = { "Sequential Write -> power OFF/ON -> Sequential Read",
+            "Sequential Write/Read -> power OFF/ON -> Sequential Read", "Random Write -> power OFF/ON -> Random Read",
+            "Random Write/Read -> power OFF/ON -> Random Read", "Data Erase and Check" };
+
         public DRAROTIXTools()
         {
             InitializeComponent();
@@ -34,8 +55,10 @@ namespace WeltaNex
         private void DRAROTIXTools_Load(object sender, EventArgs e)
         {
             SystemIoFunction.InitalWinIo();
-            // A missing file reads every key as empty, which leaves the defaults.
+            // A missing file reads every key as empty, which leaves the defaults (the Test tab's).
+            ReadTestSettings();
             config.LoadConfigFile(sConfigFile);
+            ShowTestSettings();
 
             UseTool.GetComputerInfo computer = new UseTool.GetComputerInfo();
             sOS = Environment.OSVersion.ToString();
@@ -95,6 +118,7 @@ namespace WeltaNex
             if (listView_Drive.SelectedItems.Count == 0) return;
             config.iDriveList = (int)listView_Drive.SelectedItems[0].Tag;
             ShowDevice();
+            textBox_EndLBA.Text = Cut(scanDevice.DiskInfo[config.iDriveList].strLBA);
         }
 
         /// <summary>
@@ -128,6 +152,258 @@ namespace WeltaNex
                 item.SubItems.Add(smart[j].iThreshold.ToString());
                 item.SubItems.Add(smart[j].iAttribValue.ToString());
             }
+        }
+
+        /// <summary>
+        /// Shows the test settings of config on the Test tab.
+        /// </summary>
+        void ShowTestSettings()
+        {
+            checkBox_PowerCycle.Checked = config.bPowerCycle;
+            checkBox_PowerCycle_CheckedChanged(null, null);
+            if (config.iTestMode >= 0 && config.iTestMode < comboBox_TestMode.Items.Count)
+                comboBox_TestMode.SelectedIndex = config.iTestMode;
+            textBox_Loop.Text = config.iLoop.ToString();
+            textBox_TestTime.Text = config.iTestTime.ToString();
+            textBox_StartLBA.Text = config.sStartLBA;
+            textBox_EndLBA.Text = config.sEndLBA;
+            textBox_LBAStep.Text = config.sLBAStep;
+            checkBox_RandomSize.Checked = config.bRandomSize;
+            checkBox_LLF.Checked = config.bExecuteLLF;
+            textBox_FormatData.Text = config.iFormatData.ToString();
+            textBox_PowerPin.Text = config.iPowerPin.ToString();
+            comboBox_PowerOffMode.SelectedIndex = config.iPowerOffMode == 1 ? 1 : 0;
+            textBox_PowerOffTime.Text = config.iPowerOffTime.ToString();
+            checkBox_AutoPicture.Checked = config.bAutoPicture;
+        }
+
+        /// <summary>
+        /// Copies the Test tab into config. A number that does not parse is named on the status
+        /// line, config is left as it was and false is returned.
+        /// </summary>
+        bool ReadTestSettings()
+        {
+            int loop, time, pin, offTime;
+            long lba;
+            byte data;
+            string bad = null;
+            if (!int.TryParse(textBox_Loop.Text, out loop)) bad = "Loop count";
+            if (!int.TryParse(textBox_TestTime.Text, out time)) bad = "Test time";
+            if (!long.TryParse(textBox_StartLBA.Text, out lba)) bad = "Start LBA";
+            if (!long.TryParse(textBox_EndLBA.Text, out lba)) bad = "End LBA";
+            if (!long.TryParse(textBox_LBAStep.Text, out lba)) bad = "LBA step";
+            if (!byte.TryParse(textBox_FormatData.Text, out data)) bad = "Format data";
+            if (!int.TryParse(textBox_PowerPin.Text, out pin)) bad = "Power pin value";
+            if (!int.TryParse(textBox_PowerOffTime.Text, out offTime)) bad = "Off time";
+            if (bad != null)
+            {
+                lbl_Status.Text = bad + " is not a number: nothing saved or started.";
+                return false;
+            }
+            config.iTestMode = comboBox_TestMode.SelectedIndex;
+            config.sTestModeList = comboBox_TestMode.Text;
+            config.iLoop = loop;
+            config.iTestTime = time;
+            config.sStartLBA = textBox_StartLBA.Text;
+            config.sEndLBA = textBox_EndLBA.Text;
+            config.sLBAStep = textBox_LBAStep.Text;
+            config.bRandomSize = checkBox_RandomSize.Checked;
+            config.bExecuteLLF = checkBox_LLF.Checked;
+            config.iFormatData = data;
+            config.bPowerCycle = checkBox_PowerCycle.Checked;
+            config.iPowerPin = pin;
+            config.iPowerOffMode = comboBox_PowerOffMode.SelectedIndex;
+            config.iPowerOffTime = offTime;
+            config.bAutoPicture = checkBox_AutoPicture.Checked;
+            return true;
+        }
+
+        private void checkBox_PowerCycle_CheckedChanged(object sender, EventArgs e)
+        {
+            comboBox_TestMode.Items.Clear();
+            comboBox_TestMode.Items.AddRange(checkBox_PowerCycle.Checked ? PowerCycleModes : TestModes);
+            comboBox_TestMode.SelectedIndex = 0;
+        }
+
+        private void btn_SaveSettings_Click(object sender, EventArgs e)
+        {
+            if (!ReadTestSettings()) return;
+            config.SaveConfigFile(sConfigFile);
+            lbl_Status.Text = "Settings saved.";
+        }
+
+        private void btn_Start_Click(object sender, EventArgs e)
+        {
+            StartTest();
+        }
+
+        private void btn_Stop_Click(object sender, EventArgs e)
+        {
+            // A power cycle in progress is left to run out, so the drive gets its power back.
+            if (rwThread != null) rwThread.Stop();
+            timer_Test.Stop();
+            lbl_Status.Text = "Stopped.";
+            btn_Start.Enabled = true;
+        }
+
+        /// <summary>
+        /// What Start does: saves the settings, fills the report's header values and starts a
+        /// ReadWriteThread on drive iDriveList. False, with the reason on the status line, when a
+        /// setting is refused or the thread does not start.
+        /// </summary>
+        internal bool StartTest()
+        {
+            if (!ReadTestSettings()) return false;
+            SystemIoFunction.DISKINFO info = scanDevice.DiskInfo[config.iDriveList];
+            string letters = Cut(info.strDriveName);
+            if (checkBox_LogicalDrive.Checked && letters == "")
+            {
+                lbl_Status.Text = "The drive has no letter to test as a logical drive.";
+                return false;
+            }
+            config.SaveConfigFile(sConfigFile);
+
+            DateTime now = DateTime.Now;
+            testlog = new TESTLOG();
+            testlog.FileName = now.ToString("yyyyMMdd_HHmmss") + ".html";
+            testlog.ReportTitle = "WeltaNex ";
+            testlog.ModelName = Cut(info.strModelName);
+            testlog.SN = Cut(info.strSN);
+            testlog.DiskType = Cut(info.strDiskType);
+            testlog.LBA = Cut(info.strLBA);
+            testlog.Capacity = Cut(info.strCapacity);
+            testlog.CFCard = Cut(info.strCFA);
+            testlog.Firmware = Cut(info.strFirmware);
+            testlog.Label = Cut(info.strLabelName);
+            testlog.FileSystem = Cut(info.strFileSystem);
+            testlog.Security = Cut(info.strSecurity);
+            testlog.VID = Cut(info.strVID);
+            testlog.PID = Cut(info.strPID);
+            testlog.Manufacture = Cut(info.strManufacturer);
+            testlog.Speed = Cut(info.strUSBSpeed);
+            testlog.SMART = Cut(info.strSMART);
+            testlog.HPA = Cut(info.strHPA);
+            testlog.UDMA = Cut(info.strUDMAMode);
+            testlog.PIO = Cut(info.strPIOMode);
+            testlog.OStype = sOS;
+            testlog.CPU = sCPU;
+            testlog.Chipset = sChipset;
+            testlog.PhysicalMemory = sTotalMemory;
+            testlog.PhysicalMemoryAvailable = sAvailMemory;
+            testlog.TestMode = config.sTestModeList + (checkBox_LogicalDrive.Checked ? " (logical drive " + letters[0] + ":)" : "");
+            testlog.TestLoop = config.iLoop.ToString();
+            testlog.PowerPin = config.bPowerCycle ? config.iPowerPin.ToString() : "No power cycle";
+            testlog.TestRange = config.sStartLBA + " - " + config.sEndLBA;
+            testlog.DataSize = config.sLBAStep + " sectors" + (config.bRandomSize ? ", random size" : "");
+            testlog.TestTime = config.iTestTime + " hours";
+            testlog.PowerOfftime = config.iPowerOffMode == 1 ? "Random" : config.iPowerOffTime + " sec.";
+            testlog.ExecuteLLF = config.bExecuteLLF ? "Yes, data " + config.iFormatData : "No";
+            testlog.StartTime = now.ToString();
+            testlog.bRemovable = info.strDiskBusType == "USB";
+
+            rwModel = new ReadWriteModel();
+            rwModel.Testlog = testlog;
+            // Mode 6 writes its files on the drive's volume.
+            if (letters != "") rwModel.RealDriverFlag = 1;
+            rwThread = new ReadWriteThread();
+            rwThread.RWModel = rwModel;
+            rwThread.SelectMod = config.iTestMode;
+            rwThread.Physical = !checkBox_LogicalDrive.Checked;
+            rwThread.Drive = rwThread.Physical ? config.iDriveList : letters[0] - 'C';
+            rwThread.Loop = config.iLoop;
+            rwThread.TestTime = config.iTestTime;
+            rwThread.StartSector = long.Parse(config.sStartLBA);
+            rwThread.EndSector = long.Parse(config.sEndLBA);
+            rwThread.SectorAmount = long.Parse(config.sLBAStep);
+            rwThread.LowLevelFormat = config.bExecuteLLF;
+            rwThread.FormatData = (byte)config.iFormatData;
+            rwThread.PowerCycleOnOff = config.bPowerCycle;
+            rwThread.RandomSize = config.bRandomSize;
+            rwThread.OnProgress += new TestEvent_Progress(Test_Progress);
+            rwThread.OnSavePic += new TestEvent_SavePic(Test_SavePic);
+            rwThread.OnFinish += new TestEvent_Finish(Test_Finish);
+            rwThread.OnStartPowCyc += new TestEvent_StartPowerCycle(Test_StartPowCyc);
+
+            lbl_Result.Text = "";
+            if (!rwThread.Start())
+            {
+                lbl_Status.Text = "The test thread did not start.";
+                return false;
+            }
+            btn_Start.Enabled = false;
+            timer_Test.Start();
+            return true;
+        }
+
+        // The test events come on the worker thread (the power cycle's on its own): values are
+        // read there, the window is changed on the UI thread.
+        private void Test_Progress(int nCode, string sInfo)
+        {
+            sPhaseInfo = sInfo;
+            ShowStatus(nCode, sInfo);
+        }
+
+        private void ShowStatus(int nCode, string sInfo)
+        {
+            BeginInvoke(new MethodInvoker(delegate { lbl_Status.Text = sInfo; }));
+        }
+
+        private void Test_SavePic(int nCode, string sPhase)
+        {
+            TESTLOG log = testlog;
+            string phase = sPhaseInfo, loop = rwThread.Info_Loop;
+            string max = rwModel.Info_maxspeed ?? "", min = rwModel.Info_minspeed ?? "", avg = rwModel.Info_avgspeed ?? "";
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                string pic = "";
+                if (config.bAutoPicture)
+                {
+                    timer_Test_Tick(null, null);
+                    new PrintScreen().PrintScreenToJPG(sPhase + loop, new Point(0, 0), new Point(0, 0), Width, Height, log.SN, ref pic);
+                }
+                log.WriteLog(true, phase, max, min, avg, loop, pic);
+            }));
+        }
+
+        private void Test_Finish(int nCode, int nErrCount, string sInfo)
+        {
+            TESTLOG log = testlog;
+            string result = rwModel.errorinfo.GetInfo(nCode), loop = rwThread.Info_Loop;
+            if (nCode != 1) result = result + " (system error code " + nErrCount + ")";
+            string max = rwModel.Info_maxspeed ?? "", min = rwModel.Info_minspeed ?? "", avg = rwModel.Info_avgspeed ?? "";
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                log.WriteLog(nCode == 1, result, max, min, avg, loop, "");
+                timer_Test.Stop();
+                timer_Test_Tick(null, null);
+                lbl_Result.Text = result;
+                btn_Start.Enabled = true;
+                // alarms: checked here
+            }));
+        }
+
+        /// <summary>
+        /// Cuts and restores the power once; the test's idle stays 1 until the power is back.
+        /// </summary>
+        private void Test_StartPowCyc(int nCode, string sInfo)
+        {
+            ReadWriteThread thread = rwThread;
+            thread.idle = 1;
+            PowerCyclingThread power = new PowerCyclingThread();
+            power.PowerPin = config.iPowerPin;
+            power.bRandom = config.iPowerOffMode == 1;
+            power.offTime = config.iPowerOffTime;
+            power.OnProgress += new TestEvent_Progress(ShowStatus);
+            power.OnFinish += delegate { thread.idle = 0; };
+            power.Start();
+        }
+
+        private void timer_Test_Tick(object sender, EventArgs e)
+        {
+            pictureBox_Chart.Image = rwModel.flag;
+            lbl_Info.Text = "LBA: " + rwModel.Info_Lba + "\nLoop: " + rwThread.Info_Loop +
+                "\nCurrent speed: " + rwModel.Info_currspeed + "\nMax speed: " + rwModel.Info_maxspeed +
+                "\nMin speed: " + rwModel.Info_minspeed + "\nAvg speed: " + rwModel.Info_avgspeed;
         }
 
         /// <summary>
