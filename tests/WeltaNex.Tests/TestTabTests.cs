@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WeltaNex.Tests
+{
+    /// <summary>
+    /// Runs the Test tab as the Start button does, on drive 0 of a fresh copy of the sample disks;
+    /// the settings file and the report are written in that folder.
+    /// </summary>
+    public class TestTabTests
+    {
+        static DRAROTIXTools Open(string mode, string start, string end, string step)
+        {
+            string dir = Disks.Copy();
+            Directory.SetCurrentDirectory(dir);
+            DRAROTIXTools form = new DRAROTIXTools();
+            form.sConfigFile = Path.Combine(dir, "WeltaNex.ini");
+            form.Show();
+            Application.DoEvents();
+            Set(form, "comboBox_TestMode", mode);
+            Set(form, "textBox_StartLBA", start);
+            Set(form, "textBox_EndLBA", end);
+            Set(form, "textBox_LBAStep", step);
+            return form;
+        }
+
+        static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true)[0];
+        }
+
+        static void Set(Form form, string name, string text)
+        {
+            Find(form, name).Text = text;
+        }
+
+        /// <summary>
+        /// Pumps the window until the result is shown (at most 60 s).
+        /// </summary>
+        static string Result(Form form)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (Find(form, "lbl_Result").Text == "" && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return Find(form, "lbl_Result").Text;
+        }
+
+        static string Report(DRAROTIXTools form)
+        {
+            return File.ReadAllText(Path.Combine(form.testlog.SN, form.testlog.FileName));
+        }
+
+        [Fact]
+        public void SequentialWriteReadPasses()
+        {
+            DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "4096", "128");
+            Assert.True(form.StartTest());
+            Assert.Equal("PASS", Result(form));
+            string report = Report(form);
+            form.Dispose();
+            Assert.Contains("WNA0M64000123", report);
+            Assert.Contains("Sequential Write ,Loop:1<br>Max speed: ", report);
+            Assert.Contains("Sequential Read ,Loop:1<br>Max speed: ", report);
+            Assert.Contains("PASS ,Loop:1<br>Max speed: ", report);
+            byte[] first = new byte[16];
+            using (FileStream img = File.OpenRead("PhysicalDrive0.img")) img.Read(first, 0, 16);
+            Assert.Equal("SMI BURN-IN PATT", System.Text.Encoding.ASCII.GetString(first));
+        }
+
+        [Fact]
+        public void SectorChangedBeforeReadFailsCompare()
+        {
+            DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "16384", "128");
+            Assert.True(form.StartTest());
+            // Attached after Start: the write of 16384 sectors leaves ample time.
+            form.rwThread.OnProgress += delegate(int nCode, string sInfo)
+            {
+                if (sInfo != "Sequential Read") return;
+                using (FileStream img = File.OpenWrite("PhysicalDrive0.img"))
+                {
+                    img.Position = 16000L * 512 + 100;
+                    img.WriteByte(0xFF);
+                }
+            };
+            string result = Result(form);
+            string report = Report(form);
+            form.Dispose();
+            Assert.StartsWith("Compare LBA Fail", result);
+            Assert.Contains("Error LBA (16000) Read data / Write data", report);
+            Assert.Contains("<font color=\"white\">Compare LBA Fail", report);
+        }
+
+        [Fact]
+        public void RandomModeWithRandomSizePasses()
+        {
+            DRAROTIXTools form = Open("Random Write -> Random Read", "0", "4096", "64");
+            ((CheckBox)Find(form, "checkBox_RandomSize")).Checked = true;
+            Assert.True(form.StartTest());
+            Assert.Equal("PASS", Result(form));
+            string report = Report(form);
+            form.Dispose();
+            Assert.Contains("Random Write(size unfixed) ,Loop:1<br>Max speed: ", report);
+            Assert.Contains("Random Read(size unfixed) ,Loop:1<br>Max speed: ", report);
+        }
+
+        [Fact]
+        public void EndLbaNotANumberIsRefused()
+        {
+            DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "40x96", "128");
+            Assert.False(form.StartTest());
+            string status = Find(form, "lbl_Status").Text;
+            form.Dispose();
+            Assert.StartsWith("End LBA is not a number", status);
+            Assert.Null(form.rwThread);
+            Assert.Null(form.testlog);
+        }
+
+        [DllImport("libwinapi.so")]
+        static extern bool GetPortVal(ushort port, out uint value, byte size);
+
+        [Fact]
+        public void PowerCycleCutsAndRestoresPower()
+        {
+            DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "1024", "128");
+            ((CheckBox)Find(form, "checkBox_PowerCycle")).Checked = true;
+            Set(form, "textBox_PowerPin", "5");
+            Set(form, "textBox_PowerOffTime", "0");
+            // Each status shown, with the LPT1 data port at that moment.
+            List<string> seen = new List<string>();
+            Find(form, "lbl_Status").TextChanged += delegate(object sender, EventArgs e)
+            {
+                uint port;
+                GetPortVal(0x378, out port, 1);
+                seen.Add(((Control)sender).Text + " port=" + port);
+            };
+            Assert.True(form.StartTest());
+            string result = Result(form);
+            // The cycle (10 s off, 15 s on) outlasts the small run; the test goes on when it ends.
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (form.rwThread.idle != 0 && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Application.DoEvents();
+            int idle = form.rwThread.idle;
+            form.Dispose();
+            Assert.Equal("PASS", result);
+            Assert.Equal(0, idle);
+            Assert.Contains("Power OFF (wait 10 sec.) port=5", seen);
+            Assert.Contains("Power OFF (wait 1 sec.) port=5", seen);
+            Assert.Contains("Power On (wait 15 sec.) port=255", seen);
+            Assert.Contains("Power On (wait 1 sec.) port=255", seen);
+        }
+    }
+}
