@@ -116,12 +116,13 @@ namespace TestThread
                     // lasts at least 0.1 s, so tiny fast writes are timed over a measurable span.
                     do
                     {
-                        File.Delete(LogicalDrive + ":" + Path.DirectorySeparatorChar + "TESTFILE");
                         timeStart = DateTime.Now;
                         i = 0;
                         for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)
                         {
                             i++;
+                            // Each repeat creates the file anew (CREATE_NEW fails on an existing file).
+                            File.Delete(LogicalDrive + ":" + Path.DirectorySeparatorChar + "TESTFILE");
                             if (!SystemIoFunction.OpenData(LogicalDrive + ":\\TESTFILE", true))
                             {
                                 SystemIoFunction.CloseData();
