@@ -15,6 +15,7 @@ namespace WeltaNex
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.tabPage_Device = new System.Windows.Forms.TabPage();
             this.listView_Drive = new System.Windows.Forms.ListView();
@@ -35,13 +36,85 @@ namespace WeltaNex
             this.columnHeader_SmartThreshold = new System.Windows.Forms.ColumnHeader();
             this.columnHeader_SmartRaw = new System.Windows.Forms.ColumnHeader();
             this.btn_RefreshSmart = new System.Windows.Forms.Button();
+            this.tabPage_Speed = new System.Windows.Forms.TabPage();
+            this.lbl_SpeedDrive = new System.Windows.Forms.Label();
+            this.cmb_SpeedDrive = new System.Windows.Forms.ComboBox();
+            this.lbl_SpeedSize = new System.Windows.Forms.Label();
+            this.txt_SpeedSize = new System.Windows.Forms.TextBox();
+            this.chk_DoubleCheck = new System.Windows.Forms.CheckBox();
+            this.btn_SpeedStart = new System.Windows.Forms.Button();
+            this.btn_SpeedStop = new System.Windows.Forms.Button();
+            this.lbl_SpeedResult = new System.Windows.Forms.Label();
+            this.pictureBox_Speed = new System.Windows.Forms.PictureBox();
+            this.tabPage_Multi = new System.Windows.Forms.TabPage();
+            this.lbl_MultiDrive = new System.Windows.Forms.Label();
+            this.cmb_MultiDrive = new System.Windows.Forms.ComboBox();
+            this.lbl_MultiFile = new System.Windows.Forms.Label();
+            this.txt_MultiFile = new System.Windows.Forms.TextBox();
+            this.lbl_MultiSize = new System.Windows.Forms.Label();
+            this.txt_MultiSize = new System.Windows.Forms.TextBox();
+            this.lbl_MultiCount = new System.Windows.Forms.Label();
+            this.txt_MultiCount = new System.Windows.Forms.TextBox();
+            this.btn_MultiStart = new System.Windows.Forms.Button();
+            this.btn_MultiStop = new System.Windows.Forms.Button();
+            this.lbl_MultiStatus = new System.Windows.Forms.Label();
+            this.lbl_MultiResult = new System.Windows.Forms.Label();
+            this.tabPage_Sector = new System.Windows.Forms.TabPage();
+            this.lbl_SectorDrive = new System.Windows.Forms.Label();
+            this.lbl_StartLBA = new System.Windows.Forms.Label();
+            this.txt_StartLBA = new System.Windows.Forms.TextBox();
+            this.lbl_EndLBA = new System.Windows.Forms.Label();
+            this.txt_EndLBA = new System.Windows.Forms.TextBox();
+            this.lbl_SectorFile = new System.Windows.Forms.Label();
+            this.txt_SectorFile = new System.Windows.Forms.TextBox();
+            this.btn_Browse = new System.Windows.Forms.Button();
+            this.btn_ReadToFile = new System.Windows.Forms.Button();
+            this.btn_WriteFromFile = new System.Windows.Forms.Button();
+            this.btn_SectorRead = new System.Windows.Forms.Button();
+            this.btn_SectorWrite = new System.Windows.Forms.Button();
+            this.lbl_SectorStatus = new System.Windows.Forms.Label();
+            this.txt_Hex = new System.Windows.Forms.TextBox();
+            this.tabPage_Alarm = new System.Windows.Forms.TabPage();
+            this.chk_MessageWarning = new System.Windows.Forms.CheckBox();
+            this.chk_Email = new System.Windows.Forms.CheckBox();
+            this.lbl_MailAccount = new System.Windows.Forms.Label();
+            this.txt_MailAccount = new System.Windows.Forms.TextBox();
+            this.lbl_DomainName = new System.Windows.Forms.Label();
+            this.txt_DomainName = new System.Windows.Forms.TextBox();
+            this.lbl_UserName = new System.Windows.Forms.Label();
+            this.txt_UserName = new System.Windows.Forms.TextBox();
+            this.lbl_Password = new System.Windows.Forms.Label();
+            this.txt_Password = new System.Windows.Forms.TextBox();
+            this.chk_Temperature = new System.Windows.Forms.CheckBox();
+            this.txt_TempMin = new System.Windows.Forms.TextBox();
+            this.lbl_TempTo = new System.Windows.Forms.Label();
+            this.txt_TempMax = new System.Windows.Forms.TextBox();
+            this.chk_Health = new System.Windows.Forms.CheckBox();
+            this.txt_Health = new System.Windows.Forms.TextBox();
+            this.chk_WearLeveling = new System.Windows.Forms.CheckBox();
+            this.txt_WearLeveling = new System.Windows.Forms.TextBox();
+            this.chk_WriteCount = new System.Windows.Forms.CheckBox();
+            this.txt_WriteCount = new System.Windows.Forms.TextBox();
+            this.btn_SaveAlarm = new System.Windows.Forms.Button();
+            this.btn_PowerKey = new System.Windows.Forms.Button();
+            this.timer_Speed = new System.Windows.Forms.Timer(this.components);
+            this.timer_Multi = new System.Windows.Forms.Timer(this.components);
+            this.openFileDialog_Sector = new System.Windows.Forms.OpenFileDialog();
             this.tabControl1.SuspendLayout();
             this.tabPage_Device.SuspendLayout();
+            this.tabPage_Speed.SuspendLayout();
+            this.tabPage_Multi.SuspendLayout();
+            this.tabPage_Sector.SuspendLayout();
+            this.tabPage_Alarm.SuspendLayout();
             this.SuspendLayout();
             // 
             // tabControl1
             // 
             this.tabControl1.Controls.Add(this.tabPage_Device);
+            this.tabControl1.Controls.Add(this.tabPage_Speed);
+            this.tabControl1.Controls.Add(this.tabPage_Multi);
+            this.tabControl1.Controls.Add(this.tabPage_Sector);
+            this.tabControl1.Controls.Add(this.tabPage_Alarm);
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControl1.Location = new System.Drawing.Point(0, 0);
             this.tabControl1.Name = "tabControl1";
@@ -198,6 +271,599 @@ namespace WeltaNex
             this.btn_RefreshSmart.UseVisualStyleBackColor = true;
             this.btn_RefreshSmart.Click += new System.EventHandler(this.btn_RefreshSmart_Click);
             // 
+            // tabPage_Speed
+            // 
+            this.tabPage_Speed.Controls.Add(this.pictureBox_Speed);
+            this.tabPage_Speed.Controls.Add(this.lbl_SpeedResult);
+            this.tabPage_Speed.Controls.Add(this.btn_SpeedStop);
+            this.tabPage_Speed.Controls.Add(this.btn_SpeedStart);
+            this.tabPage_Speed.Controls.Add(this.chk_DoubleCheck);
+            this.tabPage_Speed.Controls.Add(this.txt_SpeedSize);
+            this.tabPage_Speed.Controls.Add(this.lbl_SpeedSize);
+            this.tabPage_Speed.Controls.Add(this.cmb_SpeedDrive);
+            this.tabPage_Speed.Controls.Add(this.lbl_SpeedDrive);
+            this.tabPage_Speed.Location = new System.Drawing.Point(4, 22);
+            this.tabPage_Speed.Name = "tabPage_Speed";
+            this.tabPage_Speed.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPage_Speed.Size = new System.Drawing.Size(892, 594);
+            this.tabPage_Speed.TabIndex = 1;
+            this.tabPage_Speed.Text = "Speed";
+            this.tabPage_Speed.UseVisualStyleBackColor = true;
+            // 
+            // lbl_SpeedDrive
+            // 
+            this.lbl_SpeedDrive.Location = new System.Drawing.Point(6, 9);
+            this.lbl_SpeedDrive.Name = "lbl_SpeedDrive";
+            this.lbl_SpeedDrive.Size = new System.Drawing.Size(90, 12);
+            this.lbl_SpeedDrive.TabIndex = 0;
+            this.lbl_SpeedDrive.Text = "Logical drive";
+            // 
+            // cmb_SpeedDrive
+            // 
+            this.cmb_SpeedDrive.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmb_SpeedDrive.FormattingEnabled = true;
+            this.cmb_SpeedDrive.Location = new System.Drawing.Point(106, 6);
+            this.cmb_SpeedDrive.Name = "cmb_SpeedDrive";
+            this.cmb_SpeedDrive.Size = new System.Drawing.Size(60, 20);
+            this.cmb_SpeedDrive.TabIndex = 1;
+            // 
+            // lbl_SpeedSize
+            // 
+            this.lbl_SpeedSize.Location = new System.Drawing.Point(6, 35);
+            this.lbl_SpeedSize.Name = "lbl_SpeedSize";
+            this.lbl_SpeedSize.Size = new System.Drawing.Size(90, 12);
+            this.lbl_SpeedSize.TabIndex = 2;
+            this.lbl_SpeedSize.Text = "Data size (KB)";
+            // 
+            // txt_SpeedSize
+            // 
+            this.txt_SpeedSize.Location = new System.Drawing.Point(106, 32);
+            this.txt_SpeedSize.Name = "txt_SpeedSize";
+            this.txt_SpeedSize.Size = new System.Drawing.Size(80, 19);
+            this.txt_SpeedSize.TabIndex = 3;
+            this.txt_SpeedSize.Text = "16384";
+            // 
+            // chk_DoubleCheck
+            // 
+            this.chk_DoubleCheck.AutoSize = true;
+            this.chk_DoubleCheck.Location = new System.Drawing.Point(6, 58);
+            this.chk_DoubleCheck.Name = "chk_DoubleCheck";
+            this.chk_DoubleCheck.Size = new System.Drawing.Size(130, 16);
+            this.chk_DoubleCheck.TabIndex = 4;
+            this.chk_DoubleCheck.Text = "Double check";
+            this.chk_DoubleCheck.UseVisualStyleBackColor = true;
+            // 
+            // btn_SpeedStart
+            // 
+            this.btn_SpeedStart.Location = new System.Drawing.Point(6, 80);
+            this.btn_SpeedStart.Name = "btn_SpeedStart";
+            this.btn_SpeedStart.Size = new System.Drawing.Size(90, 23);
+            this.btn_SpeedStart.TabIndex = 5;
+            this.btn_SpeedStart.Text = "Start";
+            this.btn_SpeedStart.UseVisualStyleBackColor = true;
+            this.btn_SpeedStart.Click += new System.EventHandler(this.btn_SpeedStart_Click);
+            // 
+            // btn_SpeedStop
+            // 
+            this.btn_SpeedStop.Location = new System.Drawing.Point(102, 80);
+            this.btn_SpeedStop.Name = "btn_SpeedStop";
+            this.btn_SpeedStop.Size = new System.Drawing.Size(90, 23);
+            this.btn_SpeedStop.TabIndex = 6;
+            this.btn_SpeedStop.Text = "Stop";
+            this.btn_SpeedStop.UseVisualStyleBackColor = true;
+            this.btn_SpeedStop.Click += new System.EventHandler(this.btn_SpeedStop_Click);
+            // 
+            // lbl_SpeedResult
+            // 
+            this.lbl_SpeedResult.Location = new System.Drawing.Point(6, 112);
+            this.lbl_SpeedResult.Name = "lbl_SpeedResult";
+            this.lbl_SpeedResult.Size = new System.Drawing.Size(186, 40);
+            this.lbl_SpeedResult.TabIndex = 7;
+            // 
+            // pictureBox_Speed
+            // 
+            this.pictureBox_Speed.Location = new System.Drawing.Point(200, 6);
+            this.pictureBox_Speed.Name = "pictureBox_Speed";
+            this.pictureBox_Speed.Size = new System.Drawing.Size(580, 400);
+            this.pictureBox_Speed.TabIndex = 8;
+            this.pictureBox_Speed.TabStop = false;
+            // 
+            // tabPage_Multi
+            // 
+            this.tabPage_Multi.Controls.Add(this.lbl_MultiResult);
+            this.tabPage_Multi.Controls.Add(this.lbl_MultiStatus);
+            this.tabPage_Multi.Controls.Add(this.btn_MultiStop);
+            this.tabPage_Multi.Controls.Add(this.btn_MultiStart);
+            this.tabPage_Multi.Controls.Add(this.txt_MultiCount);
+            this.tabPage_Multi.Controls.Add(this.lbl_MultiCount);
+            this.tabPage_Multi.Controls.Add(this.txt_MultiSize);
+            this.tabPage_Multi.Controls.Add(this.lbl_MultiSize);
+            this.tabPage_Multi.Controls.Add(this.txt_MultiFile);
+            this.tabPage_Multi.Controls.Add(this.lbl_MultiFile);
+            this.tabPage_Multi.Controls.Add(this.cmb_MultiDrive);
+            this.tabPage_Multi.Controls.Add(this.lbl_MultiDrive);
+            this.tabPage_Multi.Location = new System.Drawing.Point(4, 22);
+            this.tabPage_Multi.Name = "tabPage_Multi";
+            this.tabPage_Multi.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPage_Multi.Size = new System.Drawing.Size(892, 594);
+            this.tabPage_Multi.TabIndex = 2;
+            this.tabPage_Multi.Text = "Multi R/W";
+            this.tabPage_Multi.UseVisualStyleBackColor = true;
+            // 
+            // lbl_MultiDrive
+            // 
+            this.lbl_MultiDrive.Location = new System.Drawing.Point(6, 9);
+            this.lbl_MultiDrive.Name = "lbl_MultiDrive";
+            this.lbl_MultiDrive.Size = new System.Drawing.Size(90, 12);
+            this.lbl_MultiDrive.TabIndex = 0;
+            this.lbl_MultiDrive.Text = "Logical drive";
+            // 
+            // cmb_MultiDrive
+            // 
+            this.cmb_MultiDrive.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmb_MultiDrive.FormattingEnabled = true;
+            this.cmb_MultiDrive.Location = new System.Drawing.Point(106, 6);
+            this.cmb_MultiDrive.Name = "cmb_MultiDrive";
+            this.cmb_MultiDrive.Size = new System.Drawing.Size(60, 20);
+            this.cmb_MultiDrive.TabIndex = 1;
+            // 
+            // lbl_MultiFile
+            // 
+            this.lbl_MultiFile.Location = new System.Drawing.Point(6, 35);
+            this.lbl_MultiFile.Name = "lbl_MultiFile";
+            this.lbl_MultiFile.Size = new System.Drawing.Size(90, 12);
+            this.lbl_MultiFile.TabIndex = 2;
+            this.lbl_MultiFile.Text = "File name";
+            // 
+            // txt_MultiFile
+            // 
+            this.txt_MultiFile.Location = new System.Drawing.Point(106, 32);
+            this.txt_MultiFile.Name = "txt_MultiFile";
+            this.txt_MultiFile.Size = new System.Drawing.Size(80, 19);
+            this.txt_MultiFile.TabIndex = 3;
+            this.txt_MultiFile.Text = "MRWTEST";
+            // 
+            // lbl_MultiSize
+            // 
+            this.lbl_MultiSize.Location = new System.Drawing.Point(6, 60);
+            this.lbl_MultiSize.Name = "lbl_MultiSize";
+            this.lbl_MultiSize.Size = new System.Drawing.Size(90, 12);
+            this.lbl_MultiSize.TabIndex = 4;
+            this.lbl_MultiSize.Text = "Data size (KB)";
+            // 
+            // txt_MultiSize
+            // 
+            this.txt_MultiSize.Location = new System.Drawing.Point(106, 57);
+            this.txt_MultiSize.Name = "txt_MultiSize";
+            this.txt_MultiSize.Size = new System.Drawing.Size(80, 19);
+            this.txt_MultiSize.TabIndex = 5;
+            this.txt_MultiSize.Text = "64";
+            // 
+            // lbl_MultiCount
+            // 
+            this.lbl_MultiCount.Location = new System.Drawing.Point(6, 85);
+            this.lbl_MultiCount.Name = "lbl_MultiCount";
+            this.lbl_MultiCount.Size = new System.Drawing.Size(90, 12);
+            this.lbl_MultiCount.TabIndex = 6;
+            this.lbl_MultiCount.Text = "File count";
+            // 
+            // txt_MultiCount
+            // 
+            this.txt_MultiCount.Location = new System.Drawing.Point(106, 82);
+            this.txt_MultiCount.Name = "txt_MultiCount";
+            this.txt_MultiCount.Size = new System.Drawing.Size(80, 19);
+            this.txt_MultiCount.TabIndex = 7;
+            this.txt_MultiCount.Text = "10";
+            // 
+            // btn_MultiStart
+            // 
+            this.btn_MultiStart.Location = new System.Drawing.Point(6, 108);
+            this.btn_MultiStart.Name = "btn_MultiStart";
+            this.btn_MultiStart.Size = new System.Drawing.Size(90, 23);
+            this.btn_MultiStart.TabIndex = 8;
+            this.btn_MultiStart.Text = "Start";
+            this.btn_MultiStart.UseVisualStyleBackColor = true;
+            this.btn_MultiStart.Click += new System.EventHandler(this.btn_MultiStart_Click);
+            // 
+            // btn_MultiStop
+            // 
+            this.btn_MultiStop.Location = new System.Drawing.Point(102, 108);
+            this.btn_MultiStop.Name = "btn_MultiStop";
+            this.btn_MultiStop.Size = new System.Drawing.Size(90, 23);
+            this.btn_MultiStop.TabIndex = 9;
+            this.btn_MultiStop.Text = "Stop";
+            this.btn_MultiStop.UseVisualStyleBackColor = true;
+            this.btn_MultiStop.Click += new System.EventHandler(this.btn_MultiStop_Click);
+            // 
+            // lbl_MultiStatus
+            // 
+            this.lbl_MultiStatus.Location = new System.Drawing.Point(6, 140);
+            this.lbl_MultiStatus.Name = "lbl_MultiStatus";
+            this.lbl_MultiStatus.Size = new System.Drawing.Size(300, 90);
+            this.lbl_MultiStatus.TabIndex = 10;
+            // 
+            // lbl_MultiResult
+            // 
+            this.lbl_MultiResult.Location = new System.Drawing.Point(6, 236);
+            this.lbl_MultiResult.Name = "lbl_MultiResult";
+            this.lbl_MultiResult.Size = new System.Drawing.Size(300, 24);
+            this.lbl_MultiResult.TabIndex = 11;
+            // 
+            // tabPage_Sector
+            // 
+            this.tabPage_Sector.Controls.Add(this.txt_Hex);
+            this.tabPage_Sector.Controls.Add(this.lbl_SectorStatus);
+            this.tabPage_Sector.Controls.Add(this.btn_SectorWrite);
+            this.tabPage_Sector.Controls.Add(this.btn_SectorRead);
+            this.tabPage_Sector.Controls.Add(this.btn_WriteFromFile);
+            this.tabPage_Sector.Controls.Add(this.btn_ReadToFile);
+            this.tabPage_Sector.Controls.Add(this.btn_Browse);
+            this.tabPage_Sector.Controls.Add(this.txt_SectorFile);
+            this.tabPage_Sector.Controls.Add(this.lbl_SectorFile);
+            this.tabPage_Sector.Controls.Add(this.txt_EndLBA);
+            this.tabPage_Sector.Controls.Add(this.lbl_EndLBA);
+            this.tabPage_Sector.Controls.Add(this.txt_StartLBA);
+            this.tabPage_Sector.Controls.Add(this.lbl_StartLBA);
+            this.tabPage_Sector.Controls.Add(this.lbl_SectorDrive);
+            this.tabPage_Sector.Location = new System.Drawing.Point(4, 22);
+            this.tabPage_Sector.Name = "tabPage_Sector";
+            this.tabPage_Sector.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPage_Sector.Size = new System.Drawing.Size(892, 594);
+            this.tabPage_Sector.TabIndex = 3;
+            this.tabPage_Sector.Text = "Sector";
+            this.tabPage_Sector.UseVisualStyleBackColor = true;
+            // 
+            // lbl_SectorDrive
+            // 
+            this.lbl_SectorDrive.Location = new System.Drawing.Point(6, 9);
+            this.lbl_SectorDrive.Name = "lbl_SectorDrive";
+            this.lbl_SectorDrive.Size = new System.Drawing.Size(186, 12);
+            this.lbl_SectorDrive.TabIndex = 0;
+            // 
+            // lbl_StartLBA
+            // 
+            this.lbl_StartLBA.Location = new System.Drawing.Point(6, 35);
+            this.lbl_StartLBA.Name = "lbl_StartLBA";
+            this.lbl_StartLBA.Size = new System.Drawing.Size(90, 12);
+            this.lbl_StartLBA.TabIndex = 1;
+            this.lbl_StartLBA.Text = "Start LBA";
+            // 
+            // txt_StartLBA
+            // 
+            this.txt_StartLBA.Location = new System.Drawing.Point(106, 32);
+            this.txt_StartLBA.Name = "txt_StartLBA";
+            this.txt_StartLBA.Size = new System.Drawing.Size(80, 19);
+            this.txt_StartLBA.TabIndex = 2;
+            this.txt_StartLBA.Text = "0";
+            // 
+            // lbl_EndLBA
+            // 
+            this.lbl_EndLBA.Location = new System.Drawing.Point(6, 60);
+            this.lbl_EndLBA.Name = "lbl_EndLBA";
+            this.lbl_EndLBA.Size = new System.Drawing.Size(90, 12);
+            this.lbl_EndLBA.TabIndex = 3;
+            this.lbl_EndLBA.Text = "End LBA";
+            // 
+            // txt_EndLBA
+            // 
+            this.txt_EndLBA.Location = new System.Drawing.Point(106, 57);
+            this.txt_EndLBA.Name = "txt_EndLBA";
+            this.txt_EndLBA.Size = new System.Drawing.Size(80, 19);
+            this.txt_EndLBA.TabIndex = 4;
+            this.txt_EndLBA.Text = "0";
+            // 
+            // lbl_SectorFile
+            // 
+            this.lbl_SectorFile.Location = new System.Drawing.Point(6, 85);
+            this.lbl_SectorFile.Name = "lbl_SectorFile";
+            this.lbl_SectorFile.Size = new System.Drawing.Size(90, 12);
+            this.lbl_SectorFile.TabIndex = 5;
+            this.lbl_SectorFile.Text = "File";
+            // 
+            // txt_SectorFile
+            // 
+            this.txt_SectorFile.Location = new System.Drawing.Point(106, 82);
+            this.txt_SectorFile.Name = "txt_SectorFile";
+            this.txt_SectorFile.Size = new System.Drawing.Size(330, 19);
+            this.txt_SectorFile.TabIndex = 6;
+            // 
+            // btn_Browse
+            // 
+            this.btn_Browse.Location = new System.Drawing.Point(442, 80);
+            this.btn_Browse.Name = "btn_Browse";
+            this.btn_Browse.Size = new System.Drawing.Size(30, 23);
+            this.btn_Browse.TabIndex = 7;
+            this.btn_Browse.Text = "...";
+            this.btn_Browse.UseVisualStyleBackColor = true;
+            this.btn_Browse.Click += new System.EventHandler(this.btn_Browse_Click);
+            // 
+            // btn_ReadToFile
+            // 
+            this.btn_ReadToFile.Location = new System.Drawing.Point(6, 108);
+            this.btn_ReadToFile.Name = "btn_ReadToFile";
+            this.btn_ReadToFile.Size = new System.Drawing.Size(100, 23);
+            this.btn_ReadToFile.TabIndex = 8;
+            this.btn_ReadToFile.Text = "Read to file";
+            this.btn_ReadToFile.UseVisualStyleBackColor = true;
+            this.btn_ReadToFile.Click += new System.EventHandler(this.btn_ReadToFile_Click);
+            // 
+            // btn_WriteFromFile
+            // 
+            this.btn_WriteFromFile.Location = new System.Drawing.Point(112, 108);
+            this.btn_WriteFromFile.Name = "btn_WriteFromFile";
+            this.btn_WriteFromFile.Size = new System.Drawing.Size(100, 23);
+            this.btn_WriteFromFile.TabIndex = 9;
+            this.btn_WriteFromFile.Text = "Write from file";
+            this.btn_WriteFromFile.UseVisualStyleBackColor = true;
+            this.btn_WriteFromFile.Click += new System.EventHandler(this.btn_WriteFromFile_Click);
+            // 
+            // btn_SectorRead
+            // 
+            this.btn_SectorRead.Location = new System.Drawing.Point(218, 108);
+            this.btn_SectorRead.Name = "btn_SectorRead";
+            this.btn_SectorRead.Size = new System.Drawing.Size(100, 23);
+            this.btn_SectorRead.TabIndex = 10;
+            this.btn_SectorRead.Text = "Read";
+            this.btn_SectorRead.UseVisualStyleBackColor = true;
+            this.btn_SectorRead.Click += new System.EventHandler(this.btn_SectorRead_Click);
+            // 
+            // btn_SectorWrite
+            // 
+            this.btn_SectorWrite.Location = new System.Drawing.Point(324, 108);
+            this.btn_SectorWrite.Name = "btn_SectorWrite";
+            this.btn_SectorWrite.Size = new System.Drawing.Size(100, 23);
+            this.btn_SectorWrite.TabIndex = 11;
+            this.btn_SectorWrite.Text = "Write";
+            this.btn_SectorWrite.UseVisualStyleBackColor = true;
+            this.btn_SectorWrite.Click += new System.EventHandler(this.btn_SectorWrite_Click);
+            // 
+            // lbl_SectorStatus
+            // 
+            this.lbl_SectorStatus.Location = new System.Drawing.Point(430, 113);
+            this.lbl_SectorStatus.Name = "lbl_SectorStatus";
+            this.lbl_SectorStatus.Size = new System.Drawing.Size(300, 12);
+            this.lbl_SectorStatus.TabIndex = 12;
+            // 
+            // txt_Hex
+            // 
+            this.txt_Hex.Font = new System.Drawing.Font("Courier New", 9F);
+            this.txt_Hex.Location = new System.Drawing.Point(6, 138);
+            this.txt_Hex.Multiline = true;
+            this.txt_Hex.Name = "txt_Hex";
+            this.txt_Hex.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txt_Hex.Size = new System.Drawing.Size(580, 450);
+            this.txt_Hex.TabIndex = 13;
+            // 
+            // tabPage_Alarm
+            // 
+            this.tabPage_Alarm.Controls.Add(this.btn_PowerKey);
+            this.tabPage_Alarm.Controls.Add(this.btn_SaveAlarm);
+            this.tabPage_Alarm.Controls.Add(this.txt_WriteCount);
+            this.tabPage_Alarm.Controls.Add(this.chk_WriteCount);
+            this.tabPage_Alarm.Controls.Add(this.txt_WearLeveling);
+            this.tabPage_Alarm.Controls.Add(this.chk_WearLeveling);
+            this.tabPage_Alarm.Controls.Add(this.txt_Health);
+            this.tabPage_Alarm.Controls.Add(this.chk_Health);
+            this.tabPage_Alarm.Controls.Add(this.txt_TempMax);
+            this.tabPage_Alarm.Controls.Add(this.lbl_TempTo);
+            this.tabPage_Alarm.Controls.Add(this.txt_TempMin);
+            this.tabPage_Alarm.Controls.Add(this.chk_Temperature);
+            this.tabPage_Alarm.Controls.Add(this.txt_Password);
+            this.tabPage_Alarm.Controls.Add(this.lbl_Password);
+            this.tabPage_Alarm.Controls.Add(this.txt_UserName);
+            this.tabPage_Alarm.Controls.Add(this.lbl_UserName);
+            this.tabPage_Alarm.Controls.Add(this.txt_DomainName);
+            this.tabPage_Alarm.Controls.Add(this.lbl_DomainName);
+            this.tabPage_Alarm.Controls.Add(this.txt_MailAccount);
+            this.tabPage_Alarm.Controls.Add(this.lbl_MailAccount);
+            this.tabPage_Alarm.Controls.Add(this.chk_Email);
+            this.tabPage_Alarm.Controls.Add(this.chk_MessageWarning);
+            this.tabPage_Alarm.Location = new System.Drawing.Point(4, 22);
+            this.tabPage_Alarm.Name = "tabPage_Alarm";
+            this.tabPage_Alarm.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPage_Alarm.Size = new System.Drawing.Size(892, 594);
+            this.tabPage_Alarm.TabIndex = 4;
+            this.tabPage_Alarm.Text = "Alarm";
+            this.tabPage_Alarm.UseVisualStyleBackColor = true;
+            // 
+            // chk_MessageWarning
+            // 
+            this.chk_MessageWarning.AutoSize = true;
+            this.chk_MessageWarning.Location = new System.Drawing.Point(6, 8);
+            this.chk_MessageWarning.Name = "chk_MessageWarning";
+            this.chk_MessageWarning.Size = new System.Drawing.Size(130, 16);
+            this.chk_MessageWarning.TabIndex = 0;
+            this.chk_MessageWarning.Text = "Message warning";
+            this.chk_MessageWarning.UseVisualStyleBackColor = true;
+            // 
+            // chk_Email
+            // 
+            this.chk_Email.AutoSize = true;
+            this.chk_Email.Location = new System.Drawing.Point(6, 32);
+            this.chk_Email.Name = "chk_Email";
+            this.chk_Email.Size = new System.Drawing.Size(130, 16);
+            this.chk_Email.TabIndex = 1;
+            this.chk_Email.Text = "E-mail";
+            this.chk_Email.UseVisualStyleBackColor = true;
+            // 
+            // lbl_MailAccount
+            // 
+            this.lbl_MailAccount.Location = new System.Drawing.Point(24, 57);
+            this.lbl_MailAccount.Name = "lbl_MailAccount";
+            this.lbl_MailAccount.Size = new System.Drawing.Size(90, 12);
+            this.lbl_MailAccount.TabIndex = 2;
+            this.lbl_MailAccount.Text = "Mail account";
+            // 
+            // txt_MailAccount
+            // 
+            this.txt_MailAccount.Location = new System.Drawing.Point(130, 54);
+            this.txt_MailAccount.Name = "txt_MailAccount";
+            this.txt_MailAccount.Size = new System.Drawing.Size(200, 19);
+            this.txt_MailAccount.TabIndex = 3;
+            // 
+            // lbl_DomainName
+            // 
+            this.lbl_DomainName.Location = new System.Drawing.Point(24, 82);
+            this.lbl_DomainName.Name = "lbl_DomainName";
+            this.lbl_DomainName.Size = new System.Drawing.Size(90, 12);
+            this.lbl_DomainName.TabIndex = 4;
+            this.lbl_DomainName.Text = "Domain name";
+            // 
+            // txt_DomainName
+            // 
+            this.txt_DomainName.Location = new System.Drawing.Point(130, 79);
+            this.txt_DomainName.Name = "txt_DomainName";
+            this.txt_DomainName.Size = new System.Drawing.Size(200, 19);
+            this.txt_DomainName.TabIndex = 5;
+            // 
+            // lbl_UserName
+            // 
+            this.lbl_UserName.Location = new System.Drawing.Point(24, 107);
+            this.lbl_UserName.Name = "lbl_UserName";
+            this.lbl_UserName.Size = new System.Drawing.Size(90, 12);
+            this.lbl_UserName.TabIndex = 6;
+            this.lbl_UserName.Text = "User name";
+            // 
+            // txt_UserName
+            // 
+            this.txt_UserName.Location = new System.Drawing.Point(130, 104);
+            this.txt_UserName.Name = "txt_UserName";
+            this.txt_UserName.Size = new System.Drawing.Size(200, 19);
+            this.txt_UserName.TabIndex = 7;
+            // 
+            // lbl_Password
+            // 
+            this.lbl_Password.Location = new System.Drawing.Point(24, 132);
+            this.lbl_Password.Name = "lbl_Password";
+            this.lbl_Password.Size = new System.Drawing.Size(90, 12);
+            this.lbl_Password.TabIndex = 8;
+            this.lbl_Password.Text = "Password";
+            // 
+            // txt_Password
+            // 
+            this.txt_Password.Location = new System.Drawing.Point(130, 129);
+            this.txt_Password.Name = "txt_Password";
+            this.txt_Password.PasswordChar = '*';
+            this.txt_Password.Size = new System.Drawing.Size(200, 19);
+            this.txt_Password.TabIndex = 9;
+            // 
+            // chk_Temperature
+            // 
+            this.chk_Temperature.AutoSize = true;
+            this.chk_Temperature.Location = new System.Drawing.Point(6, 158);
+            this.chk_Temperature.Name = "chk_Temperature";
+            this.chk_Temperature.Size = new System.Drawing.Size(130, 16);
+            this.chk_Temperature.TabIndex = 10;
+            this.chk_Temperature.Text = "Temperature";
+            this.chk_Temperature.UseVisualStyleBackColor = true;
+            // 
+            // txt_TempMin
+            // 
+            this.txt_TempMin.Location = new System.Drawing.Point(160, 156);
+            this.txt_TempMin.Name = "txt_TempMin";
+            this.txt_TempMin.Size = new System.Drawing.Size(50, 19);
+            this.txt_TempMin.TabIndex = 11;
+            // 
+            // lbl_TempTo
+            // 
+            this.lbl_TempTo.Location = new System.Drawing.Point(216, 159);
+            this.lbl_TempTo.Name = "lbl_TempTo";
+            this.lbl_TempTo.Size = new System.Drawing.Size(20, 12);
+            this.lbl_TempTo.TabIndex = 12;
+            this.lbl_TempTo.Text = "to";
+            // 
+            // txt_TempMax
+            // 
+            this.txt_TempMax.Location = new System.Drawing.Point(240, 156);
+            this.txt_TempMax.Name = "txt_TempMax";
+            this.txt_TempMax.Size = new System.Drawing.Size(50, 19);
+            this.txt_TempMax.TabIndex = 13;
+            // 
+            // chk_Health
+            // 
+            this.chk_Health.AutoSize = true;
+            this.chk_Health.Location = new System.Drawing.Point(6, 183);
+            this.chk_Health.Name = "chk_Health";
+            this.chk_Health.Size = new System.Drawing.Size(130, 16);
+            this.chk_Health.TabIndex = 14;
+            this.chk_Health.Text = "Health less than";
+            this.chk_Health.UseVisualStyleBackColor = true;
+            // 
+            // txt_Health
+            // 
+            this.txt_Health.Location = new System.Drawing.Point(160, 181);
+            this.txt_Health.Name = "txt_Health";
+            this.txt_Health.Size = new System.Drawing.Size(50, 19);
+            this.txt_Health.TabIndex = 15;
+            // 
+            // chk_WearLeveling
+            // 
+            this.chk_WearLeveling.AutoSize = true;
+            this.chk_WearLeveling.Location = new System.Drawing.Point(6, 208);
+            this.chk_WearLeveling.Name = "chk_WearLeveling";
+            this.chk_WearLeveling.Size = new System.Drawing.Size(130, 16);
+            this.chk_WearLeveling.TabIndex = 16;
+            this.chk_WearLeveling.Text = "WearLeveling count";
+            this.chk_WearLeveling.UseVisualStyleBackColor = true;
+            // 
+            // txt_WearLeveling
+            // 
+            this.txt_WearLeveling.Location = new System.Drawing.Point(160, 206);
+            this.txt_WearLeveling.Name = "txt_WearLeveling";
+            this.txt_WearLeveling.Size = new System.Drawing.Size(130, 19);
+            this.txt_WearLeveling.TabIndex = 17;
+            // 
+            // chk_WriteCount
+            // 
+            this.chk_WriteCount.AutoSize = true;
+            this.chk_WriteCount.Location = new System.Drawing.Point(6, 233);
+            this.chk_WriteCount.Name = "chk_WriteCount";
+            this.chk_WriteCount.Size = new System.Drawing.Size(130, 16);
+            this.chk_WriteCount.TabIndex = 18;
+            this.chk_WriteCount.Text = "Flash write count";
+            this.chk_WriteCount.UseVisualStyleBackColor = true;
+            // 
+            // txt_WriteCount
+            // 
+            this.txt_WriteCount.Location = new System.Drawing.Point(160, 231);
+            this.txt_WriteCount.Name = "txt_WriteCount";
+            this.txt_WriteCount.Size = new System.Drawing.Size(130, 19);
+            this.txt_WriteCount.TabIndex = 19;
+            // 
+            // btn_SaveAlarm
+            // 
+            this.btn_SaveAlarm.Location = new System.Drawing.Point(6, 262);
+            this.btn_SaveAlarm.Name = "btn_SaveAlarm";
+            this.btn_SaveAlarm.Size = new System.Drawing.Size(100, 23);
+            this.btn_SaveAlarm.TabIndex = 20;
+            this.btn_SaveAlarm.Text = "Save alarm";
+            this.btn_SaveAlarm.UseVisualStyleBackColor = true;
+            this.btn_SaveAlarm.Click += new System.EventHandler(this.btn_SaveAlarm_Click);
+            // 
+            // btn_PowerKey
+            // 
+            this.btn_PowerKey.Location = new System.Drawing.Point(112, 262);
+            this.btn_PowerKey.Name = "btn_PowerKey";
+            this.btn_PowerKey.Size = new System.Drawing.Size(100, 23);
+            this.btn_PowerKey.TabIndex = 21;
+            this.btn_PowerKey.Text = "Power Key";
+            this.btn_PowerKey.UseVisualStyleBackColor = true;
+            this.btn_PowerKey.Click += new System.EventHandler(this.btn_PowerKey_Click);
+            // 
+            // timer_Speed
+            // 
+            this.timer_Speed.Interval = 500;
+            this.timer_Speed.Tick += new System.EventHandler(this.timer_Speed_Tick);
+            // 
+            // timer_Multi
+            // 
+            this.timer_Multi.Interval = 500;
+            this.timer_Multi.Tick += new System.EventHandler(this.timer_Multi_Tick);
+            // 
+            // openFileDialog_Sector
+            // 
+            this.openFileDialog_Sector.CheckFileExists = false;
+            // 
             // DRAROTIXTools
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -210,6 +876,14 @@ namespace WeltaNex
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DRAROTIXTools_FormClosing);
             this.tabControl1.ResumeLayout(false);
             this.tabPage_Device.ResumeLayout(false);
+            this.tabPage_Speed.ResumeLayout(false);
+            this.tabPage_Speed.PerformLayout();
+            this.tabPage_Multi.ResumeLayout(false);
+            this.tabPage_Multi.PerformLayout();
+            this.tabPage_Sector.ResumeLayout(false);
+            this.tabPage_Sector.PerformLayout();
+            this.tabPage_Alarm.ResumeLayout(false);
+            this.tabPage_Alarm.PerformLayout();
             this.ResumeLayout(false);
         }
 
@@ -233,5 +907,69 @@ namespace WeltaNex
         private System.Windows.Forms.ColumnHeader columnHeader_SmartThreshold;
         private System.Windows.Forms.ColumnHeader columnHeader_SmartRaw;
         private System.Windows.Forms.Button btn_RefreshSmart;
+        private System.Windows.Forms.TabPage tabPage_Speed;
+        private System.Windows.Forms.Label lbl_SpeedDrive;
+        private System.Windows.Forms.ComboBox cmb_SpeedDrive;
+        private System.Windows.Forms.Label lbl_SpeedSize;
+        private System.Windows.Forms.TextBox txt_SpeedSize;
+        private System.Windows.Forms.CheckBox chk_DoubleCheck;
+        private System.Windows.Forms.Button btn_SpeedStart;
+        private System.Windows.Forms.Button btn_SpeedStop;
+        private System.Windows.Forms.Label lbl_SpeedResult;
+        private System.Windows.Forms.PictureBox pictureBox_Speed;
+        private System.Windows.Forms.TabPage tabPage_Multi;
+        private System.Windows.Forms.Label lbl_MultiDrive;
+        private System.Windows.Forms.ComboBox cmb_MultiDrive;
+        private System.Windows.Forms.Label lbl_MultiFile;
+        private System.Windows.Forms.TextBox txt_MultiFile;
+        private System.Windows.Forms.Label lbl_MultiSize;
+        private System.Windows.Forms.TextBox txt_MultiSize;
+        private System.Windows.Forms.Label lbl_MultiCount;
+        private System.Windows.Forms.TextBox txt_MultiCount;
+        private System.Windows.Forms.Button btn_MultiStart;
+        private System.Windows.Forms.Button btn_MultiStop;
+        private System.Windows.Forms.Label lbl_MultiStatus;
+        private System.Windows.Forms.Label lbl_MultiResult;
+        private System.Windows.Forms.TabPage tabPage_Sector;
+        private System.Windows.Forms.Label lbl_SectorDrive;
+        private System.Windows.Forms.Label lbl_StartLBA;
+        private System.Windows.Forms.TextBox txt_StartLBA;
+        private System.Windows.Forms.Label lbl_EndLBA;
+        private System.Windows.Forms.TextBox txt_EndLBA;
+        private System.Windows.Forms.Label lbl_SectorFile;
+        private System.Windows.Forms.TextBox txt_SectorFile;
+        private System.Windows.Forms.Button btn_Browse;
+        private System.Windows.Forms.Button btn_ReadToFile;
+        private System.Windows.Forms.Button btn_WriteFromFile;
+        private System.Windows.Forms.Button btn_SectorRead;
+        private System.Windows.Forms.Button btn_SectorWrite;
+        private System.Windows.Forms.Label lbl_SectorStatus;
+        private System.Windows.Forms.TextBox txt_Hex;
+        private System.Windows.Forms.TabPage tabPage_Alarm;
+        private System.Windows.Forms.CheckBox chk_MessageWarning;
+        private System.Windows.Forms.CheckBox chk_Email;
+        private System.Windows.Forms.Label lbl_MailAccount;
+        private System.Windows.Forms.TextBox txt_MailAccount;
+        private System.Windows.Forms.Label lbl_DomainName;
+        private System.Windows.Forms.TextBox txt_DomainName;
+        private System.Windows.Forms.Label lbl_UserName;
+        private System.Windows.Forms.TextBox txt_UserName;
+        private System.Windows.Forms.Label lbl_Password;
+        private System.Windows.Forms.TextBox txt_Password;
+        private System.Windows.Forms.CheckBox chk_Temperature;
+        private System.Windows.Forms.TextBox txt_TempMin;
+        private System.Windows.Forms.Label lbl_TempTo;
+        private System.Windows.Forms.TextBox txt_TempMax;
+        private System.Windows.Forms.CheckBox chk_Health;
+        private System.Windows.Forms.TextBox txt_Health;
+        private System.Windows.Forms.CheckBox chk_WearLeveling;
+        private System.Windows.Forms.TextBox txt_WearLeveling;
+        private System.Windows.Forms.CheckBox chk_WriteCount;
+        private System.Windows.Forms.TextBox txt_WriteCount;
+        private System.Windows.Forms.Button btn_SaveAlarm;
+        private System.Windows.Forms.Button btn_PowerKey;
+        private System.Windows.Forms.Timer timer_Speed;
+        private System.Windows.Forms.Timer timer_Multi;
+        private System.Windows.Forms.OpenFileDialog openFileDialog_Sector;
     }
 }
