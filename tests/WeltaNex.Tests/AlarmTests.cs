@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace WeltaNex.Tests
+{
+    public class AlarmTests
+    {
+        static string dir;
+        static ScanDevice scan;
+
+        /// <summary>
+        /// A window on drive n of one shared scan (a scan waits ~5 s on each drive without ATA
+        /// SMART); drive 0 also has attributes 169, 177 and 245.
+        /// </summary>
+        static DRAROTIXTools Form(int n)
+        {
+            if (scan == null)
+            {
+                dir = Disks.Copy();
+                File.AppendAllText(Path.Combine(dir, "PhysicalDrive0.ini"), "169=80,80,10,0\n177=100,100,0,500\n245=100,100,0,4000\n");
+                scan = new ScanDevice();
+                scan.StartScanDevice();
+            }
+            Environment.SetEnvironmentVariable("WINSTUB_DIR", dir);
+            DRAROTIXTools form = new DRAROTIXTools { scanDevice = scan };
+            form.config.iDriveList = n;
+            return form;
+        }
+
+        static void Edit(int n, string from, string to)
+        {
+            string ini = Path.Combine(dir, "PhysicalDrive" + n + ".ini");
+            File.WriteAllText(ini, File.ReadAllText(ini).Replace("\n" + from + "\n", "\n" + to + "\n"));
+        }
+
+        [Fact]
+        public void ThresholdsRaiseAlarms()
+        {
+            foreach (int n in new int[] { 0, 2 })
+            {
+                DRAROTIXTools form = Form(n);
+                CONFIG c = form.config;
+                c.chkTemperture = c.chkHealthLessThan = c.chkWearLevelingini = c.chkWriteCountini = true;
+                c.TempertureMin = 30;
+                c.TempertureMax = 40;
+                c.txtHealthLessThan = 50;
+                c.txtWearLevelingini = 1000;
+                c.txtWriteCountini = 5000;
+                form.CheckAlarms(false, null);
+                Assert.Empty(form.alarms);
+                form.CheckAlarms(true, null);
+                Assert.Equal(new[] { "The test failed" }, form.alarms);
+            }
+            Edit(0, "194=65,58,10,35", "194=65,58,10,45");
+            Edit(0, "169=80,80,10,0", "169=40,40,10,0");
+            Edit(0, "177=100,100,0,500", "177=100,100,0,1500");
+            Edit(0, "245=100,100,0,4000", "245=100,100,0,6000");
+            Edit(2, "1=310", "1=300");
+            Edit(2, "5=3", "5=60");
+            DRAROTIXTools ata = Form(0), nvme = Form(2);
+            foreach (DRAROTIXTools f in new[] { ata, nvme })
+            {
+                f.config.chkTemperture = f.config.chkHealthLessThan = f.config.chkWearLevelingini = f.config.chkWriteCountini = true;
+                f.config.TempertureMin = 30;
+                f.config.TempertureMax = 40;
+                f.config.txtHealthLessThan = 50;
+                f.config.txtWearLevelingini = 1000;
+                f.config.txtWriteCountini = 5000;
+                f.CheckAlarms(false, null);
+            }
+            ata.alarms.Sort();
+            Assert.Equal(new[] { "Flash write count 6000 is above 5000", "Health 40 is less than 50", "Temperature 45 C is outside 30 to 40",
+                "WearLeveling count 1500 is above 1000" }, ata.alarms);
+            nvme.alarms.Sort();
+            Assert.Equal(new[] { "Health 40 is less than 50", "Temperature 27 C is outside 30 to 40" }, nvme.alarms);
+        }
+
+        [Fact]
+        public void AlarmMailCarriesReport()
+        {
+            DRAROTIXTools form = Form(0);
+            CONFIG c = form.config;
+            c.chkEmail = c.chkTemperture = true;
+            c.TempertureMin = 0;
+            c.TempertureMax = 10;
+            c.txtDomainName = "127.0.0.1";
+            c.txtMailAccount = "burnin@localhost";
+            c.txtUserName = "burnin";
+            c.txtPassword = "secret";
+            string report = Path.Combine(dir, "report.html");
+            File.WriteAllText(report, "<html>FAIL at LBA 4096</html>");
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
+            listener.Start();
+            Task<string> mail = Task.Run(() => Receive(listener));
+            form.CheckAlarms(false, report);
+            Assert.True(mail.Wait(10000));
+            listener.Stop();
+            string text = mail.Result.Replace("\r\n ", " ");
+            Assert.Contains("Subject: WeltaNex alarm on PhysicalDrive0 (WELTA WN-A64 SSD): Temperature", text);
+            Assert.Contains("report.html", text);
+            Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(report)), text);
+        }
+
+        /// <summary>
+        /// Answers one SMTP session and returns its message.
+        /// </summary>
+        static string Receive(TcpListener listener)
+        {
+            using (TcpClient client = listener.AcceptTcpClient())
+            {
+                StreamReader reader = new StreamReader(client.GetStream(), Encoding.ASCII);
+                StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
+                StringBuilder data = new StringBuilder();
+                writer.WriteLine("220 localhost");
+                for (string line; (line = reader.ReadLine()) != null;)
+                {
+                    string verb = line.Split(' ')[0].ToUpper();
+                    if (verb == "DATA")
+                    {
+                        writer.WriteLine("354 go on");
+                        while ((line = reader.ReadLine()) != ".") data.Append(line + "\r\n");
+                        writer.WriteLine("250 ok");
+                    }
+                    else if (verb == "QUIT")
+                    {
+                        writer.WriteLine("221 bye");
+                        break;
+                    }
+                    else writer.WriteLine("250 ok");
+                }
+                return data.ToString();
+            }
+        }
+
+        [Fact]
+        public void AlarmSettingsRoundTripThroughIni()
+        {
+            DRAROTIXTools form = new DRAROTIXTools { sConfigFile = Path.Combine(Disks.Copy(), "WeltaNex.ini") };
+            CONFIG c = form.config;
+            c.chkMessageWarning = c.chkEmail = c.chkTemperture = c.chkHealthLessThan = c.chkWearLevelingini = c.chkWriteCountini = true;
+            c.txtMailAccount = "burnin@localhost";
+            c.txtDomainName = "127.0.0.1";
+            c.txtUserName = "burnin";
+            c.txtPassword = "secret";
+            c.TempertureMin = 5;
+            c.TempertureMax = 70;
+            c.txtHealthLessThan = 20;
+            c.txtWearLevelingini = 3000;
+            c.txtWriteCountini = 90000;
+            form.ShowAlarm();
+            form.SaveAlarm();
+            CONFIG back = new CONFIG();
+            back.LoadConfigFile(form.sConfigFile);
+            foreach (var f in typeof(CONFIG).GetFields())
+                Assert.Equal(f.GetValue(c), f.GetValue(back));
+            form.config = new CONFIG();
+            form.ShowAlarm();
+            form.SaveAlarm();
+            Assert.Equal("", new UseTool.IniFile(form.sConfigFile).ReadValue("WeltaNex", "Password"));
+        }
+    }
+}
