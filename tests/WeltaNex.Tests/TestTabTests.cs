@@ -94,6 +94,7 @@ namespace WeltaNex.Tests
             string report = Report(form);
             form.Dispose();
             Assert.StartsWith("Compare LBA Fail", result);
+            Assert.Contains("The test failed", form.alarms);
             Assert.Contains("Error LBA (16000) Read data / Write data", report);
             Assert.Contains("<font color=\"white\">Compare LBA Fail", report);
         }
