@@ -38,19 +38,29 @@ namespace WeltaNex.Tests
             File.WriteAllText(ini, File.ReadAllText(ini).Replace("\n" + from + "\n", "\n" + to + "\n"));
         }
 
+        /// <summary>
+        /// A window on drive n with all four SMART checks on: temperature 30 to 40, health below
+        /// 50, wear leveling above 1000, flash writes above 5000.
+        /// </summary>
+        static DRAROTIXTools Armed(int n)
+        {
+            DRAROTIXTools form = Form(n);
+            CONFIG c = form.config;
+            c.chkTemperture = c.chkHealthLessThan = c.chkWearLevelingini = c.chkWriteCountini = true;
+            c.TempertureMin = 30;
+            c.TempertureMax = 40;
+            c.txtHealthLessThan = 50;
+            c.txtWearLevelingini = 1000;
+            c.txtWriteCountini = 5000;
+            return form;
+        }
+
         [Fact]
         public void ThresholdsRaiseAlarms()
         {
             foreach (int n in new int[] { 0, 2 })
             {
-                DRAROTIXTools form = Form(n);
-                CONFIG c = form.config;
-                c.chkTemperture = c.chkHealthLessThan = c.chkWearLevelingini = c.chkWriteCountini = true;
-                c.TempertureMin = 30;
-                c.TempertureMax = 40;
-                c.txtHealthLessThan = 50;
-                c.txtWearLevelingini = 1000;
-                c.txtWriteCountini = 5000;
+                DRAROTIXTools form = Armed(n);
                 form.CheckAlarms(false, null);
                 Assert.Empty(form.alarms);
                 form.CheckAlarms(true, null);
@@ -62,17 +72,9 @@ namespace WeltaNex.Tests
             Edit(0, "245=100,100,0,4000", "245=100,100,0,6000");
             Edit(2, "1=310", "1=300");
             Edit(2, "5=3", "5=60");
-            DRAROTIXTools ata = Form(0), nvme = Form(2);
-            foreach (DRAROTIXTools f in new[] { ata, nvme })
-            {
-                f.config.chkTemperture = f.config.chkHealthLessThan = f.config.chkWearLevelingini = f.config.chkWriteCountini = true;
-                f.config.TempertureMin = 30;
-                f.config.TempertureMax = 40;
-                f.config.txtHealthLessThan = 50;
-                f.config.txtWearLevelingini = 1000;
-                f.config.txtWriteCountini = 5000;
-                f.CheckAlarms(false, null);
-            }
+            DRAROTIXTools ata = Armed(0), nvme = Armed(2);
+            ata.CheckAlarms(false, null);
+            nvme.CheckAlarms(false, null);
             ata.alarms.Sort();
             Assert.Equal(new[] { "Flash write count 6000 is above 5000", "Health 40 is less than 50", "Temperature 45 C is outside 30 to 40",
                 "WearLeveling count 1500 is above 1000" }, ata.alarms);

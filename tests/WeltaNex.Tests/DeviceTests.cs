@@ -6,12 +6,25 @@ namespace WeltaNex.Tests
 {
     public class DeviceTests
     {
+        static ScanDevice shared;
+
+        /// <summary>
+        /// One scan of a fresh copy of the sample disks, shared by the tests that only read it
+        /// (a scan waits ~5 s on each drive that is not ATA).
+        /// </summary>
+        static ScanDevice Scan()
+        {
+            if (shared != null) return shared;
+            Disks.Copy();
+            shared = new ScanDevice();
+            shared.StartScanDevice();
+            return shared;
+        }
+
         [Fact]
         public void ScanFindsSampleAtaDrive()
         {
-            Disks.Copy();
-            ScanDevice scan = new ScanDevice();
-            scan.StartScanDevice();
+            ScanDevice scan = Scan();
             SystemIoFunction.DISKINFO d = scan.DiskInfo[0];
             Assert.True(scan.DiskState[0]);
             Assert.Equal("WELTA WN-A64 SSD", d.strModelName.Trim(' ', '\0'));
@@ -27,9 +40,7 @@ namespace WeltaNex.Tests
         [Fact]
         public void ScanFindsSampleUsbAndNvmeDrives()
         {
-            Disks.Copy();
-            ScanDevice scan = new ScanDevice();
-            scan.StartScanDevice();
+            ScanDevice scan = Scan();
             SystemIoFunction.DISKINFO u = scan.DiskInfo[1];
             Assert.Equal("USB", u.strDiskBusType);
             Assert.Equal("WELTA FlashKey U64", u.strModelName);
