@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -82,6 +83,10 @@ namespace WeltaNex
 
         private void DRAROTIXTools_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Tests still running are stopped; a power cycle in progress runs out, as Stop leaves it.
+            if (rwThread != null) rwThread.Stop();
+            if (speedTest != null) speedTest.Stop();
+            if (multiTest != null) multiTest.Stop();
             SystemIoFunction.CloseWinIo();
         }
 
@@ -476,7 +481,13 @@ namespace WeltaNex
 
         private void btn_SpeedStart_Click(object sender, EventArgs e)
         {
-            StartSpeed(cmb_SpeedDrive.Text, int.Parse(txt_SpeedSize.Text), chk_DoubleCheck.Checked);
+            int size;
+            if (!int.TryParse(txt_SpeedSize.Text, out size))
+            {
+                lbl_SpeedResult.Text = "Data size is not a number: nothing started.";
+                return;
+            }
+            StartSpeed(cmb_SpeedDrive.Text, size, chk_DoubleCheck.Checked);
         }
 
         /// <summary>
@@ -527,7 +538,16 @@ namespace WeltaNex
 
         private void btn_MultiStart_Click(object sender, EventArgs e)
         {
-            StartMulti(cmb_MultiDrive.Text, txt_MultiFile.Text, int.Parse(txt_MultiSize.Text), int.Parse(txt_MultiCount.Text));
+            int size, count;
+            string bad = null;
+            if (!int.TryParse(txt_MultiSize.Text, out size)) bad = "Data size";
+            if (!int.TryParse(txt_MultiCount.Text, out count)) bad = "File count";
+            if (bad != null)
+            {
+                lbl_MultiResult.Text = bad + " is not a number: nothing started.";
+                return;
+            }
+            StartMulti(cmb_MultiDrive.Text, txt_MultiFile.Text, size, count);
         }
 
         /// <summary>
@@ -576,31 +596,56 @@ namespace WeltaNex
             if (openFileDialog_Sector.ShowDialog() == DialogResult.OK) txt_SectorFile.Text = openFileDialog_Sector.FileName;
         }
 
+        /// <summary>
+        /// Reads the Sector tab's LBA range; a box that is not a number is named on the status line
+        /// and false is returned.
+        /// </summary>
+        bool ReadSectorRange(out long start, out long end)
+        {
+            string bad = null;
+            if (!long.TryParse(txt_StartLBA.Text, out start)) bad = "Start LBA";
+            if (!long.TryParse(txt_EndLBA.Text, out end)) bad = "End LBA";
+            if (bad != null) lbl_SectorStatus.Text = bad + " is not a number: nothing started.";
+            return bad == null;
+        }
+
         private void btn_ReadToFile_Click(object sender, EventArgs e)
         {
-            StartSector(2, long.Parse(txt_StartLBA.Text), long.Parse(txt_EndLBA.Text), txt_SectorFile.Text, null);
+            long start, end;
+            if (ReadSectorRange(out start, out end)) StartSector(2, start, end, txt_SectorFile.Text, null);
         }
 
         private void btn_WriteFromFile_Click(object sender, EventArgs e)
         {
-            StartSector(3, long.Parse(txt_StartLBA.Text), long.Parse(txt_EndLBA.Text), txt_SectorFile.Text, null);
+            long start, end;
+            if (ReadSectorRange(out start, out end)) StartSector(3, start, end, txt_SectorFile.Text, null);
         }
 
         private void btn_SectorRead_Click(object sender, EventArgs e)
         {
-            long start = long.Parse(txt_StartLBA.Text), end = long.Parse(txt_EndLBA.Text);
-            StartSector(0, start, end, "", new byte[(end - start + 1) * 512]);
+            long start, end;
+            if (ReadSectorRange(out start, out end)) StartSector(0, start, end, "", new byte[(end - start + 1) * 512]);
         }
 
         private void btn_SectorWrite_Click(object sender, EventArgs e)
         {
-            long start = long.Parse(txt_StartLBA.Text), end = long.Parse(txt_EndLBA.Text);
+            long start, end;
+            if (!ReadSectorRange(out start, out end)) return;
             List<byte> data = new List<byte>();
             // Each row of the hex box is its offset, then bytes.
             foreach (string row in txt_Hex.Lines)
             {
                 string[] fields = row.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                for (int i = 1; i < fields.Length; i++) data.Add(Convert.ToByte(fields[i], 16));
+                for (int i = 1; i < fields.Length; i++)
+                {
+                    byte b;
+                    if (!byte.TryParse(fields[i], NumberStyles.HexNumber, null, out b))
+                    {
+                        MessageBox.Show("\"" + fields[i] + "\" in the hex box is not a byte.");
+                        return;
+                    }
+                    data.Add(b);
+                }
             }
             if (data.Count != (end - start + 1) * 512)
             {

@@ -2,6 +2,9 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using TestThread;
 using Xunit;
 
 namespace WeltaNex.Tests
@@ -58,6 +61,37 @@ namespace WeltaNex.Tests
             Assert.True(Ui.Wait(() => Ui.Text(form, "lbl_SpeedResult") == "Open file error" && Ui.Text(form, "lbl_MultiResult") != "", 10),
                 Ui.Text(form, "lbl_SpeedResult"));
             Assert.Equal("Failed at step 1: Create file Error", Ui.Text(form, "lbl_MultiResult"));
+        }
+
+        [Fact]
+        public void BoxesThatAreNotNumbersAreRefused()
+        {
+            DRAROTIXTools form = Ui.Shown();
+            Ui.Set(form, "txt_SpeedSize", "");
+            Ui.Click(form, "btn_SpeedStart");
+            Assert.Equal("Data size is not a number: nothing started.", Ui.Text(form, "lbl_SpeedResult"));
+            Assert.Null(form.speedTest);
+            Ui.Set(form, "lbl_SectorStatus", "idle");
+            Ui.Set(form, "txt_Hex", "00000000  41 414D");
+            Ui.Messages.Clear();
+            Ui.Click(form, "btn_SectorWrite");
+            Assert.Equal(new[] { "\"414D\" in the hex box is not a byte." }, Ui.Messages);
+            Assert.Equal("idle", Ui.Text(form, "lbl_SectorStatus"));
+            Assert.True(form.Visible);
+            form.Close();
+        }
+
+        [Fact]
+        public void ClosingTheWindowStopsAMultiFileRun()
+        {
+            Directory.CreateDirectory("D:");
+            DRAROTIXTools form = Ui.Shown();
+            Ui.Click(form, "btn_MultiStart");
+            Assert.True(Ui.Wait(() => Directory.GetFiles("D:", "MRWTEST*").Length > 0, 10));
+            Thread thread = (Thread)typeof(MultiReadWriteThread).GetField("threadTest", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.multiTest);
+            form.Close();
+            Assert.False(thread.IsAlive);
+            Assert.Empty(Directory.GetFiles("D:", "MRWTEST*"));
         }
     }
 }

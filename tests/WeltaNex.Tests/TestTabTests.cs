@@ -22,21 +22,16 @@ namespace WeltaNex.Tests
             form.sConfigFile = Path.Combine(dir, "WeltaNex.ini");
             form.Show();
             Application.DoEvents();
-            Set(form, "comboBox_TestMode", mode);
-            Set(form, "textBox_StartLBA", start);
-            Set(form, "textBox_EndLBA", end);
-            Set(form, "textBox_LBAStep", step);
+            Ui.Set(form, "comboBox_TestMode", mode);
+            Ui.Set(form, "textBox_StartLBA", start);
+            Ui.Set(form, "textBox_EndLBA", end);
+            Ui.Set(form, "textBox_LBAStep", step);
             return form;
         }
 
         static Control Find(Form form, string name)
         {
             return form.Controls.Find(name, true)[0];
-        }
-
-        static void Set(Form form, string name, string text)
-        {
-            Find(form, name).Text = text;
         }
 
         /// <summary>
@@ -132,8 +127,8 @@ namespace WeltaNex.Tests
         {
             DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "1024", "128");
             ((CheckBox)Find(form, "checkBox_PowerCycle")).Checked = true;
-            Set(form, "textBox_PowerPin", "5");
-            Set(form, "textBox_PowerOffTime", "0");
+            Ui.Set(form, "textBox_PowerPin", "5");
+            Ui.Set(form, "textBox_PowerOffTime", "0");
             // Each status shown, with the LPT1 data port at that moment.
             List<string> seen = new List<string>();
             Find(form, "lbl_Status").TextChanged += delegate(object sender, EventArgs e)
