@@ -20,6 +20,7 @@
  */
 #define _GNU_SOURCE
 #include <ctype.h>
+#include <dirent.h>
 #include <errno.h>
 #include <fcntl.h>
 #include <stdint.h>
@@ -605,12 +606,55 @@ void GlobalMemoryStatus(MEMSTAT *m)
 #undef CAP
 }
 
-/* ---- registry: HKLM\HARDWARE\DESCRIPTION\System\CentralProcessor\0 from /proc/cpuinfo ---- */
+/* ---- registry: HKLM\HARDWARE\DESCRIPTION\System\CentralProcessor\0 from /proc/cpuinfo; the disk
+ * controller class key ...\Class\{4D36E96A-E325-11CE-BFC1-08002BE10318}\0000 from the first PCI
+ * mass-storage device (class 0x01xxxx) in /sys/bus/pci/devices, when the machine has one ---- */
 #define CPUKEY 0x43505530
+#define DISKKEY 0x44534B30
+static int pcihex(const char *dev, const char *file, unsigned *v)
+{
+    char p[512];
+    int r;
+    FILE *f;
+    snprintf(p, sizeof p, "/sys/bus/pci/devices/%s/%s", dev, file);
+    if (!(f = fopen(p, "r"))) return 0;
+    r = fscanf(f, "%x", v) == 1;
+    fclose(f);
+    return r;
+}
+/* DriverDesc: "driver (PCI vvvv:dddd)" of that device; 0 when there is none */
+static int storagepci(char *out, int n)
+{
+    struct dirent **e;
+    char p[512], drv[200], *b;
+    unsigned cls, ven, dev;
+    int i, r = 0, c = scandir("/sys/bus/pci/devices", &e, 0, alphasort);
+    ssize_t k;
+    for (i = 0; i < c; i++) {
+        if (!r && pcihex(e[i]->d_name, "class", &cls) && cls >> 16 == 1 && pcihex(e[i]->d_name, "vendor", &ven) &&
+            pcihex(e[i]->d_name, "device", &dev)) {
+            snprintf(p, sizeof p, "/sys/bus/pci/devices/%s/driver", e[i]->d_name);
+            k = readlink(p, drv, sizeof drv - 1);
+            drv[k > 0 ? k : 0] = 0;
+            b = strrchr(drv, '/');
+            snprintf(out, n, "%s (PCI %04X:%04X)", b ? b + 1 : drv, ven, dev);
+            r = 1;
+        }
+        free(e[i]);
+    }
+    if (c >= 0) free(e);
+    return r;
+}
 int RegOpenKeyEx(intptr_t hkey, const char *sub, int options, int sam, int *result)
 {
-    if ((u32)hkey != 0x80000002 || !sub || strcasecmp(sub, "HARDWARE\\DESCRIPTION\\System\\CentralProcessor\\0")) return 2;
-    if (result) *result = CPUKEY;
+    char v[256];
+    int key;
+    if ((u32)hkey != 0x80000002 || !sub) return 2;
+    if (!strcasecmp(sub, "HARDWARE\\DESCRIPTION\\System\\CentralProcessor\\0")) key = CPUKEY;
+    else if (!strcasecmp(sub, "SYSTEM\\CurrentControlSet\\Control\\Class\\{4D36E96A-E325-11CE-BFC1-08002BE10318}\\0000") &&
+             storagepci(v, sizeof v)) key = DISKKEY;
+    else return 2;
+    if (result) *result = key;
     return 0;
 }
 static int cpuinfo(const char *key, char *out, int n)
@@ -629,9 +673,11 @@ int RegQueryValueEx(int hkey, const char *name, int *reserved, u32 *type, char *
 {
     char v[256], ven[256], fam[64], mod[64], step[64];
     u32 need;
-    if (hkey != CPUKEY) return 6;
+    if (hkey != CPUKEY && hkey != DISKKEY) return 6;
     if (!name) return 2;
-    if (!strcasecmp(name, "VendorIdentifier")) cpuinfo("vendor_id", v, sizeof v);
+    if (hkey == DISKKEY) {
+        if (strcasecmp(name, "DriverDesc") || !storagepci(v, sizeof v)) return 2;
+    } else if (!strcasecmp(name, "VendorIdentifier")) cpuinfo("vendor_id", v, sizeof v);
     else if (!strcasecmp(name, "ProcessorNameString")) cpuinfo("model name", v, sizeof v);
     else if (!strcasecmp(name, "~MHz")) {
         if (cpuinfo("cpu MHz", v, sizeof v)) snprintf(v, sizeof v, "%d", (int)(atof(v) + 0.5));
