@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -39,13 +38,8 @@ namespace WeltaNex.Tests
         /// </summary>
         static string Result(Form form)
         {
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (Find(form, "lbl_Result").Text == "" && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return Find(form, "lbl_Result").Text;
+            Ui.Wait(() => Ui.Text(form, "lbl_Result") != "", 60);
+            return Ui.Text(form, "lbl_Result");
         }
 
         static string Report(DRAROTIXTools form)
@@ -140,12 +134,7 @@ namespace WeltaNex.Tests
             Assert.True(form.StartTest());
             string result = Result(form);
             // The cycle (10 s off, 15 s on) outlasts the small run; the test goes on when it ends.
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (form.rwThread.idle != 0 && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            Ui.Wait(() => form.rwThread.idle == 0, 60);
             Application.DoEvents();
             int idle = form.rwThread.idle;
             form.Dispose();
