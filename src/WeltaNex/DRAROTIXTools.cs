@@ -755,7 +755,8 @@ namespace WeltaNex
         /// Checks the SMART list of drive iDriveList, re-read with ScanSMARTTable, against the
         /// alarm settings, adds a failed test when testFailed, and keeps the texts in alarms. Any
         /// alarm gives a message box when Message warning is on, and a mail with report (the
-        /// last test report, or null) attached when E-mail is on.
+        /// last test report, or null) attached when E-mail is on; a mail that fails to send is
+        /// told by a message box.
         /// </summary>
         internal void CheckAlarms(bool testFailed, string report)
         {
@@ -796,7 +797,8 @@ namespace WeltaNex
                 mail.MailSubject("WeltaNex alarm on " + drive + ": " + string.Join(", ", alarms.ToArray()));
                 mail.MailBody("<html><body><p>WeltaNex alarm on " + drive + ":</p><p>" + string.Join("<br>", alarms.ToArray()) + "</p></body></html>");
                 if (report != null) mail.AddAttachment(report);
-                mail.Send();
+                try { mail.Send(); }
+                catch (Exception ex) { MessageBox.Show("The alarm mail was not sent: " + ex.Message, "WeltaNex alarm: " + drive); }
             }
         }
     }

@@ -20,8 +20,9 @@ namespace WeltaNex
         {
             client = new SmtpClient(mailServer);
             client.DeliveryMethod = SmtpDeliveryMethod.Network;
-            // The SMTP session is unencrypted, so the server must accept plain connections.
-            client.EnableSsl = false;
+            // The SMTP session is encrypted with STARTTLS before the login and the mail, so the
+            // server must offer it.
+            client.EnableSsl = true;
         }
 
         public void CreateCredentials(string smtpAccount, string smtpPassword)
@@ -65,7 +66,8 @@ namespace WeltaNex
 
         public void Send()
         {
-            // A failed send is only written to the console; the caller receives no error.
+            // A failed send is written to the console and thrown on to the caller. The message, its
+            // attachments and the client are released either way.
             try
             {
                 client.Send(message);
@@ -73,6 +75,12 @@ namespace WeltaNex
             catch (Exception ex)
             {
                 Console.WriteLine("Exception is: " + ex.ToString());
+                throw;
+            }
+            finally
+            {
+                message.Dispose();
+                client.Dispose();
             }
         }
     }

@@ -1,7 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 using Xunit;
@@ -96,33 +99,59 @@ namespace WeltaNex.Tests
             c.txtPassword = "secret";
             string report = Path.Combine(dir, "report.html");
             File.WriteAllText(report, "<html>FAIL at LBA 4096</html>");
+            // The listener's certificate is self-signed, so this test alone accepts it.
+            string pfx = Path.Combine(dir, "smtp.pfx");
+            foreach (string args in new[] { "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 1 -subj /CN=localhost",
+                "pkcs12 -export -in cert.pem -inkey key.pem -out smtp.pfx -passout pass:x -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1" })
+                Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
+            X509Certificate2 cert = new X509Certificate2(pfx, "x");
+            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
             TcpListener listener = new TcpListener(IPAddress.Loopback, 25);
             listener.Start();
-            Task<string> mail = Task.Run(() => Receive(listener));
+            Task<string> mail = Task.Run(() => Receive(listener, cert));
             form.CheckAlarms(false, report);
             Assert.True(mail.Wait(10000));
             listener.Stop();
+            ServicePointManager.ServerCertificateValidationCallback = null;
             string text = mail.Result.Replace("\r\n ", " ");
+            Assert.StartsWith("STARTTLS", text);
             Assert.Contains("Subject: WeltaNex alarm on PhysicalDrive0 (WELTA WN-A64 SSD): Temperature", text);
             Assert.Contains("report.html", text);
             Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(report)), text);
+            // With no server listening the send fails, and a message box says so.
+            Ui.Messages.Clear();
+            using (Ui.Closer()) form.CheckAlarms(false, report);
+            Assert.Contains(Ui.Messages, m => m.StartsWith("The alarm mail was not sent"));
         }
 
         /// <summary>
-        /// Answers one SMTP session and returns its message.
+        /// Answers one SMTP session, offering STARTTLS with cert, and returns its message after
+        /// "STARTTLS" when the session was encrypted.
         /// </summary>
-        static string Receive(TcpListener listener)
+        static string Receive(TcpListener listener, X509Certificate2 cert)
         {
             using (TcpClient client = listener.AcceptTcpClient())
             {
-                StreamReader reader = new StreamReader(client.GetStream(), Encoding.ASCII);
-                StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
+                Stream stream = client.GetStream();
+                StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                StreamWriter writer = new StreamWriter(stream, Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
                 StringBuilder data = new StringBuilder();
                 writer.WriteLine("220 localhost");
                 for (string line; (line = reader.ReadLine()) != null;)
                 {
                     string verb = line.Split(' ')[0].ToUpper();
-                    if (verb == "DATA")
+                    if (verb == "EHLO" && !(stream is SslStream)) writer.WriteLine("250-localhost\r\n250 STARTTLS");
+                    else if (verb == "STARTTLS")
+                    {
+                        writer.WriteLine("220 go on");
+                        SslStream ssl = new SslStream(stream);
+                        ssl.AuthenticateAsServer(cert);
+                        stream = ssl;
+                        reader = new StreamReader(stream, Encoding.ASCII);
+                        writer = new StreamWriter(stream, Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
+                        data.Append("STARTTLS\r\n");
+                    }
+                    else if (verb == "DATA")
                     {
                         writer.WriteLine("354 go on");
                         while ((line = reader.ReadLine()) != ".") data.Append(line + "\r\n");

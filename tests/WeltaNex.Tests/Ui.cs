@@ -60,7 +60,7 @@ namespace WeltaNex.Tests
         /// </summary>
         internal static List<string> Messages = new List<string>();
 
-        static System.Windows.Forms.Timer Closer()
+        internal static System.Windows.Forms.Timer Closer()
         {
             System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
             closer.Tick += delegate
