@@ -196,7 +196,7 @@ namespace WeltaNex {
 					result = "Vibration During Write";
 					break;
 				case 211:
-					result = "Vibration During Write";
+					result = "Vibration During Read";
 					break;
 				case 212:
 					result = "Shock During Write";
@@ -652,7 +652,7 @@ namespace WeltaNex {
 					result = "Vibration During Write";
 					break;
 				case 211:
-					result = "Vibration During Write";
+					result = "Vibration During Read";
 					break;
 				case 212:
 					result = "Shock During Write";
