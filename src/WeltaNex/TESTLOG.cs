@@ -364,6 +364,9 @@ namespace WeltaNex
             DateTime now = DateTime.Now;
             string strContent = "";
 
+            // Trailing '\0' characters are stripped from SN first, as WriteLog does, since paths
+            // cannot hold them.
+            SN = SN.TrimEnd('\u0000');
             // The header is written only when the report file does not exist yet. Deleting the
             // file, or changing SN or FileName, starts a new report with a fresh header.
             if (!System.IO.File.Exists(Path.Combine(SN, FileName)))
@@ -461,6 +464,10 @@ namespace WeltaNex
             DateTime now = DateTime.Now;
             string strContent = "";
 
+            // Trailing '\0' characters are stripped from SN before it is used as a folder name,
+            // since Windows paths cannot hold them. The trimmed value is stored back in the field,
+            // so every later call on this instance, WriteErrorLog included, uses it.
+            SN = SN.TrimEnd('\u0000');
             if (!System.IO.File.Exists(Path.Combine(SN, FileName)))
             {
                 this.GetHtmlHead(ref strContent);
@@ -498,11 +505,6 @@ namespace WeltaNex
                 strContent = strContent + "<tr><td colspan=2 align=center><img src=" + sPicName + "></td></tr>";
             }
             strContent = strContent + "</table>\n";
-
-            // Trailing '\0' characters are stripped from SN before it is used as a folder name,
-            // since Windows paths cannot hold them. The trimmed value is stored back in the field,
-            // so every later call on this instance, WriteErrorLog included, uses it.
-            SN = SN.TrimEnd('\u0000');
 
             System.IO.Directory.CreateDirectory(SN);
             System.IO.File.AppendAllText(Path.Combine(SN, FileName), strContent);
