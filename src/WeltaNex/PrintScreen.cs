@@ -30,8 +30,9 @@ namespace WeltaNex
 
             fileName = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), directory.Trim(), fileName);
 
-            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), directory));
+            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), directory.Trim()));
             bmp.Save(fileName, ImageFormat.Jpeg);
+            bmp.Dispose();
         }
     }
 }
