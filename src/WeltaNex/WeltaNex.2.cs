@@ -31,10 +31,13 @@ namespace WeltaNex
         //繪製方格
         public Bitmap DrawBase()
         {
+            // The previous sample's Graphics and Font are released; its bitmap may still be shown.
+            if (flagGraphics != null) flagGraphics.Dispose();
+            if (drawFont != null) drawFont.Dispose();
             flag = new Bitmap(635, 215);
             flagGraphics = Graphics.FromImage(flag);
-            flagGraphics.FillRectangle(new System.Drawing.Drawing2D.LinearGradientBrush(new Point(65, 0), new Point(65, 200), Color.LightGray, Color.LightSlateGray),
-                65, 0, 550, 200);//填色
+            using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(65, 0), new Point(65, 200), Color.LightGray, Color.LightSlateGray))
+                flagGraphics.FillRectangle(brush, 65, 0, 550, 200);//填色
             flagGraphics.DrawRectangle(Pens.Gray, 65, 0, 550, 200);
             // The three vertical lines split the 550 px plot into 137.5 px steps, matching the 25,
             // 50 and 75 percent labels. The horizontal lines split the 200 px height into
@@ -386,12 +389,14 @@ namespace WeltaNex
         /// </summary>
         public Bitmap DrawBase(int x)
         {
+            // The previous chart's Graphics is released; its bitmap may still be shown.
+            if (flagGraphics != null) flagGraphics.Dispose();
             flag = new Bitmap(580, 400);
             flagGraphics = Graphics.FromImage(flag);
             Font font = new Font("新細明體", 9);
 
-            flagGraphics.FillRectangle(new System.Drawing.Drawing2D.LinearGradientBrush(new Point(20, 20), new Point(20, 380), Color.LightGray, Color.LightSlateGray),
-                20, 20, 540, 360);//填色
+            using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(20, 20), new Point(20, 380), Color.LightGray, Color.LightSlateGray))
+                flagGraphics.FillRectangle(brush, 20, 20, 540, 360);//填色
 
             flagGraphics.DrawRectangle(Pens.Gray, 20, 20, 540, 360);//方框
             float x_Rect = 360f / x;
@@ -420,10 +425,11 @@ namespace WeltaNex
             flagGraphics.DrawString("MB \\ sec.", font, Brushes.DarkGray, 20, 0);
 
             //ColorBlock
-            flagGraphics.FillRectangle(new SolidBrush(Color.Blue), (float)469.5, (float)2.5, 10, 10);
+            flagGraphics.FillRectangle(Brushes.Blue, (float)469.5, (float)2.5, 10, 10);
             flagGraphics.DrawString("Read", font, Brushes.Blue, 480, 0);
-            flagGraphics.FillRectangle(new SolidBrush(Color.Red), (float)519.5, (float)2.5, 10, 10);
+            flagGraphics.FillRectangle(Brushes.Red, (float)519.5, (float)2.5, 10, 10);
             flagGraphics.DrawString("Write", font, Brushes.Red, 530, 0);
+            font.Dispose();
             return flag;
         }
         public Bitmap DrawSpeedTest(int index, double Wvalue, double Rvalue, double kByte)
@@ -462,7 +468,6 @@ namespace WeltaNex
                     x = 5;
 
                 flag = DrawBase(x);
-                flagGraphics = Graphics.FromImage(flag);
 
                 float x_Rect = 360f / x;
                 float y_Rect = (float)33.75;
@@ -480,7 +485,7 @@ namespace WeltaNex
 
                         // Write bars sit just right of the slot's column line and read bars just
                         // left of it, each 10 px wide.
-                        flagGraphics.FillRectangle(new SolidBrush(Color.Red), 20 + y_Rect * (i + 1) + 1, 380 - height, 10, height);
+                        flagGraphics.FillRectangle(Brushes.Red, 20 + y_Rect * (i + 1) + 1, 380 - height, 10, height);
 
                         flagGraphics.DrawRectangle(Pens.Pink, 20 + y_Rect * (i + 1) + 1, 380 - height, 10, height);
                     }
@@ -491,7 +496,7 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(new SolidBrush(Color.Blue), 20 + y_Rect * (i + 1) - 11, 380 - height, 10, height);
+                        flagGraphics.FillRectangle(Brushes.Blue, 20 + y_Rect * (i + 1) - 11, 380 - height, 10, height);
                         flagGraphics.DrawRectangle(Pens.LightBlue, 20 + y_Rect * (i + 1) - 11, 380 - height, 10, height);
 
                     }
@@ -552,7 +557,7 @@ namespace WeltaNex
                         // Earlier-run bars are 5 px wide in dark colours, with write at +6 and
                         // read at -6 from the column line. This run's bars take the other 5 px on
                         // each side, with write at +1 and read at -11.
-                        flagGraphics.FillRectangle(new SolidBrush(Color.DarkRed), 20 + y_Rect * (i + 1) + 6, 380 - height, 5, height);
+                        flagGraphics.FillRectangle(Brushes.DarkRed, 20 + y_Rect * (i + 1) + 6, 380 - height, 5, height);
 
                         flagGraphics.DrawRectangle(Pens.Black, 20 + y_Rect * (i + 1) + 6, 380 - height, 5, height);
                     }
@@ -563,7 +568,7 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(new SolidBrush(Color.DarkBlue), 20 + y_Rect * (i + 1) - 6, 380 - height, 5, height);
+                        flagGraphics.FillRectangle(Brushes.DarkBlue, 20 + y_Rect * (i + 1) - 6, 380 - height, 5, height);
                         flagGraphics.DrawRectangle(Pens.Black, 20 + y_Rect * (i + 1) - 6, 380 - height, 5, height);
 
                     }
@@ -578,7 +583,7 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(new SolidBrush(Color.Red), 20 + y_Rect * (i + 1) + 1, 380 - height, 5, height);
+                        flagGraphics.FillRectangle(Brushes.Red, 20 + y_Rect * (i + 1) + 1, 380 - height, 5, height);
 
                         flagGraphics.DrawRectangle(Pens.Pink, 20 + y_Rect * (i + 1) + 1, 380 - height, 5, height);
                     }
@@ -589,7 +594,7 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(new SolidBrush(Color.Blue), 20 + y_Rect * (i + 1) - 11, 380 - height, 5, height);
+                        flagGraphics.FillRectangle(Brushes.Blue, 20 + y_Rect * (i + 1) - 11, 380 - height, 5, height);
                         flagGraphics.DrawRectangle(Pens.LightBlue, 20 + y_Rect * (i + 1) - 11, 380 - height, 5, height);
 
                     }
