@@ -588,22 +588,30 @@ int WritePrivateProfileString(const char *app, const char *key, const char *val,
     return fclose(f) == 0 ? 1 : fail(29);
 }
 
-/* MEMORYSTATUS as a 32-bit process sees it: 4-byte fields, capped at 2 GiB - 1. */
-typedef struct { u32 len, load, totalphys, availphys, totalpage, availpage, totalvirt, availvirt; } MEMSTAT;
-void GlobalMemoryStatus(MEMSTAT *m)
+/* MEMORYSTATUSEX: 8-byte sizes; the caller sets dwLength. The virtual sizes are the user address
+   space Windows gives a process of this width, less what this process has mapped. */
+typedef struct { u32 len, load; u64 totalphys, availphys, totalpage, availpage, totalvirt, availvirt, availext; } MEMSTATEX;
+int GlobalMemoryStatusEx(MEMSTATEX *m)
 {
     struct sysinfo si;
-    u64 u, t, a;
-    if (!m || sysinfo(&si)) return;
+    u64 u, t, a, vm = 0;
+    FILE *f;
+    if (!m || m->len != sizeof *m) return fail(87);
+    if (sysinfo(&si)) return fail(31);
+    if ((f = fopen("/proc/self/statm", "r"))) {
+        if (fscanf(f, "%llu", &vm) != 1) vm = 0;
+        fclose(f);
+    }
     u = si.mem_unit ? si.mem_unit : 1;
     t = (u64)si.totalram * u, a = ((u64)si.freeram + si.bufferram) * u;
-#define CAP(x) ((x) > 0x7FFFFFFF ? 0x7FFFFFFFu : (u32)(x))
-    m->len = sizeof *m;
     m->load = t ? (u32)((t - a) * 100 / t) : 0;
-    m->totalphys = CAP(t), m->availphys = CAP(a);
-    m->totalpage = CAP(t + (u64)si.totalswap * u), m->availpage = CAP(a + (u64)si.freeswap * u);
-    m->totalvirt = m->availvirt = 0x7FFE0000; /* a 32-bit process's user address space */
-#undef CAP
+    m->totalphys = t, m->availphys = a;
+    m->totalpage = t + (u64)si.totalswap * u, m->availpage = a + (u64)si.freeswap * u;
+    m->totalvirt = sizeof(void *) == 8 ? 0x7FFFFFFE0000ull : 0x7FFE0000;
+    vm *= sysconf(_SC_PAGESIZE);
+    m->availvirt = vm < m->totalvirt ? m->totalvirt - vm : 0;
+    m->availext = 0;
+    return 1;
 }
 
 /* ---- registry: HKLM\HARDWARE\DESCRIPTION\System\CentralProcessor\0 from /proc/cpuinfo; the disk

@@ -86,17 +86,18 @@ namespace UseTool
 		/// </summary>
 		public void GetMemoryInfo(ref string dwTotalPhys,ref string dwAvailPhys)
 		{	
-			int dwUse=0;
+			ulong dwUse=0;
 
-			Win32Lib.MEMORYSTATUS memStatus = new Win32Lib.MEMORYSTATUS();
-			Win32Lib.Kernel.GlobalMemoryStatus(ref memStatus);
+			Win32Lib.MEMORYSTATUSEX memStatus = new Win32Lib.MEMORYSTATUSEX();
+			memStatus.dwLength = (uint)System.Runtime.InteropServices.Marshal.SizeOf(memStatus);
+			Win32Lib.Kernel.GlobalMemoryStatusEx(ref memStatus);
 
 			// Integer division truncates to whole megabytes, e.g. 2147483648 bytes gives 2048 and
 			// 1572863 bytes gives 1.
-			dwUse = memStatus.dwAvailPhys/1024/1024;
+			dwUse = memStatus.ullAvailPhys/1024/1024;
 			dwAvailPhys  = System.Convert.ToString(dwUse) + "MB";
 
-			dwUse = memStatus.dwTotalPhys/1024/1024;
+			dwUse = memStatus.ullTotalPhys/1024/1024;
 			dwTotalPhys = System.Convert.ToString(dwUse) + "MB";			
 		}
 		#endregion

@@ -78,6 +78,16 @@ namespace WeltaNex.Tests
         }
 
         [Fact]
+        public void PlatformShowsWholeMemory()
+        {
+            string total = "", avail = "";
+            new UseTool.GetComputerInfo().GetMemoryInfo(ref total, ref avail);
+            string kb = Array.Find(File.ReadAllLines("/proc/meminfo"), l => l.StartsWith("MemTotal:")).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1];
+            Assert.Equal(ulong.Parse(kb) / 1024 + "MB", total);
+            Assert.InRange(ulong.Parse(avail.Replace("MB", "")), 1ul, ulong.Parse(kb) / 1024);
+        }
+
+        [Fact]
         public void ConfigRoundTripsThroughIni()
         {
             string file = Path.Combine(Disks.Copy(), "WeltaNex.ini");

@@ -21,18 +21,19 @@ namespace UseTool.Win32Lib
         public IntPtr hEvent;
     }
 
-    /// <summary>MEMORYSTATUS with the 4-byte fields of a 32-bit process.</summary>
+    /// <summary>MEMORYSTATUSEX: 8-byte sizes, whole in a 32-bit or a 64-bit process.</summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct MEMORYSTATUS
+    public struct MEMORYSTATUSEX
     {
-        public int dwLength;
-        public int dwMemoryLoad;
-        public int dwTotalPhys;
-        public int dwAvailPhys;
-        public int dwTotalPageFile;
-        public int dwAvailPageFile;
-        public int dwTotalVirtual;
-        public int dwAvailVirtual;
+        public uint dwLength;
+        public uint dwMemoryLoad;
+        public ulong ullTotalPhys;
+        public ulong ullAvailPhys;
+        public ulong ullTotalPageFile;
+        public ulong ullAvailPageFile;
+        public ulong ullTotalVirtual;
+        public ulong ullAvailVirtual;
+        public ulong ullAvailExtendedVirtual;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
