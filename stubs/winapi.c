@@ -705,6 +705,7 @@ int RegQueryValueEx(int hkey, const char *name, int *reserved, u32 *type, char *
     memcpy(data, v, need), *cb = need;
     return 0;
 }
+int RegCloseKey(int hkey) { return hkey == CPUKEY || hkey == DISKKEY ? 0 : 6; }
 
 /* ---- setupapi: each Bus=USB drive as a disk interface ---- */
 static const u8 DISKGUID[16] = { 0x07, 0x63, 0xf5, 0x53, 0xbf, 0xb6, 0xd0, 0x11, 0x94, 0xf2, 0x00, 0xa0, 0xc9, 0x1e, 0xfb, 0x8b };

@@ -48,6 +48,7 @@ namespace UseTool
 				// The format is Identifier/VendorIdentifier/ProcessorNameString, and the
 				// separators remain even when a value fails to read.
 				cpu =strCpuType +"/"+ strCpuVendor +"/" +strNameString;	
+				Win32Lib.AdvApi.RegCloseKey(pHKEY);
             }
 			return cpu;
 		}
@@ -74,6 +75,7 @@ namespace UseTool
 
 				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"DriverDesc",0,out uID ,strChipsetName,ref bufSizeChipsetName);
 				chipset = strChipsetName.ToString();
+				Win32Lib.AdvApi.RegCloseKey(pHKEY);
 			}
 			return chipset;
 		}
