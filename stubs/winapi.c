@@ -386,6 +386,7 @@ static int nvme(int n, const u8 *in, u32 nin, u8 *out, u32 nout, u32 *ret, u8 *a
         snprintf((char *)d + 4, 21, "%-20s", dget(n, "Serial", s));
         snprintf((char *)d + 24, 41, "%-40s", dget(n, "Model", s));
         snprintf((char *)d + 64, 9, "%-8s", dget(n, "Firmware", s));
+        put(d + 80, 0x10300, 4); /* version 1.3 */
         put(d + 516, 1, 4); /* one namespace */
     } else if (get(in + 12, 4) == 2 && get(in + 16, 4) == 2) { /* log page 2 */
         size = 512;

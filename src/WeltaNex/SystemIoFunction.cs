@@ -269,25 +269,25 @@ namespace WeltaNex
                                         IntPtr.Zero
                             ) != 0)
                             {
-                                // The arrays are 256 bytes and only 20 are copied, so the tail
+                                // The arrays are 256 bytes and at most 40 are copied, so the tail
                                 // stays zero. That is why the strings below trim '\0' as well as
                                 // spaces.
                                 Tstring12 = new byte[256];
                                 // Offsets into the returned Identify bytes as this code reads
-                                // them: 4..23 for serial, 24..43 for model, 64..83 for firmware.
+                                // them: 4..23 for serial, 24..63 for model, 64..71 for firmware.
                                 for (j = 4, k = 0; j < 24; j++, k++)
                                 {
                                     Tstring12[k] = resultWithBuffer.Buffer[j];
                                 }
 
                                 Array.Clear(Tstring13, 0, 256);
-                                for (j = 24, k = 0; j < 44; j++, k++)
+                                for (j = 24, k = 0; j < 64; j++, k++)
                                 {
                                     Tstring13[k] = resultWithBuffer.Buffer[j];
                                 }
 
                                 Array.Clear(Tstring22, 0, 256);
-                                for (j = 64, k = 0; j < 84; j++, k++)
+                                for (j = 64, k = 0; j < 72; j++, k++)
                                 {
                                     Tstring22[k] = resultWithBuffer.Buffer[j];
                                 }

@@ -53,7 +53,7 @@ namespace WeltaNex.Tests
             Assert.Equal("64.00MB", u.strCapacity);
             SystemIoFunction.DISKINFO n = scan.DiskInfo[2];
             Assert.Equal("PCIe", n.strDiskBusType);
-            Assert.Equal("WELTA WN-P64 NVMe", n.strModelName);
+            Assert.Equal("WELTA WN-P64 NVMe Solid State Drive", n.strModelName);
             Assert.Equal("WNP0M64000777", n.strSN);
             Assert.Equal("WP2.10", n.strFirmware);
             Assert.Equal("64.00MB", n.strCapacity);
