@@ -399,7 +399,8 @@ static int nvme(int n, const u8 *in, u32 nin, u8 *out, u32 nout, u32 *ret, u8 *a
     put(a + 28, len, 4);
     return reply(out, nout, ret, a, 8 + off + len, 8 + off + len);
 }
-/* STORAGE_DEVICE_DESCRIPTOR: vendor, product, revision and serial strings after the header. */
+/* STORAGE_DEVICE_DESCRIPTOR: vendor, product, revision and serial strings after the header; a
+   string the drive lacks has offset 0. */
 static int descriptor(int n, int bus, u8 *out, u32 nout, u32 *ret, u8 *a)
 {
     const char *keys[4][2] = { { "Vendor", "" }, { "Product", "Model" }, { "Revision", "Firmware" }, { "Serial", "" } };
@@ -410,6 +411,7 @@ static int descriptor(int n, int bus, u8 *out, u32 nout, u32 *ret, u8 *a)
     put(a + 28, bus == USB ? 7 : bus == NVME ? 17 : 3, 4);
     for (int i = 0; i < 4; i++) {
         if (!*dget(n, keys[i][0], s) && *keys[i][1]) dget(n, keys[i][1], s);
+        if (!*s) continue;
         put(a + 12 + 4 * i, o, 4);
         strcpy((char *)a + o, s);
         o += strlen(s) + 1;

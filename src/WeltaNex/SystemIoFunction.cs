@@ -956,30 +956,30 @@ namespace WeltaNex
                                             iWorst = (OutParams.bBuffer[Temp2 + 4] << 8) + OutParams.bBuffer[Temp2 + 3];
                                             break;
                                         case 0xC7:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCB:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCC:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xE5:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24) +
-                                                            OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
+                                                            ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                         case 0xE8:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24) +
-                                                           OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
+                                                           ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                     }
-                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iWorst = iValue;
-                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = (ulong)iWorst;
+                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iWorst = (ulong)iWorst;
+                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = iValue;
                                     DiskInfo[i].iSmartValueCSS += 1;
                                 }
                             }
@@ -1530,12 +1530,13 @@ namespace WeltaNex
                                         string deviceID = "";
                                         // The driver's offsets count from the start of
                                         // STORAGE_DEVICE_DESCRIPTOR, whose fixed header is 36
-                                        // bytes, so 36 is subtracted to index RawDeviceProperties.
-                                        // Each string ends at the first byte below 32, and that
-                                        // test already covers NUL.
+                                        // bytes, so 36 is subtracted to index RawDeviceProperties;
+                                        // an offset of 0 (no such string) reads as empty. Each
+                                        // string ends at the first byte below 32, and that test
+                                        // already covers NUL.
                                         byte[] pTemp = new byte[dd.RawDeviceProperties.Length];
                                         int j = 0;
-                                        for (int i1 = (int)dd.ProductIdOffset - 36; i1 < dd.RawDeviceProperties.Length; i1++)
+                                        for (int i1 = (int)dd.ProductIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
                                             pTemp[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
@@ -1548,7 +1549,7 @@ namespace WeltaNex
 
                                         pTemp = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
-                                        for (int i1 = (int)dd.ProductRevisionOffset - 36; i1 < dd.RawDeviceProperties.Length; i1++)
+                                        for (int i1 = (int)dd.ProductRevisionOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
                                             pTemp[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
@@ -1561,7 +1562,7 @@ namespace WeltaNex
 
                                         pTemp = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
-                                        for (int i1 = (int)dd.VendorIdOffset - 36; i1 < dd.RawDeviceProperties.Length; i1++)
+                                        for (int i1 = (int)dd.VendorIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
                                             pTemp[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)

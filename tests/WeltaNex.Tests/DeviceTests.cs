@@ -62,6 +62,25 @@ namespace WeltaNex.Tests
             Assert.Equal(321ul, Array.Find(n.mSmartInfo, s => s.iAttribIndex == 128).iAttribValue);
         }
 
+        [Fact]
+        public void ScanReadsCssCountersAndUsbWithoutVendor()
+        {
+            string dir = Disks.Copy(), ata = Path.Combine(dir, "PhysicalDrive0.ini"), usb = Path.Combine(dir, "PhysicalDrive1.ini");
+            File.WriteAllText(ata, File.ReadAllText(ata).Replace("WELTA WN-A64 SSD", "CSS00004 WELTA CF") + "229=100,33,0,0x12876543\n232=100,5,0,0x2000000\n");
+            File.WriteAllText(usb, File.ReadAllText(usb).Replace("Vendor=WELTA", ""));
+            File.Delete(Path.Combine(dir, "PhysicalDrive2.ini"));
+            ScanDevice scan = new ScanDevice();
+            scan.StartScanDevice();
+            int count;
+            SystemIoFunction.SMARTINFO[] css = DRAROTIXTools.SmartList(scan.DiskInfo[0], out count);
+            SystemIoFunction.SMARTINFO e5 = Array.Find(css, s => s.iAttribIndex == 0xE5), e8 = Array.Find(css, s => s.iAttribIndex == 0xE8);
+            // The counter is the 8 bytes from the worst byte on: 21 43 65 87 12 00 00 00.
+            Assert.Equal(0x1287654321ul, e5.iAttribValue);
+            Assert.Equal(0ul, e5.iWorst);
+            Assert.Equal(0x200000005ul, e8.iAttribValue);
+            Assert.Equal("FlashKey U64", scan.DiskInfo[1].strModelName);
+        }
+
         static string Name(string bus, string model, string type, int id)
         {
             return DRAROTIXTools.SmartName(new SystemIoFunction.DISKINFO { strDiskBusType = bus, strModelName = model, strDiskType = type }, id);
