@@ -1260,7 +1260,8 @@ namespace WeltaNex
             AtaCmd.DataTransferLength = size;
             // TimeOutValue is counted in seconds.
             AtaCmd.TimeOutValue = 30;
-            AtaCmd.DataBuffer = pBuffer.ToString();
+            GCHandle pin = GCHandle.Alloc(pBuffer, GCHandleType.Pinned);
+            AtaCmd.DataBuffer = pin.AddrOfPinnedObject();
             AtaCmd.CurrentTaskFile.Byte0Reg = AtACmdArry[0];
             AtaCmd.CurrentTaskFile.Byte1Reg = AtACmdArry[1];
             AtaCmd.CurrentTaskFile.Byte2Reg = AtACmdArry[2];
@@ -1272,6 +1273,7 @@ namespace WeltaNex
             // Input and output lengths cover the header plus the size data bytes.
             uTotalBuffSize = (ushort)(AtaCmd.Length + size);
             iRet = Win32Lib.Kernel.DeviceIoControl(hDevice, Win32Lib.Kernel.IOCTL_ATA_PASS_THROUGH_DIRECT, ref AtaCmd, uTotalBuffSize, ref AtaCmd, uTotalBuffSize, ref Status, IntPtr.Zero);
+            pin.Free();
 
             if (iRet == 0)
             {
@@ -1420,7 +1422,7 @@ namespace WeltaNex
                 IntPtr.Zero,
                 (int)Win32Lib.Common.DIGCF_PRESENT | (int)Win32Lib.Common.DIGCF_INTERFACEDEVICE);
 
-            if (DeviceInfoSet.ToInt32() <= 0)
+            if (DeviceInfoSet.ToInt64() <= 0)
             {
                 return false;
             }

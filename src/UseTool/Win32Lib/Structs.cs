@@ -180,7 +180,7 @@ namespace UseTool.Win32Lib
         public uint DataTransferLength;
         public uint TimeOutValue;
         public uint ReservedAsUlong;
-        public string DataBuffer;
+        public IntPtr DataBuffer;
         public ATA_TASK_FILE PreviousTaskFile;
         public ATA_TASK_FILE CurrentTaskFile;
     }
