@@ -915,10 +915,8 @@ namespace WeltaNex
                             DRAROTIXTools.Smart_AverageEraseCount[i] = DRAROTIXTools.Smart_AverageEraseCount[i] * 256 + OutParams.bBuffer[410];
 
                             // Character tests on the model name pick one of two layouts. A model
-                            // that starts with "CSS" but is shorter than 8 characters throws at
-                            // Substring(7, 1). The catch below logs it and this drive's scan ends
-                            // there.
-                            if (DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
+                            // shorter than 8 characters takes neither.
+                            if (DiskInfo[i].strModelName.Length > 7 && DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
                                  DiskInfo[i].strModelName.Substring(2, 1) == "S" && DiskInfo[i].strModelName.Substring(7, 1) == "4")
                             {
                                 // The attribute table starts at byte 2 with 12-byte entries: ID at
@@ -983,7 +981,7 @@ namespace WeltaNex
                                     DiskInfo[i].iSmartValueCSS += 1;
                                 }
                             }
-                            else if (DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
+                            else if (DiskInfo[i].strModelName.Length > 7 && DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
                                  DiskInfo[i].strModelName.Substring(2, 1) == "S" && DiskInfo[i].strModelName.Substring(7, 1) == "7")
                             {
                                 // These entries are keyed by their byte offset in the data page. b
@@ -1000,7 +998,7 @@ namespace WeltaNex
                                 DiskInfo[i].iSmartValueCSS += 1;
 
                                 DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribIndex = 363;
-                                DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = OutParams.bBuffer[362];
+                                DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = OutParams.bBuffer[363];
                                 DiskInfo[i].iSmartValueCSS += 1;
 
                                 DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribIndex = 364;
@@ -1790,6 +1788,7 @@ namespace WeltaNex
                 var StringDesc = (Win32Lib.USB_STRING_DESCRIPTOR)Marshal.PtrToStructure(ptrStringDesc, typeof(Win32Lib.USB_STRING_DESCRIPTOR));
                 buffer = StringDesc.bString;
             }
+            Marshal.FreeHGlobal(ptrRequest);
         }
         static void callback(uint dwErrorCode, uint dwNumberOfBytesTransfered, ref Win32Lib.OVERLAPPED lpOverlapped)
         {
