@@ -386,6 +386,7 @@ static int nvme(int n, const u8 *in, u32 nin, u8 *out, u32 nout, u32 *ret, u8 *a
         snprintf((char *)d + 4, 21, "%-20s", dget(n, "Serial", s));
         snprintf((char *)d + 24, 41, "%-40s", dget(n, "Model", s));
         snprintf((char *)d + 64, 9, "%-8s", dget(n, "Firmware", s));
+        put(d + 80, 0x10300, 4); /* version 1.3 */
         put(d + 516, 1, 4); /* one namespace */
     } else if (get(in + 12, 4) == 2 && get(in + 16, 4) == 2) { /* log page 2 */
         size = 512;
@@ -398,7 +399,8 @@ static int nvme(int n, const u8 *in, u32 nin, u8 *out, u32 nout, u32 *ret, u8 *a
     put(a + 28, len, 4);
     return reply(out, nout, ret, a, 8 + off + len, 8 + off + len);
 }
-/* STORAGE_DEVICE_DESCRIPTOR: vendor, product, revision and serial strings after the header. */
+/* STORAGE_DEVICE_DESCRIPTOR: vendor, product, revision and serial strings after the header; a
+   string the drive lacks has offset 0. */
 static int descriptor(int n, int bus, u8 *out, u32 nout, u32 *ret, u8 *a)
 {
     const char *keys[4][2] = { { "Vendor", "" }, { "Product", "Model" }, { "Revision", "Firmware" }, { "Serial", "" } };
@@ -409,6 +411,7 @@ static int descriptor(int n, int bus, u8 *out, u32 nout, u32 *ret, u8 *a)
     put(a + 28, bus == USB ? 7 : bus == NVME ? 17 : 3, 4);
     for (int i = 0; i < 4; i++) {
         if (!*dget(n, keys[i][0], s) && *keys[i][1]) dget(n, keys[i][1], s);
+        if (!*s) continue;
         put(a + 12 + 4 * i, o, 4);
         strcpy((char *)a + o, s);
         o += strlen(s) + 1;
@@ -588,22 +591,30 @@ int WritePrivateProfileString(const char *app, const char *key, const char *val,
     return fclose(f) == 0 ? 1 : fail(29);
 }
 
-/* MEMORYSTATUS as a 32-bit process sees it: 4-byte fields, capped at 2 GiB - 1. */
-typedef struct { u32 len, load, totalphys, availphys, totalpage, availpage, totalvirt, availvirt; } MEMSTAT;
-void GlobalMemoryStatus(MEMSTAT *m)
+/* MEMORYSTATUSEX: 8-byte sizes; the caller sets dwLength. The virtual sizes are the user address
+   space Windows gives a process of this width, less what this process has mapped. */
+typedef struct { u32 len, load; u64 totalphys, availphys, totalpage, availpage, totalvirt, availvirt, availext; } MEMSTATEX;
+int GlobalMemoryStatusEx(MEMSTATEX *m)
 {
     struct sysinfo si;
-    u64 u, t, a;
-    if (!m || sysinfo(&si)) return;
+    u64 u, t, a, vm = 0;
+    FILE *f;
+    if (!m || m->len != sizeof *m) return fail(87);
+    if (sysinfo(&si)) return fail(31);
+    if ((f = fopen("/proc/self/statm", "r"))) {
+        if (fscanf(f, "%llu", &vm) != 1) vm = 0;
+        fclose(f);
+    }
     u = si.mem_unit ? si.mem_unit : 1;
     t = (u64)si.totalram * u, a = ((u64)si.freeram + si.bufferram) * u;
-#define CAP(x) ((x) > 0x7FFFFFFF ? 0x7FFFFFFFu : (u32)(x))
-    m->len = sizeof *m;
     m->load = t ? (u32)((t - a) * 100 / t) : 0;
-    m->totalphys = CAP(t), m->availphys = CAP(a);
-    m->totalpage = CAP(t + (u64)si.totalswap * u), m->availpage = CAP(a + (u64)si.freeswap * u);
-    m->totalvirt = m->availvirt = 0x7FFE0000; /* a 32-bit process's user address space */
-#undef CAP
+    m->totalphys = t, m->availphys = a;
+    m->totalpage = t + (u64)si.totalswap * u, m->availpage = a + (u64)si.freeswap * u;
+    m->totalvirt = sizeof(void *) == 8 ? 0x7FFFFFFE0000ull : 0x7FFE0000;
+    vm *= sysconf(_SC_PAGESIZE);
+    m->availvirt = vm < m->totalvirt ? m->totalvirt - vm : 0;
+    m->availext = 0;
+    return 1;
 }
 
 /* ---- registry: HKLM\HARDWARE\DESCRIPTION\System\CentralProcessor\0 from /proc/cpuinfo; the disk
@@ -697,6 +708,7 @@ int RegQueryValueEx(int hkey, const char *name, int *reserved, u32 *type, char *
     memcpy(data, v, need), *cb = need;
     return 0;
 }
+int RegCloseKey(int hkey) { return hkey == CPUKEY || hkey == DISKKEY ? 0 : 6; }
 
 /* ---- setupapi: each Bus=USB drive as a disk interface ---- */
 static const u8 DISKGUID[16] = { 0x07, 0x63, 0xf5, 0x53, 0xbf, 0xb6, 0xd0, 0x11, 0x94, 0xf2, 0x00, 0xa0, 0xc9, 0x1e, 0xfb, 0x8b };

@@ -269,25 +269,25 @@ namespace WeltaNex
                                         IntPtr.Zero
                             ) != 0)
                             {
-                                // The arrays are 256 bytes and only 20 are copied, so the tail
+                                // The arrays are 256 bytes and at most 40 are copied, so the tail
                                 // stays zero. That is why the strings below trim '\0' as well as
                                 // spaces.
                                 Tstring12 = new byte[256];
                                 // Offsets into the returned Identify bytes as this code reads
-                                // them: 4..23 for serial, 24..43 for model, 64..83 for firmware.
+                                // them: 4..23 for serial, 24..63 for model, 64..71 for firmware.
                                 for (j = 4, k = 0; j < 24; j++, k++)
                                 {
                                     Tstring12[k] = resultWithBuffer.Buffer[j];
                                 }
 
                                 Array.Clear(Tstring13, 0, 256);
-                                for (j = 24, k = 0; j < 44; j++, k++)
+                                for (j = 24, k = 0; j < 64; j++, k++)
                                 {
                                     Tstring13[k] = resultWithBuffer.Buffer[j];
                                 }
 
                                 Array.Clear(Tstring22, 0, 256);
-                                for (j = 64, k = 0; j < 84; j++, k++)
+                                for (j = 64, k = 0; j < 72; j++, k++)
                                 {
                                     Tstring22[k] = resultWithBuffer.Buffer[j];
                                 }
@@ -915,10 +915,8 @@ namespace WeltaNex
                             DRAROTIXTools.Smart_AverageEraseCount[i] = DRAROTIXTools.Smart_AverageEraseCount[i] * 256 + OutParams.bBuffer[410];
 
                             // Character tests on the model name pick one of two layouts. A model
-                            // that starts with "CSS" but is shorter than 8 characters throws at
-                            // Substring(7, 1). The catch below logs it and this drive's scan ends
-                            // there.
-                            if (DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
+                            // shorter than 8 characters takes neither.
+                            if (DiskInfo[i].strModelName.Length > 7 && DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
                                  DiskInfo[i].strModelName.Substring(2, 1) == "S" && DiskInfo[i].strModelName.Substring(7, 1) == "4")
                             {
                                 // The attribute table starts at byte 2 with 12-byte entries: ID at
@@ -956,34 +954,34 @@ namespace WeltaNex
                                             iWorst = (OutParams.bBuffer[Temp2 + 4] << 8) + OutParams.bBuffer[Temp2 + 3];
                                             break;
                                         case 0xC7:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCB:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCC:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xE5:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24) +
-                                                            OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
+                                                            ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                         case 0xE8:
-                                            iValue = (ulong)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24) +
-                                                           OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
+                                                           ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                     }
-                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iWorst = iValue;
-                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = (ulong)iWorst;
+                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iWorst = (ulong)iWorst;
+                                    DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = iValue;
                                     DiskInfo[i].iSmartValueCSS += 1;
                                 }
                             }
-                            else if (DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
+                            else if (DiskInfo[i].strModelName.Length > 7 && DiskInfo[i].strModelName.Substring(0, 1) == "C" && DiskInfo[i].strModelName.Substring(1, 1) == "S" &&
                                  DiskInfo[i].strModelName.Substring(2, 1) == "S" && DiskInfo[i].strModelName.Substring(7, 1) == "7")
                             {
                                 // These entries are keyed by their byte offset in the data page. b
@@ -1000,7 +998,7 @@ namespace WeltaNex
                                 DiskInfo[i].iSmartValueCSS += 1;
 
                                 DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribIndex = 363;
-                                DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = OutParams.bBuffer[362];
+                                DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribValue = OutParams.bBuffer[363];
                                 DiskInfo[i].iSmartValueCSS += 1;
 
                                 DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribIndex = 364;
@@ -1260,7 +1258,8 @@ namespace WeltaNex
             AtaCmd.DataTransferLength = size;
             // TimeOutValue is counted in seconds.
             AtaCmd.TimeOutValue = 30;
-            AtaCmd.DataBuffer = pBuffer.ToString();
+            GCHandle pin = GCHandle.Alloc(pBuffer, GCHandleType.Pinned);
+            AtaCmd.DataBuffer = pin.AddrOfPinnedObject();
             AtaCmd.CurrentTaskFile.Byte0Reg = AtACmdArry[0];
             AtaCmd.CurrentTaskFile.Byte1Reg = AtACmdArry[1];
             AtaCmd.CurrentTaskFile.Byte2Reg = AtACmdArry[2];
@@ -1272,6 +1271,7 @@ namespace WeltaNex
             // Input and output lengths cover the header plus the size data bytes.
             uTotalBuffSize = (ushort)(AtaCmd.Length + size);
             iRet = Win32Lib.Kernel.DeviceIoControl(hDevice, Win32Lib.Kernel.IOCTL_ATA_PASS_THROUGH_DIRECT, ref AtaCmd, uTotalBuffSize, ref AtaCmd, uTotalBuffSize, ref Status, IntPtr.Zero);
+            pin.Free();
 
             if (iRet == 0)
             {
@@ -1420,7 +1420,7 @@ namespace WeltaNex
                 IntPtr.Zero,
                 (int)Win32Lib.Common.DIGCF_PRESENT | (int)Win32Lib.Common.DIGCF_INTERFACEDEVICE);
 
-            if (DeviceInfoSet.ToInt32() <= 0)
+            if (DeviceInfoSet.ToInt64() <= 0)
             {
                 return false;
             }
@@ -1530,12 +1530,13 @@ namespace WeltaNex
                                         string deviceID = "";
                                         // The driver's offsets count from the start of
                                         // STORAGE_DEVICE_DESCRIPTOR, whose fixed header is 36
-                                        // bytes, so 36 is subtracted to index RawDeviceProperties.
-                                        // Each string ends at the first byte below 32, and that
-                                        // test already covers NUL.
+                                        // bytes, so 36 is subtracted to index RawDeviceProperties;
+                                        // an offset of 0 (no such string) reads as empty. Each
+                                        // string ends at the first byte below 32, and that test
+                                        // already covers NUL.
                                         byte[] pTemp = new byte[dd.RawDeviceProperties.Length];
                                         int j = 0;
-                                        for (int i1 = (int)dd.ProductIdOffset - 36; i1 < dd.RawDeviceProperties.Length; i1++)
+                                        for (int i1 = (int)dd.ProductIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
                                             pTemp[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
@@ -1548,7 +1549,7 @@ namespace WeltaNex
 
                                         pTemp = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
-                                        for (int i1 = (int)dd.ProductRevisionOffset - 36; i1 < dd.RawDeviceProperties.Length; i1++)
+                                        for (int i1 = (int)dd.ProductRevisionOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
                                             pTemp[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
@@ -1561,7 +1562,7 @@ namespace WeltaNex
 
                                         pTemp = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
-                                        for (int i1 = (int)dd.VendorIdOffset - 36; i1 < dd.RawDeviceProperties.Length; i1++)
+                                        for (int i1 = (int)dd.VendorIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
                                             pTemp[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
@@ -1787,6 +1788,7 @@ namespace WeltaNex
                 var StringDesc = (Win32Lib.USB_STRING_DESCRIPTOR)Marshal.PtrToStructure(ptrStringDesc, typeof(Win32Lib.USB_STRING_DESCRIPTOR));
                 buffer = StringDesc.bString;
             }
+            Marshal.FreeHGlobal(ptrRequest);
         }
         static void callback(uint dwErrorCode, uint dwNumberOfBytesTransfered, ref Win32Lib.OVERLAPPED lpOverlapped)
         {
