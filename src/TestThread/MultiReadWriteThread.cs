@@ -185,7 +185,7 @@ namespace TestThread
                     // 1024 over 0.02 s with iNowLog 1 gives 51,200.
                     if((timeStart1.Ticks - timeStart.Ticks) > 100000)
                     {
-                        fWSpeed = (float)DataSize / ((timeStart1.Ticks - timeStart.Ticks) / 10000000f) / iNowLog;
+                        fWSpeed = (float)DataSize * iNowLog / ((timeStart1.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
                         iAvgLog2++;
@@ -243,7 +243,7 @@ namespace TestThread
                     timeEnd = DateTime.Now;
                    if ((timeEnd.Ticks - timeStart.Ticks) > 100000)
                     {
-                       fRSpeed = (float)DataSize / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f) / iNowLog;
+                       fRSpeed = (float)DataSize * iNowLog / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
                         iAvgLog3++;
