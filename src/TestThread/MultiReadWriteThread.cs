@@ -226,9 +226,10 @@ namespace TestThread
                         return;
                     }
                     iStatus = 4;
+                    int iRead = 0;
                     try
                     {
-                        fs.Read(tWriteBuffer, 0, DataSize * 1024);
+                        iRead = fs.Read(tWriteBuffer, 0, DataSize * 1024);
                     }
                     catch
                     {
@@ -257,7 +258,7 @@ namespace TestThread
                     iStatus = 5;
                     for (int j = 0; j < (DataSize * 1024); j++)
                     {
-                        if (tWriteBuffer[j] != (DataSize & 0xFF))
+                        if (j >= iRead || tWriteBuffer[j] != (DataSize & 0xFF))
                         {
                             iStatus = -5;
                             // Unlike the I/O failures, this is raised even when bStart is false.

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using TestThread;
 using Xunit;
@@ -50,6 +51,24 @@ namespace WeltaNex.Tests
             Ui.Wait(() => false, 1);
             Assert.Equal("", Ui.Text(form, "lbl_MultiResult"));
             Assert.Empty(Directory.GetFiles("D:", "MRWTEST*"));
+        }
+
+        [DllImport("libc")]
+        static extern int symlink(string target, string link);
+
+        [Fact]
+        public void MultiFileThatReadsBackShortFailsCompare()
+        {
+            Directory.CreateDirectory("D:");
+            // A file that keeps nothing of what is written to it.
+            File.Delete(Path.Combine("D:", "MRWNULL0"));
+            Assert.Equal(0, symlink("/dev/null", Path.Combine("D:", "MRWNULL0")));
+            DRAROTIXTools form = Ui.Form();
+            form.StartMulti("D", "MRWNULL", 16, 1);
+            bool failed = Ui.Wait(() => Ui.Text(form, "lbl_MultiResult") != "", 10);
+            form.multiTest.Stop();
+            Assert.True(failed);
+            Assert.Equal("Failed at step 5: Compare file Error", Ui.Text(form, "lbl_MultiResult"));
         }
 
         [Fact]
