@@ -326,7 +326,7 @@ namespace TestThread
 						{
 							OnProgress(1,"Random Read(size unfixed)");
 							
-							r = RWModel.RandomReadRandomSize(Drive, PowerCycleOnOff,split, totalSectorNum, seed,StartSector, EndSector, SectorAmount, Physical, ref wtesttime, ref failCnt, ref errCnt);
+							r = RWModel.RandomReadRandomSize(Drive, PowerCycleOnOff,split, totalSectorNum, seed,StartSector, EndSector, SectorAmount, Physical, ref rtesttime, ref failCnt, ref errCnt);
 						}
 						else
 						{
@@ -501,7 +501,7 @@ namespace TestThread
 						{
 							OnProgress(1,"Random Read(size unfixed) Only");
 
-							r = RWModel.RandomReadRandomSizeOnly(Drive, PowerCycleOnOff,split, totalSectorNum, seed_r,StartSector, EndSector, SectorAmount, Physical, ref wtesttime, ref failCnt, ref errCnt);
+							r = RWModel.RandomReadRandomSizeOnly(Drive, PowerCycleOnOff,split, totalSectorNum, seed_r,StartSector, EndSector, SectorAmount, Physical, ref rtesttime, ref failCnt, ref errCnt);
 						}
 						else
 						{
@@ -596,7 +596,7 @@ namespace TestThread
 						{
 							OnProgress(1,"Random Read(size unfixed)");
 							
-							r = RWModel.RandomReadRandomSize(Drive, PowerCycleOnOff,split, totalSectorNum, seed11,StartSector, EndSector, SectorAmount, Physical, ref wtesttime, ref failCnt, ref errCnt);
+							r = RWModel.RandomReadRandomSize(Drive, PowerCycleOnOff,split, totalSectorNum, seed11,StartSector, EndSector, SectorAmount, Physical, ref rtesttime, ref failCnt, ref errCnt);
 						}
 						else
 						{

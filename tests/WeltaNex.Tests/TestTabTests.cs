@@ -96,9 +96,28 @@ namespace WeltaNex.Tests
             Assert.True(form.StartTest());
             Assert.Equal("PASS", Result(form));
             string report = Report(form);
+            double[] reads = form.rwThread.rtesttime;
+            // Random Read Only reads back the same chunks; Add latest rule's random read leaves
+            // the write timings of its random write as they were.
+            Ui.Set(form, "comboBox_TestMode", "Random Read Only");
+            Assert.True(form.StartTest());
+            Assert.Equal("PASS", Result(form));
+            double[] readsOnly = form.rwThread.rtesttime;
+            Ui.Set(form, "comboBox_TestMode", "Add latest rule");
+            Assert.True(form.StartTest());
+            double[] atWrite = null, atRead = null;
+            form.rwThread.OnSavePic += delegate(int nCode, string sPhase)
+            {
+                if (sPhase == "RW") atWrite = (double[])form.rwThread.wtesttime.Clone();
+                if (sPhase == "RR") atRead = (double[])form.rwThread.wtesttime.Clone();
+            };
+            Assert.Equal("PASS", Result(form));
             form.Dispose();
             Assert.Contains("Random Write(size unfixed) ,Loop:1<br>Max speed: ", report);
             Assert.Contains("Random Read(size unfixed) ,Loop:1<br>Max speed: ", report);
+            Assert.DoesNotContain(0.0, reads);
+            Assert.DoesNotContain(0.0, readsOnly);
+            Assert.Equal(atWrite, atRead);
         }
 
         [Fact]
