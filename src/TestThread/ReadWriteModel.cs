@@ -265,10 +265,10 @@ namespace TestThread
                     // When DelayGet is above 0, currentcount here is a non-zero multiple of
                     // DelayGet, so currentcount - j never goes below 0. When DelayGet is 0 this
                     // loop does not run.
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     // A zero duration is replaced with the time the chunk would take at 256,000
@@ -411,10 +411,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -568,10 +568,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
@@ -706,15 +706,15 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)(DelayGet - 1); t++)
+                    for (int t = 0; t < (double)DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
                     }
                     if (DelayGet != 0)
                     {
-                        Wtesttime[diacount] = Wtesttime[diacount] / (delaygetflag + 1);
-                        Rtesttime[diacount] = Rtesttime[diacount] / (delaygetflag + 1);
+                        Wtesttime[diacount] = Wtesttime[diacount] / delaygetflag;
+                        Rtesttime[diacount] = Rtesttime[diacount] / delaygetflag;
                     }
                     else
                     {
@@ -888,10 +888,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1048,10 +1048,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
@@ -1178,15 +1178,15 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)(DelayGet - 1); t++)
+                    for (int t = 0; t < (double)DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
                     }
                     if (DelayGet != 0)
                     {
-                        Wtesttime[diacount] = Wtesttime[diacount] / (delaygetflag + 1);
-                        Rtesttime[diacount] = Rtesttime[diacount] / (delaygetflag + 1);
+                        Wtesttime[diacount] = Wtesttime[diacount] / delaygetflag;
+                        Rtesttime[diacount] = Rtesttime[diacount] / delaygetflag;
                     }
                     else
                     {
@@ -1268,10 +1268,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1397,10 +1397,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1546,10 +1546,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j1 = 0; j1 < (double)(DelayGet - 1); j1++)
+                    for (j1 = 0; j1 < (double)DelayGet; j1++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j1] - tstart[currentcount - j1]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1697,10 +1697,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1847,15 +1847,15 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)(DelayGet - 1); t++)
+                    for (int t = 0; t < (double)DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
                     }
                     if (DelayGet != 0)
                     {
-                        Wtesttime[diacount] = Wtesttime[diacount] / (delaygetflag + 1);
-                        Rtesttime[diacount] = Rtesttime[diacount] / (delaygetflag + 1);
+                        Wtesttime[diacount] = Wtesttime[diacount] / delaygetflag;
+                        Rtesttime[diacount] = Rtesttime[diacount] / delaygetflag;
                     }
                     else
                     {
@@ -1990,10 +1990,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2194,10 +2194,10 @@ namespace TestThread
                             else
                                 delaygetflag = DelayGet;
                             testtime[diacount] = 0;
-                            for (j = 0; j < (double)(DelayGet - 1); j++)
+                            for (j = 0; j < (double)DelayGet; j++)
                                 testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                             if (DelayGet != 0)
-                                testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                                testtime[diacount] = testtime[diacount] / delaygetflag;
                             else
                                 testtime[diacount] = tend[currentcount] - tstart[currentcount];
                             if (testtime[diacount] == 0)
@@ -2301,10 +2301,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2417,10 +2417,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2503,10 +2503,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2596,10 +2596,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2702,10 +2702,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
