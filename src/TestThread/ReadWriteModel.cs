@@ -33,8 +33,7 @@ namespace TestThread
         public long ErrorLBA;
         public long ErrorCount;
         /// <summary>
-        /// Info_Lba holds the start sector of the chunk in progress, as text. LowLevelFormat also
-        /// parses it back to find where its tail write begins.
+        /// Info_Lba holds the start sector of the chunk in progress, as text.
         /// </summary>
         public string Info_Lba;
         public string Info_currspeed;
@@ -1286,13 +1285,12 @@ namespace TestThread
             // Writes the tail, starting at the chunk after the last one begun and ending at
             // EndSector - 1. The main loop always leaves 1 to SectorAmount sectors for this write.
             // Example: StartSector 0, EndSector 1000 and SectorAmount 100 make the loop write 0 to
-            // 899 in chunks that start at 0 through 800, so the tail is 900 to 999. Info_Lba must
-            // hold the last chunk start. If the range is too short for the loop to run, Info_Lba
-            // is null or left over from an earlier call. The tail write is neither timed nor
-            // charted.
+            // 899 in chunks that start at 0 through 800, so the tail is 900 to 999. If the range
+            // is too short for the loop to run, the tail is the whole range. The tail write is
+            // neither timed nor charted.
             if (Success)
             {
-                long tmpint = long.Parse(Info_Lba) + SectorAmount;
+                long tmpint = StartSector + currentcount * SectorAmount;
                 long tmpint1 = EndSector - tmpint;
                 writebyte = new byte[SECTOR_SIZE * tmpint1];
                 for (int i = 0; i < writebyte.Length; i++)

@@ -121,6 +121,20 @@ namespace WeltaNex.Tests
         }
 
         [Fact]
+        public void FormatAfterTestCoversARangeOfOneChunk()
+        {
+            DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "128", "128");
+            ((CheckBox)Find(form, "checkBox_LLF")).Checked = true;
+            Ui.Set(form, "textBox_FormatData", "90");
+            Assert.True(form.StartTest());
+            Assert.Equal("PASS", Result(form));
+            form.Dispose();
+            byte[] sectors = new byte[128 * 512];
+            using (FileStream img = File.OpenRead("PhysicalDrive0.img")) img.Read(sectors, 0, sectors.Length);
+            Assert.DoesNotContain(sectors, b => b != 90);
+        }
+
+        [Fact]
         public void EndLbaNotANumberIsRefused()
         {
             DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "40x96", "128");
