@@ -28,9 +28,9 @@ namespace TestThread
         /// <summary>
         /// ErrorLBA and ErrorCount record the chunk start and the chunk index of the last failed
         /// transfer. Read passes compare against them when Overlap is set, so they carry over from
-        /// one call to the next on this instance.
+        /// one call to the next on this instance. ErrorLBA is -1 until a transfer fails.
         /// </summary>
-        public long ErrorLBA;
+        public long ErrorLBA = -1;
         public long ErrorCount;
         /// <summary>
         /// Info_Lba holds the start sector of the chunk in progress, as text.
@@ -2122,8 +2122,9 @@ namespace TestThread
                                 {
                                     SystemIoFunction.CloseReadWrite();
                                     ErrorCode = -4;
+                                    Success = false;
                                     Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i).ToString(), rightdata, readbyte, i);
-                                    break;
+                                    return Success;
                                 }
                             }
                         }
@@ -2173,8 +2174,9 @@ namespace TestThread
                                     {
                                         SystemIoFunction.CloseReadWrite();
                                         ErrorCode = -4;
+                                        Success = false;
                                         Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i).ToString(), rightdata, readbyte, i);
-                                        break;
+                                        return Success;
                                     }
                                 }
                             }

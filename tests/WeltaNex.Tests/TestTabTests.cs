@@ -64,18 +64,24 @@ namespace WeltaNex.Tests
             Assert.Equal("SMI BURN-IN PATT", System.Text.Encoding.ASCII.GetString(first));
         }
 
-        [Fact]
-        public void SectorChangedBeforeReadFailsCompare()
+        [Theory]
+        [InlineData("Sequential Write -> Sequential Read", "Sequential Read", "PhysicalDrive0.img", 32000L * 512 + 100, "32000")]
+        // The last chunk of the power-cycle sequential read, and chunk 0 of the data-file read.
+        [InlineData("Random Mode : Full", "Random mode Full --- Sequential Read", "PhysicalDrive0.img", 32700L * 512 + 100, "32700")]
+        [InlineData("Data Write -> Data Read", "Data Read", "C:0", 100L, "0")]
+        public void SectorChangedBeforeReadFailsCompare(string mode, string phase, string file, long offset, string lba)
         {
-            DRAROTIXTools form = Open("Sequential Write -> Sequential Read", "0", "16384", "128");
+            DRAROTIXTools form = Open(mode, "0", "32768", "128");
+            // Of the two loops, the failed compare ends the run in the first.
+            Ui.Set(form, "textBox_Loop", "2");
             Assert.True(form.StartTest());
-            // Attached after Start: the write of 16384 sectors leaves ample time.
+            // Attached after Start: the writes over 32768 sectors leave ample time.
             form.rwThread.OnProgress += delegate(int nCode, string sInfo)
             {
-                if (sInfo != "Sequential Read") return;
-                using (FileStream img = File.OpenWrite("PhysicalDrive0.img"))
+                if (sInfo != phase) return;
+                using (FileStream img = File.OpenWrite(file))
                 {
-                    img.Position = 16000L * 512 + 100;
+                    img.Position = offset;
                     img.WriteByte(0xFF);
                 }
             };
@@ -83,8 +89,9 @@ namespace WeltaNex.Tests
             string report = Report(form);
             form.Dispose();
             Assert.StartsWith("Compare LBA Fail", result);
+            Assert.Equal("1", form.rwThread.Info_Loop);
             Assert.Contains("The test failed", form.alarms);
-            Assert.Contains("Error LBA (16000) Read data / Write data", report);
+            Assert.Contains("Error LBA (" + lba + ") Read data / Write data", report);
             Assert.Contains("<font color=\"white\">Compare LBA Fail", report);
         }
 
