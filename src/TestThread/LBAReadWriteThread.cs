@@ -99,6 +99,7 @@ namespace TestThread
                     {
                         if (!SystemIoFunction.ReadLBA(t, 512, ref buffer, false))
                         {
+                            if (fs != null) fs.Close();
                             OnLBAFinish(-2, "Read Lba Error", data);
                             SystemIoFunction.CloseReadWrite();
                             return;
@@ -147,6 +148,7 @@ namespace TestThread
                             }
                             if (!SystemIoFunction.WriteLBA(t, 512, buffer1, false))
                             {
+                                if (fs1 != null) fs1.Close();
                                 OnLBAFinish(-3, "Write Lba Error", null);
                                 SystemIoFunction.CloseReadWrite();
                                 return;

@@ -1377,7 +1377,7 @@ namespace TestThread
                             SystemIoFunction.CloseReadWrite();
                             ErrorCode = -4;
                             Success = false;
-                            Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i).ToString(), rightdata, readbyte, i);
+                            Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i / SECTOR_SIZE).ToString(), rightdata, readbyte, i / SECTOR_SIZE);
                             return Success;
                         }
                     }
@@ -1797,6 +1797,7 @@ namespace TestThread
                 if (!Success)
                 {
                     SysErrorCode = SystemIoFunction.GetLastError();
+                    SystemIoFunction.CloseReadWrite();
                     ErrorCode = -3;
                     ErrorLBA = sectorst;
                     ErrorCount = currentcount;

@@ -66,8 +66,9 @@ namespace TestThread
                 if (threadTest.IsAlive)
                 {
                     threadTest.Abort();
-                    // Releases the handle opened by OpenData, since the aborted loop never reaches
-                    // its own CloseData.
+                    // Releases the handle opened by OpenData once the aborted loop has ended (at
+                    // most 1 s), since it never reaches its own CloseData.
+                    threadTest.Join(1000);
                     SystemIoFunction.CloseData();
                 }
                 // Waits at most 100 x 10 ms = 1 s for the aborted thread to end.
