@@ -117,6 +117,10 @@ namespace TestThread
                     // lasts at least 0.1 s, so tiny fast writes are timed over a measurable span.
                     do
                     {
+                        Random rd = new Random();
+                        byte[] writeBuffer = new byte[BlockSize];
+                        for (int p = 0; p < BlockSize; p++)
+                            writeBuffer[p] = (byte)((p % 255) - rd.Next(255));
                         timeStart = DateTime.Now;
                         i = 0;
                         for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)
@@ -133,10 +137,6 @@ namespace TestThread
                                 OnFinish(-1, 0, "Open file error");
                                 return;
                             }
-                            Random rd = new Random();
-                            byte[] writeBuffer = new byte[BlockSize];
-                            for (int p = 0; p < BlockSize; p++)
-                                writeBuffer[p] = (byte)((p % 255) - rd.Next(255));
                             j = 0;
                             for (int k = 0; k < iLoop; k++)
                             {
@@ -194,6 +194,7 @@ namespace TestThread
                     // false in place of true.
                     do
                     {
+                        byte[] writeBuffer = new byte[BlockSize];
                         timeStart = DateTime.Now;
                         i = 0;
                         for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)
@@ -209,7 +210,6 @@ namespace TestThread
                             for (int k = 0; k < iLoop; k++)
                             {
                                 j++;
-                                byte[] writeBuffer = new byte[BlockSize];
                                 if (!SystemIoFunction.ReadData(BlockSize * k, writeBuffer.Length, ref writeBuffer))
                                 {
                                     SystemIoFunction.CloseData();
