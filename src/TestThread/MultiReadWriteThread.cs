@@ -185,7 +185,7 @@ namespace TestThread
                     // 1024 over 0.02 s with iNowLog 1 gives 51,200.
                     if((timeStart1.Ticks - timeStart.Ticks) > 100000)
                     {
-                        fWSpeed = (float)DataSize / ((timeStart1.Ticks - timeStart.Ticks) / 10000000f) / iNowLog;
+                        fWSpeed = (float)DataSize * iNowLog / ((timeStart1.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
                         iAvgLog2++;
@@ -226,9 +226,10 @@ namespace TestThread
                         return;
                     }
                     iStatus = 4;
+                    int iRead = 0;
                     try
                     {
-                        fs.Read(tWriteBuffer, 0, DataSize * 1024);
+                        iRead = fs.Read(tWriteBuffer, 0, DataSize * 1024);
                     }
                     catch
                     {
@@ -243,7 +244,7 @@ namespace TestThread
                     timeEnd = DateTime.Now;
                    if ((timeEnd.Ticks - timeStart.Ticks) > 100000)
                     {
-                       fRSpeed = (float)DataSize / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f) / iNowLog;
+                       fRSpeed = (float)DataSize * iNowLog / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
                         iAvgLog3++;
@@ -257,7 +258,7 @@ namespace TestThread
                     iStatus = 5;
                     for (int j = 0; j < (DataSize * 1024); j++)
                     {
-                        if (tWriteBuffer[j] != (DataSize & 0xFF))
+                        if (j >= iRead || tWriteBuffer[j] != (DataSize & 0xFF))
                         {
                             iStatus = -5;
                             // Unlike the I/O failures, this is raised even when bStart is false.

@@ -28,13 +28,12 @@ namespace TestThread
         /// <summary>
         /// ErrorLBA and ErrorCount record the chunk start and the chunk index of the last failed
         /// transfer. Read passes compare against them when Overlap is set, so they carry over from
-        /// one call to the next on this instance.
+        /// one call to the next on this instance. ErrorLBA is -1 until a transfer fails.
         /// </summary>
-        public long ErrorLBA;
+        public long ErrorLBA = -1;
         public long ErrorCount;
         /// <summary>
-        /// Info_Lba holds the start sector of the chunk in progress, as text. LowLevelFormat also
-        /// parses it back to find where its tail write begins.
+        /// Info_Lba holds the start sector of the chunk in progress, as text.
         /// </summary>
         public string Info_Lba;
         public string Info_currspeed;
@@ -265,10 +264,10 @@ namespace TestThread
                     // When DelayGet is above 0, currentcount here is a non-zero multiple of
                     // DelayGet, so currentcount - j never goes below 0. When DelayGet is 0 this
                     // loop does not run.
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     // A zero duration is replaced with the time the chunk would take at 256,000
@@ -411,10 +410,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -568,10 +567,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
@@ -706,15 +705,15 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)(DelayGet - 1); t++)
+                    for (int t = 0; t < (double)DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
                     }
                     if (DelayGet != 0)
                     {
-                        Wtesttime[diacount] = Wtesttime[diacount] / (delaygetflag + 1);
-                        Rtesttime[diacount] = Rtesttime[diacount] / (delaygetflag + 1);
+                        Wtesttime[diacount] = Wtesttime[diacount] / delaygetflag;
+                        Rtesttime[diacount] = Rtesttime[diacount] / delaygetflag;
                     }
                     else
                     {
@@ -888,10 +887,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1048,10 +1047,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
@@ -1178,15 +1177,15 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)(DelayGet - 1); t++)
+                    for (int t = 0; t < (double)DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
                     }
                     if (DelayGet != 0)
                     {
-                        Wtesttime[diacount] = Wtesttime[diacount] / (delaygetflag + 1);
-                        Rtesttime[diacount] = Rtesttime[diacount] / (delaygetflag + 1);
+                        Wtesttime[diacount] = Wtesttime[diacount] / delaygetflag;
+                        Rtesttime[diacount] = Rtesttime[diacount] / delaygetflag;
                     }
                     else
                     {
@@ -1268,10 +1267,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1286,13 +1285,12 @@ namespace TestThread
             // Writes the tail, starting at the chunk after the last one begun and ending at
             // EndSector - 1. The main loop always leaves 1 to SectorAmount sectors for this write.
             // Example: StartSector 0, EndSector 1000 and SectorAmount 100 make the loop write 0 to
-            // 899 in chunks that start at 0 through 800, so the tail is 900 to 999. Info_Lba must
-            // hold the last chunk start. If the range is too short for the loop to run, Info_Lba
-            // is null or left over from an earlier call. The tail write is neither timed nor
-            // charted.
+            // 899 in chunks that start at 0 through 800, so the tail is 900 to 999. If the range
+            // is too short for the loop to run, the tail is the whole range. The tail write is
+            // neither timed nor charted.
             if (Success)
             {
-                long tmpint = long.Parse(Info_Lba) + SectorAmount;
+                long tmpint = StartSector + currentcount * SectorAmount;
                 long tmpint1 = EndSector - tmpint;
                 writebyte = new byte[SECTOR_SIZE * tmpint1];
                 for (int i = 0; i < writebyte.Length; i++)
@@ -1379,7 +1377,7 @@ namespace TestThread
                             SystemIoFunction.CloseReadWrite();
                             ErrorCode = -4;
                             Success = false;
-                            Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i).ToString(), rightdata, readbyte, i);
+                            Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i / SECTOR_SIZE).ToString(), rightdata, readbyte, i / SECTOR_SIZE);
                             return Success;
                         }
                     }
@@ -1397,10 +1395,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1546,10 +1544,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j1 = 0; j1 < (double)(DelayGet - 1); j1++)
+                    for (j1 = 0; j1 < (double)DelayGet; j1++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j1] - tstart[currentcount - j1]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1697,10 +1695,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -1799,6 +1797,7 @@ namespace TestThread
                 if (!Success)
                 {
                     SysErrorCode = SystemIoFunction.GetLastError();
+                    SystemIoFunction.CloseReadWrite();
                     ErrorCode = -3;
                     ErrorLBA = sectorst;
                     ErrorCount = currentcount;
@@ -1847,15 +1846,15 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)(DelayGet - 1); t++)
+                    for (int t = 0; t < (double)DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
                     }
                     if (DelayGet != 0)
                     {
-                        Wtesttime[diacount] = Wtesttime[diacount] / (delaygetflag + 1);
-                        Rtesttime[diacount] = Rtesttime[diacount] / (delaygetflag + 1);
+                        Wtesttime[diacount] = Wtesttime[diacount] / delaygetflag;
+                        Rtesttime[diacount] = Rtesttime[diacount] / delaygetflag;
                     }
                     else
                     {
@@ -1990,10 +1989,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)(DelayGet - 1); j++)
+                    for (j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2124,8 +2123,9 @@ namespace TestThread
                                 {
                                     SystemIoFunction.CloseReadWrite();
                                     ErrorCode = -4;
+                                    Success = false;
                                     Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i).ToString(), rightdata, readbyte, i);
-                                    break;
+                                    return Success;
                                 }
                             }
                         }
@@ -2175,8 +2175,9 @@ namespace TestThread
                                     {
                                         SystemIoFunction.CloseReadWrite();
                                         ErrorCode = -4;
+                                        Success = false;
                                         Testlog.WriteErrorLog(false, errorinfo.GetInfo(ErrorCode), "", "", "", (startsector + i).ToString(), rightdata, readbyte, i);
-                                        break;
+                                        return Success;
                                     }
                                 }
                             }
@@ -2194,10 +2195,10 @@ namespace TestThread
                             else
                                 delaygetflag = DelayGet;
                             testtime[diacount] = 0;
-                            for (j = 0; j < (double)(DelayGet - 1); j++)
+                            for (j = 0; j < (double)DelayGet; j++)
                                 testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                             if (DelayGet != 0)
-                                testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                                testtime[diacount] = testtime[diacount] / delaygetflag;
                             else
                                 testtime[diacount] = tend[currentcount] - tstart[currentcount];
                             if (testtime[diacount] == 0)
@@ -2301,10 +2302,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2417,10 +2418,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2503,10 +2504,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2596,10 +2597,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
@@ -2702,10 +2703,10 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)(DelayGet - 1); j++)
+                    for (int j = 0; j < (double)DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
-                        testtime[diacount] = testtime[diacount] / (delaygetflag + 1);
+                        testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)

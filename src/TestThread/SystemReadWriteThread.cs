@@ -66,8 +66,9 @@ namespace TestThread
                 if (threadTest.IsAlive)
                 {
                     threadTest.Abort();
-                    // Releases the handle opened by OpenData, since the aborted loop never reaches
-                    // its own CloseData.
+                    // Releases the handle opened by OpenData once the aborted loop has ended (at
+                    // most 1 s), since it never reaches its own CloseData.
+                    threadTest.Join(1000);
                     SystemIoFunction.CloseData();
                 }
                 // Waits at most 100 x 10 ms = 1 s for the aborted thread to end.
@@ -116,6 +117,10 @@ namespace TestThread
                     // lasts at least 0.1 s, so tiny fast writes are timed over a measurable span.
                     do
                     {
+                        Random rd = new Random();
+                        byte[] writeBuffer = new byte[BlockSize];
+                        for (int p = 0; p < BlockSize; p++)
+                            writeBuffer[p] = (byte)((p % 255) - rd.Next(255));
                         timeStart = DateTime.Now;
                         i = 0;
                         for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)
@@ -132,10 +137,6 @@ namespace TestThread
                                 OnFinish(-1, 0, "Open file error");
                                 return;
                             }
-                            Random rd = new Random();
-                            byte[] writeBuffer = new byte[BlockSize];
-                            for (int p = 0; p < BlockSize; p++)
-                                writeBuffer[p] = (byte)((p % 255) - rd.Next(255));
                             j = 0;
                             for (int k = 0; k < iLoop; k++)
                             {
@@ -193,6 +194,7 @@ namespace TestThread
                     // false in place of true.
                     do
                     {
+                        byte[] writeBuffer = new byte[BlockSize];
                         timeStart = DateTime.Now;
                         i = 0;
                         for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)
@@ -208,7 +210,6 @@ namespace TestThread
                             for (int k = 0; k < iLoop; k++)
                             {
                                 j++;
-                                byte[] writeBuffer = new byte[BlockSize];
                                 if (!SystemIoFunction.ReadData(BlockSize * k, writeBuffer.Length, ref writeBuffer))
                                 {
                                     SystemIoFunction.CloseData();
