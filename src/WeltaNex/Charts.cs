@@ -16,8 +16,8 @@ namespace WeltaNex
         public long WriteKByte;
         public float DrawGap;
         //Cell region
-        Bitmap flag;
-        Graphics flagGraphics;
+        Bitmap chart;
+        Graphics chartGraphics;
         Point point1;
         Font drawFont;
         public DrawDiagram()
@@ -32,35 +32,35 @@ namespace WeltaNex
         public Bitmap DrawBase()
         {
             // The previous sample's Graphics and Font are released; its bitmap may still be shown.
-            if (flagGraphics != null) flagGraphics.Dispose();
+            if (chartGraphics != null) chartGraphics.Dispose();
             if (drawFont != null) drawFont.Dispose();
-            flag = new Bitmap(635, 215);
-            flagGraphics = Graphics.FromImage(flag);
+            chart = new Bitmap(635, 215);
+            chartGraphics = Graphics.FromImage(chart);
             using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(65, 0), new Point(65, 200), Color.LightGray, Color.LightSlateGray))
-                flagGraphics.FillRectangle(brush, 65, 0, 550, 200);//填色
-            flagGraphics.DrawRectangle(Pens.Gray, 65, 0, 550, 200);
+                chartGraphics.FillRectangle(brush, 65, 0, 550, 200);//填色
+            chartGraphics.DrawRectangle(Pens.Gray, 65, 0, 550, 200);
             // The three vertical lines split the 550 px plot into 137.5 px steps, matching the 25,
             // 50 and 75 percent labels. The horizontal lines split the 200 px height into
             // quarters.
-            flagGraphics.DrawLine(Pens.Gray, (float)340, 0, (float)340, 200);
-            flagGraphics.DrawLine(Pens.Gray, (float)202.5, 0, (float)202.5, 200);
-            flagGraphics.DrawLine(Pens.Gray, (float)477.5, 0, (float)477.5, 200);
-            flagGraphics.DrawLine(Pens.Gray, (float)65, 100, (float)615, 100);
-            flagGraphics.DrawLine(Pens.Gray, (float)65, 50, (float)615, 50);
-            flagGraphics.DrawLine(Pens.Gray, (float)65, 150, (float)615, 150);
+            chartGraphics.DrawLine(Pens.Gray, 340f, 0, 340f, 200);
+            chartGraphics.DrawLine(Pens.Gray, 202.5f, 0, 202.5f, 200);
+            chartGraphics.DrawLine(Pens.Gray, 477.5f, 0, 477.5f, 200);
+            chartGraphics.DrawLine(Pens.Gray, 65f, 100, 615f, 100);
+            chartGraphics.DrawLine(Pens.Gray, 65f, 50, 615f, 50);
+            chartGraphics.DrawLine(Pens.Gray, 65f, 150, 615f, 150);
 
             point1 = new Point(62, 200);
             drawFont = new Font("新細明體", 9);
-            flagGraphics.DrawString("0", drawFont, Brushes.Gray, point1);
+            chartGraphics.DrawString("0", drawFont, Brushes.Gray, point1);
             point1 = new Point(194, 200);
-            flagGraphics.DrawString("25", drawFont, Brushes.Gray, point1);
+            chartGraphics.DrawString("25", drawFont, Brushes.Gray, point1);
             point1 = new Point(332, 200);
-            flagGraphics.DrawString("50", drawFont, Brushes.Gray, point1);
+            chartGraphics.DrawString("50", drawFont, Brushes.Gray, point1);
             point1 = new Point(469, 200);
-            flagGraphics.DrawString("75", drawFont, Brushes.Gray, point1);
+            chartGraphics.DrawString("75", drawFont, Brushes.Gray, point1);
             point1 = new Point(603, 200);
-            flagGraphics.DrawString("100%", drawFont, Brushes.Gray, point1);
-            return flag;
+            chartGraphics.DrawString("100%", drawFont, Brushes.Gray, point1);
+            return chart;
         }
         /// <summary>
         /// This must be called before any of the LBA drawing methods, since it creates the sample
@@ -72,15 +72,14 @@ namespace WeltaNex
             ReadArrayIndex = 0;
             WriteArray = new double[ArrayCount];
             WriteArrayIndex = 0;
-            // Converting to float first keeps the gap fractional, since 550 / ArrayCount on a long
-            // would truncate. With 200 samples the gap is 2.75 px.
-            float a = ArrayCount;
-            DrawGap = 550 / a;
+            // The float literal keeps the gap fractional, since 550 / ArrayCount on a long would
+            // truncate. With 200 samples the gap is 2.75 px.
+            DrawGap = 550f / ArrayCount;
         }
         public Bitmap DrawReadLBA(int index, double value, double kByte)
         {
-            double maxValue = value;
-            double minValue = value;
+            double minTime = value;
+            double maxTime = value;
             // An index at or past the array length stores nothing and returns the previous bitmap.
             if (index < ReadArray.Length)
             {
@@ -91,34 +90,32 @@ namespace WeltaNex
                 // bitmap is returned as it stands, which is null if DrawBase was never called.
                 if (index == 0)
                 {
-                    return flag;
+                    return chart;
                 }
 
                 double baseY = 0;
                 double baseMaxMB = 0;
                 double baseMinMB = 0;
-                double baseMedMB = 0;
                 string maxMB;
                 string minMB;
-                string medMB;
 
-                //偵測所有存下來的maxValue與minValue
+                //偵測所有存下來的minTime與maxTime
                 for (int i = 0; i < index + 1; i++)
                 {
                     if (i == 0)
                     {
-                        maxValue = ReadArray[i];
-                        minValue = ReadArray[i];
+                        minTime = ReadArray[i];
+                        maxTime = ReadArray[i];
                     }
                     else
                     {
-                        // The names run opposite to the values: maxValue keeps the smallest stored
-                        // value and minValue the largest. Throughput is kByte / stored / 1024, so
-                        // the smallest stored value gives the top of the scale.
-                        if (ReadArray[i] < maxValue)
-                            maxValue = ReadArray[i];
-                        if (ReadArray[i] > minValue)
-                            minValue = ReadArray[i];
+                        // minTime keeps the smallest stored duration and maxTime the largest.
+                        // Throughput is kByte / stored / 1024, so the smallest stored value gives
+                        // the top of the scale.
+                        if (ReadArray[i] < minTime)
+                            minTime = ReadArray[i];
+                        if (ReadArray[i] > maxTime)
+                            maxTime = ReadArray[i];
                     }
                 }
 
@@ -128,20 +125,20 @@ namespace WeltaNex
                 // With kByte 4096 and stored values 0.5 and 2, baseMaxMB is 8 and baseMinMB is 2.
                 // A stored zero makes this division give infinity rather than throw, and the
                 // branches below replace that result.
-                baseMaxMB = (kByte / maxValue) / 1024; //MB
-                baseMinMB = (kByte / minValue) / 1024; //MB
+                baseMaxMB = (kByte / minTime) / 1024; //MB
+                baseMinMB = (kByte / maxTime) / 1024; //MB
                 // If both ends are zero, a fixed 0 to 250 scale is used. If only one end is zero,
                 // it is set a hair from the other end so the span stays finite.
-                if (maxValue == 0 && minValue == 0)
+                if (minTime == 0 && maxTime == 0)
                 {
                     baseMaxMB = 250;
                     baseMinMB = 0;
                 }
-                else if (maxValue == 0)
+                else if (minTime == 0)
                 {
                     baseMaxMB = baseMinMB + 0.0000000000001;
                 }
-                else if (minValue == 0)
+                else if (maxTime == 0)
                 {
                     baseMinMB = baseMaxMB - 0.0000000000001;
                 }
@@ -149,128 +146,122 @@ namespace WeltaNex
                 // keeps the divisor for baseY nonzero.
                 if (baseMaxMB == baseMinMB)
                     baseMinMB = 0;
-                baseMedMB = (baseMaxMB + baseMinMB) / 2;
                 maxMB = baseMaxMB.ToString("F3");
                 minMB = baseMinMB.ToString("F3");
-                medMB = baseMedMB.ToString("F3");
 
                 point1 = new Point(0, 2);
-                flagGraphics.DrawString(maxMB + "MB", drawFont, Brushes.Green, point1);
+                chartGraphics.DrawString(maxMB + "MB", drawFont, Brushes.Green, point1);
                 point1 = new Point(0, 182);
-                flagGraphics.DrawString(minMB + "MB", drawFont, Brushes.Green, point1);
+                chartGraphics.DrawString(minMB + "MB", drawFont, Brushes.Green, point1);
 
                 // This is pixels per MB: baseMinMB lands at y 195 and baseMaxMB at y 5. With a 2
                 // to 8 MB span, baseY is about 31.7, so 5 MB sits at y 100.
                 baseY = 190 / (baseMaxMB - baseMinMB);
                 // When every stored value is equal, the whole curve is drawn flat at y 195.
-                if (minValue == maxValue)
+                if (maxTime == minTime)
                     baseY = 0;
 
                 for (int i = 0; i < index; i++)
                 {
                     // Each step joins sample i to sample i+1, so the loop stops at index and never
                     // reads past the newest stored sample.
-                    float DrawRead1 = (float)195 - float.Parse((  ((kByte /ReadArray[i]) / 1024 - baseMinMB)*baseY).ToString());
-                    float DrawRead2 = (float)195 - float.Parse((  ((kByte /ReadArray[i +1]) / 1024 - baseMinMB)*baseY).ToString());
+                    float DrawRead1 = 195 - (float)(((kByte /ReadArray[i]) / 1024 - baseMinMB)*baseY);
+                    float DrawRead2 = 195 - (float)(((kByte /ReadArray[i +1]) / 1024 - baseMinMB)*baseY);
                     // Sample i sits DrawGap * i right of the left edge at 65, so sample ArrayCount
                     // would land on the right edge at 615.
                     float DrawRead01 = DrawGap * i + 65;
                     float DrawRead02 = DrawGap * (i + 1) + 65;
 
-                    flagGraphics.DrawLine(Pens.Blue, DrawRead01, DrawRead1, DrawRead02, DrawRead2);
+                    chartGraphics.DrawLine(Pens.Blue, DrawRead01, DrawRead1, DrawRead02, DrawRead2);
                 }
             }
 
-            return flag;
+            return chart;
         }
         public Bitmap DrawWriteLBA(int index, double value, double kByte)
         {
-            double maxValue = value;
-            double minValue = value;
+            double minTime = value;
+            double maxTime = value;
             if (index < WriteArray.Length)
             {
                 WriteArray[index] = value / 10000000;
                 if (index == 0)
                 {
-                    return flag;
+                    return chart;
                 }
 
                 double baseY = 0;
                 double baseMaxMB = 0;
                 double baseMinMB = 0;
-                double baseMedMB = 0;
                 string maxMB;
                 string minMB;
-                string medMB;
 
-                //偵測所有存下來的maxValue與minValue
+                //偵測所有存下來的minTime與maxTime
                 for (int i = 0; i < index + 1; i++)
                 {
                     if (i == 0)
                     {
-                        maxValue = WriteArray[i];
-                        minValue = WriteArray[i];
+                        minTime = WriteArray[i];
+                        maxTime = WriteArray[i];
                     }
                     else
                     {
-                        if (WriteArray[i] < maxValue)
-                            maxValue = WriteArray[i];
-                        if (WriteArray[i] > minValue)
-                            minValue = WriteArray[i];
+                        if (WriteArray[i] < minTime)
+                            minTime = WriteArray[i];
+                        if (WriteArray[i] > maxTime)
+                            maxTime = WriteArray[i];
                     }
                 }
 
                 DrawBase();
-                baseMaxMB = (kByte / maxValue) / 1024; 
-                baseMinMB = (kByte / minValue) / 1024; 
-                if (maxValue == 0 && minValue == 0)
+                baseMaxMB = (kByte / minTime) / 1024; 
+                baseMinMB = (kByte / maxTime) / 1024; 
+                if (minTime == 0 && maxTime == 0)
                 {
                     baseMaxMB = 250;
                     baseMinMB = 0;
                 }
-                else if (maxValue == 0)
+                else if (minTime == 0)
                 {
                     baseMaxMB = baseMinMB + 0.0000000000001;
                 }
-                else if (minValue == 0)
+                else if (maxTime == 0)
                 {
                     baseMinMB = baseMaxMB - 0.0000000000001;
                 }
                 if (baseMaxMB == baseMinMB)
                     baseMinMB = 0;
-                baseMedMB = (baseMaxMB + baseMinMB) / 2;
                 maxMB = baseMaxMB.ToString("F3");
                 minMB = baseMinMB.ToString("F3");
-                medMB = baseMedMB.ToString("F3");
 
                 point1 = new Point(0, 2);
-                flagGraphics.DrawString(maxMB + "MB", drawFont, Brushes.Green, point1);
+                chartGraphics.DrawString(maxMB + "MB", drawFont, Brushes.Green, point1);
                 point1 = new Point(0, 182);
-                flagGraphics.DrawString(minMB + "MB", drawFont, Brushes.Green, point1);
+                chartGraphics.DrawString(minMB + "MB", drawFont, Brushes.Green, point1);
 
                 baseY = 190 / (baseMaxMB - baseMinMB);
-                if (minValue == maxValue)
+                if (maxTime == minTime)
                     baseY = 0;
 
                 for (int i = 0; i < index; i++)
                 {
-                    float DrawWrite1 = (float)195 - float.Parse((  ((kByte / WriteArray[i])/1024 - baseMinMB)*baseY).ToString());
-                    float DrawWrite2 = (float)195 - float.Parse((  ((kByte / WriteArray[i+1])/1024- baseMinMB)* baseY).ToString());
+                    float DrawWrite1 = 195 - (float)(((kByte / WriteArray[i])/1024 - baseMinMB)*baseY);
+                    float DrawWrite2 = 195 - (float)(((kByte / WriteArray[i+1])/1024- baseMinMB)* baseY);
                     float DrawWrite01 = DrawGap * i + 65;
                     float DrawWrite02 = DrawGap * (i + 1) + 65;
 
-                    flagGraphics.DrawLine(Pens.Red, DrawWrite01, DrawWrite1, DrawWrite02, DrawWrite2);
+                    chartGraphics.DrawLine(Pens.Red, DrawWrite01, DrawWrite1, DrawWrite02, DrawWrite2);
                 }
             }
 
-            return flag;
+            return chart;
         }
         public Bitmap DrawWriteReadLBA(int index, double Wvalue, double Rvalue, double kByte)
         {
-            double Wmax = Wvalue;
-            double Wmin = Wvalue;
-            double Rmax = Rvalue;
-            double Rmin = Rvalue;
+            double wMinTime = Wvalue;
+            double wMaxTime = Wvalue;
+            double rMinTime = Rvalue;
+            double rMaxTime = Rvalue;
 
             // Only the write array's length is checked; InitDraw gives both arrays the same
             // length.
@@ -280,91 +271,87 @@ namespace WeltaNex
                 ReadArray[index] = Rvalue / 10000000;
                 if (index == 0)
                 {
-                    return flag;
+                    return chart;
                 }
 
                 double baseY = 0;
                 double baseMaxMB = 0;
                 double baseMinMB = 0;
-                double baseMedMB = 0;
                 string maxMB;
                 string minMB;
-                string medMB;
 
                 //偵測所有存下來的maxValue與minValue
                 for (int i = 0; i < index + 1; i++)
                 {
                     if (i == 0)
                     {
-                        Wmax = WriteArray[i];
-                        Wmin = WriteArray[i];
-                        Rmax = ReadArray[i];
-                        Rmin = ReadArray[i];
+                        wMinTime = WriteArray[i];
+                        wMaxTime = WriteArray[i];
+                        rMinTime = ReadArray[i];
+                        rMaxTime = ReadArray[i];
                     }
                     else
                     {
-                        if (WriteArray[i] < Wmax)
-                            Wmax = WriteArray[i];
-                        if (WriteArray[i] > Wmin)
-                            Wmin = WriteArray[i];
-                        if (ReadArray[i] < Rmax)
-                            Rmax = ReadArray[i];
-                        if (ReadArray[i] > Rmin)
-                            Rmin = ReadArray[i];
+                        if (WriteArray[i] < wMinTime)
+                            wMinTime = WriteArray[i];
+                        if (WriteArray[i] > wMaxTime)
+                            wMaxTime = WriteArray[i];
+                        if (ReadArray[i] < rMinTime)
+                            rMinTime = ReadArray[i];
+                        if (ReadArray[i] > rMaxTime)
+                            rMaxTime = ReadArray[i];
                     }
                 }
                 // Merging the two series' extremes gives one scale for both curves, so the read
                 // and write lines can be compared by height.
-                if (Wmin < Rmin) Wmin = Rmin;
-                if (Wmax > Rmax) Wmax = Rmax;
+                if (wMaxTime < rMaxTime) wMaxTime = rMaxTime;
+                if (wMinTime > rMinTime) wMinTime = rMinTime;
 
                 DrawBase();
-                baseMaxMB = (kByte / Wmax) / 1024; //MB
-                baseMinMB = (kByte / Wmin) / 1024; //MB
-                if (Wmax == 0 && Wmin == 0)
+                baseMaxMB = (kByte / wMinTime) / 1024; //MB
+                baseMinMB = (kByte / wMaxTime) / 1024; //MB
+                if (wMinTime == 0 && wMaxTime == 0)
                 {
                     baseMaxMB = 250;
                     baseMinMB = 0;
                 }
-                else if (Wmax == 0)
+                else if (wMinTime == 0)
                 {
                     baseMaxMB = baseMinMB + 0.0000000000001;
                 }
-                else if (Wmin == 0)
+                else if (wMaxTime == 0)
                 {
                     baseMinMB = baseMaxMB - 0.0000000000001;
                 }
                 if (baseMaxMB == baseMinMB)
                     baseMinMB = 0;
-                baseMedMB = (baseMaxMB + baseMinMB) / 2;
                 maxMB = baseMaxMB.ToString("F3");
                 minMB = baseMinMB.ToString("F3");
-                medMB = baseMedMB.ToString("F3");
 
                 point1 = new Point(0, 2);
-                flagGraphics.DrawString(maxMB + "MB", drawFont, Brushes.Green, point1);
+                chartGraphics.DrawString(maxMB + "MB", drawFont, Brushes.Green, point1);
                 point1 = new Point(0, 182);
-                flagGraphics.DrawString(minMB + "MB", drawFont, Brushes.Green, point1);
+                chartGraphics.DrawString(minMB + "MB", drawFont, Brushes.Green, point1);
 
                 baseY = 190 / (baseMaxMB - baseMinMB);
-                if (Wmin == Wmax)
+                if (wMaxTime == wMinTime)
                     baseY = 0;
 
                 for (int i = 0; i < index; i++)
                 {
-                    float DrawWrite1 = (float)195 - float.Parse((  ((kByte / WriteArray[i]) / 1024 - baseMinMB) * baseY).ToString());//y1
-                    float DrawWrite2 = (float)195 - float.Parse((  ((kByte / WriteArray[i+1]) / 1024 - baseMinMB) * baseY).ToString());//y2
-                    float DrawRead1 = (float)195 - float.Parse((  ((kByte / ReadArray[i]) / 1024 - baseMinMB) * baseY).ToString());
-                    float DrawRead2 = (float)195 - float.Parse((  ((kByte / ReadArray[i+1]) / 1024 - baseMinMB) * baseY).ToString());
+                    float DrawWrite1 = 195 - (float)(((kByte / WriteArray[i]) / 1024 - baseMinMB) * baseY);//y1
+                    float DrawWrite2 = 195 - (float)(((kByte / WriteArray[i+1]) / 1024 - baseMinMB) * baseY);//y2
+                    float DrawRead1 = 195 - (float)(((kByte / ReadArray[i]) / 1024 - baseMinMB) * baseY);
+                    float DrawRead2 = 195 - (float)(((kByte / ReadArray[i+1]) / 1024 - baseMinMB) * baseY);
                    
                     float DrawRead01 = DrawGap * i + 65;//x1
                     float DrawRead02 = DrawGap * (i + 1) + 65;//x2
                     
-                    flagGraphics.DrawLine(Pens.Red, DrawRead01, DrawWrite1, DrawRead02, DrawWrite2);//Drawwrite
-                    flagGraphics.DrawLine(Pens.Blue, DrawRead01, DrawRead1, DrawRead02, DrawRead2);
+                    chartGraphics.DrawLine(Pens.Red, DrawRead01, DrawWrite1, DrawRead02, DrawWrite2);//Drawwrite
+                    chartGraphics.DrawLine(Pens.Blue, DrawRead01, DrawRead1, DrawRead02, DrawRead2);
                 }
             }
-            return flag;
+            return chart;
         }
     }
 
@@ -380,8 +367,8 @@ namespace WeltaNex
         private double[] dbWMBspeed = new double[15];
         private double[] dbRMBspeed = new double[15];
 
-        public Bitmap flag;
-        Graphics flagGraphics;
+        public Bitmap chart;
+        Graphics chartGraphics;
         /// <summary>
         /// x is the number of 5 MB/s bands, and the 360 px plot height is split evenly among them
         /// with the top label reading 5 * x. With x = 8, bands are 45 px tall and labels run from
@@ -390,47 +377,47 @@ namespace WeltaNex
         public Bitmap DrawBase(int x)
         {
             // The previous chart's Graphics is released; its bitmap may still be shown.
-            if (flagGraphics != null) flagGraphics.Dispose();
-            flag = new Bitmap(580, 400);
-            flagGraphics = Graphics.FromImage(flag);
+            if (chartGraphics != null) chartGraphics.Dispose();
+            chart = new Bitmap(580, 400);
+            chartGraphics = Graphics.FromImage(chart);
             Font font = new Font("新細明體", 9);
 
             using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(20, 20), new Point(20, 380), Color.LightGray, Color.LightSlateGray))
-                flagGraphics.FillRectangle(brush, 20, 20, 540, 360);//填色
+                chartGraphics.FillRectangle(brush, 20, 20, 540, 360);//填色
 
-            flagGraphics.DrawRectangle(Pens.Gray, 20, 20, 540, 360);//方框
+            chartGraphics.DrawRectangle(Pens.Gray, 20, 20, 540, 360);//方框
             float x_Rect = 360f / x;
             for (int i = 0; i < x; i++)
             {
 
-                flagGraphics.DrawLine(Pens.Gray, (float)(20), x_Rect * (i + 1) + 20, 560, x_Rect * (i + 1) + 20);
-                flagGraphics.DrawString((5 * x - i * 5).ToString(), font, Brushes.DarkGray,
+                chartGraphics.DrawLine(Pens.Gray, 20, x_Rect * (i + 1) + 20, 560, x_Rect * (i + 1) + 20);
+                chartGraphics.DrawString((5 * x - i * 5).ToString(), font, Brushes.DarkGray,
                     new Point(0, (int)(x_Rect * i + 20 - 6)));
             }
 
-            x_Rect = (float)33.75;
+            x_Rect = 33.75f;
             for (int i = 0; i < 16; i++)
             {
 
-                flagGraphics.DrawLine(Pens.Gray, (float)x_Rect * (i + 1) + 20, 20, (float)x_Rect * (i + 1) + 20, 380);
+                chartGraphics.DrawLine(Pens.Gray, x_Rect * (i + 1) + 20, 20, x_Rect * (i + 1) + 20, 380);
                 string str;
                 if (i == 0)
                     str = "0.5";
                 else
                     str = Math.Pow(2, (i - 1)).ToString();
                 if (i != 15)
-                    flagGraphics.DrawString(str, font, Brushes.DarkGray,
+                    chartGraphics.DrawString(str, font, Brushes.DarkGray,
                         new Point((int)(x_Rect * (i + 1) + 20 - (str.Length * 3.5f)), 380));//draw string
             }
-            flagGraphics.DrawString("MB \\ sec.", font, Brushes.DarkGray, 20, 0);
+            chartGraphics.DrawString("MB \\ sec.", font, Brushes.DarkGray, 20, 0);
 
             //ColorBlock
-            flagGraphics.FillRectangle(Brushes.Blue, (float)469.5, (float)2.5, 10, 10);
-            flagGraphics.DrawString("Read", font, Brushes.Blue, 480, 0);
-            flagGraphics.FillRectangle(Brushes.Red, (float)519.5, (float)2.5, 10, 10);
-            flagGraphics.DrawString("Write", font, Brushes.Red, 530, 0);
+            chartGraphics.FillRectangle(Brushes.Blue, 469.5f, 2.5f, 10, 10);
+            chartGraphics.DrawString("Read", font, Brushes.Blue, 480, 0);
+            chartGraphics.FillRectangle(Brushes.Red, 519.5f, 2.5f, 10, 10);
+            chartGraphics.DrawString("Write", font, Brushes.Red, 530, 0);
             font.Dispose();
-            return flag;
+            return chart;
         }
         public Bitmap DrawSpeedTest(int index, double Wvalue, double Rvalue, double kByte)
         {
@@ -467,10 +454,9 @@ namespace WeltaNex
                 if (x < 5)
                     x = 5;
 
-                flag = DrawBase(x);
+                chart = DrawBase(x);
 
-                float x_Rect = 360f / x;
-                float y_Rect = (float)33.75;
+                float columnWidth = 33.75f;
                 for (int i = 0; i < 15; i++)
                 {
                     //red
@@ -485,9 +471,9 @@ namespace WeltaNex
 
                         // Write bars sit just right of the slot's column line and read bars just
                         // left of it, each 10 px wide.
-                        flagGraphics.FillRectangle(Brushes.Red, 20 + y_Rect * (i + 1) + 1, 380 - height, 10, height);
+                        chartGraphics.FillRectangle(Brushes.Red, 20 + columnWidth * (i + 1) + 1, 380 - height, 10, height);
 
-                        flagGraphics.DrawRectangle(Pens.Pink, 20 + y_Rect * (i + 1) + 1, 380 - height, 10, height);
+                        chartGraphics.DrawRectangle(Pens.Pink, 20 + columnWidth * (i + 1) + 1, 380 - height, 10, height);
                     }
                     //blue
                     if (RMBspeed[i] != 0)
@@ -496,13 +482,13 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(Brushes.Blue, 20 + y_Rect * (i + 1) - 11, 380 - height, 10, height);
-                        flagGraphics.DrawRectangle(Pens.LightBlue, 20 + y_Rect * (i + 1) - 11, 380 - height, 10, height);
+                        chartGraphics.FillRectangle(Brushes.Blue, 20 + columnWidth * (i + 1) - 11, 380 - height, 10, height);
+                        chartGraphics.DrawRectangle(Pens.LightBlue, 20 + columnWidth * (i + 1) - 11, 380 - height, 10, height);
 
                     }
                 }
             }
-            return flag;
+            return chart;
         }
         /// <summary>
         /// This compares the current run with the speeds kept from earlier DrawSpeedTest calls on
@@ -541,9 +527,8 @@ namespace WeltaNex
                 if (x < 5)
                     x = 5;
 
-                flag = DrawBase(x);
-                float x_Rect = 360f / x;
-                float y_Rect = (float)33.75;
+                chart = DrawBase(x);
+                float columnWidth = 33.75f;
               
                 for (int i = 0; i < 15; i++)
                 {
@@ -557,9 +542,9 @@ namespace WeltaNex
                         // Earlier-run bars are 5 px wide in dark colours, with write at +6 and
                         // read at -6 from the column line. This run's bars take the other 5 px on
                         // each side, with write at +1 and read at -11.
-                        flagGraphics.FillRectangle(Brushes.DarkRed, 20 + y_Rect * (i + 1) + 6, 380 - height, 5, height);
+                        chartGraphics.FillRectangle(Brushes.DarkRed, 20 + columnWidth * (i + 1) + 6, 380 - height, 5, height);
 
-                        flagGraphics.DrawRectangle(Pens.Black, 20 + y_Rect * (i + 1) + 6, 380 - height, 5, height);
+                        chartGraphics.DrawRectangle(Pens.Black, 20 + columnWidth * (i + 1) + 6, 380 - height, 5, height);
                     }
                     //blue
                     if (RMBspeed[i] != 0)
@@ -568,8 +553,8 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(Brushes.DarkBlue, 20 + y_Rect * (i + 1) - 6, 380 - height, 5, height);
-                        flagGraphics.DrawRectangle(Pens.Black, 20 + y_Rect * (i + 1) - 6, 380 - height, 5, height);
+                        chartGraphics.FillRectangle(Brushes.DarkBlue, 20 + columnWidth * (i + 1) - 6, 380 - height, 5, height);
+                        chartGraphics.DrawRectangle(Pens.Black, 20 + columnWidth * (i + 1) - 6, 380 - height, 5, height);
 
                     }
                 }
@@ -583,9 +568,9 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(Brushes.Red, 20 + y_Rect * (i + 1) + 1, 380 - height, 5, height);
+                        chartGraphics.FillRectangle(Brushes.Red, 20 + columnWidth * (i + 1) + 1, 380 - height, 5, height);
 
-                        flagGraphics.DrawRectangle(Pens.Pink, 20 + y_Rect * (i + 1) + 1, 380 - height, 5, height);
+                        chartGraphics.DrawRectangle(Pens.Pink, 20 + columnWidth * (i + 1) + 1, 380 - height, 5, height);
                     }
                     //blue
                     if (dbRMBspeed[i] != 0)
@@ -594,8 +579,8 @@ namespace WeltaNex
                         if (height < 1)
                             height = 1;
 
-                        flagGraphics.FillRectangle(Brushes.Blue, 20 + y_Rect * (i + 1) - 11, 380 - height, 5, height);
-                        flagGraphics.DrawRectangle(Pens.LightBlue, 20 + y_Rect * (i + 1) - 11, 380 - height, 5, height);
+                        chartGraphics.FillRectangle(Brushes.Blue, 20 + columnWidth * (i + 1) - 11, 380 - height, 5, height);
+                        chartGraphics.DrawRectangle(Pens.LightBlue, 20 + columnWidth * (i + 1) - 11, 380 - height, 5, height);
 
                     }
 
@@ -603,7 +588,7 @@ namespace WeltaNex
 
             }
 
-            return flag;
+            return chart;
         }
     }
 

@@ -517,7 +517,7 @@ namespace WeltaNex
 
         private void timer_Speed_Tick(object sender, EventArgs e)
         {
-            pictureBox_Speed.Image = speedTest.drawhistogram.flag;
+            pictureBox_Speed.Image = speedTest.drawhistogram.chart;
         }
 
         // Both events come on the worker thread.

@@ -28,7 +28,7 @@ namespace WeltaNex.Tests
             DRAROTIXTools form = Ui.Form();
             form.StartSpeed("D", 16384, true);
             Assert.True(Ui.Wait(() => Ui.Text(form, "lbl_SpeedResult") == "PASS", 180), Ui.Text(form, "lbl_SpeedResult"));
-            Bitmap chart = form.speedTest.drawhistogram.flag;
+            Bitmap chart = form.speedTest.drawhistogram.chart;
             for (int i = 1; i <= 15; i++)
             {
                 // The first run's bars (dark, 5 px) beside the second run's (bright, 5 px).
