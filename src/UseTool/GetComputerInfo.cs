@@ -22,28 +22,28 @@ namespace UseTool
 			if (errno ==0)
 			{ 
 				StringBuilder strCpuType = new StringBuilder(100);
-				uint uID = 1;
+				uint typeCpuType = 1;
 				uint bufSizeCpuType = 100;
 
-				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"Identifier",0,out uID,strCpuType,ref bufSizeCpuType);
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"Identifier",0,out typeCpuType,strCpuType,ref bufSizeCpuType);
 
 				StringBuilder strCpuVendor = new StringBuilder(100);
-				uint VIDentifier = 1;
+				uint typeCpuVendor = 1;
 				uint bufSizeCpuVendor = 100;
 
-				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"VendorIdentifier",0,out VIDentifier ,strCpuVendor,ref bufSizeCpuVendor);
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"VendorIdentifier",0,out typeCpuVendor ,strCpuVendor,ref bufSizeCpuVendor);
 
 				StringBuilder  strNameString = new StringBuilder(100);
-				uint uPID = 1;
+				uint typeNameString = 1;
 				uint bufSizeNameString = 100;
 
-				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"ProcessorNameString",0, out uPID,strNameString,ref bufSizeNameString);
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"ProcessorNameString",0, out typeNameString,strNameString,ref bufSizeNameString);
 					
 				StringBuilder  strFrequency = new StringBuilder(100);
-				uint uMhz = 1;
+				uint typeFrequency = 1;
 				uint bufSizeFrequency = 100;
 
-				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"~MHz",0,out uMhz ,strFrequency,ref bufSizeFrequency);
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"~MHz",0,out typeFrequency ,strFrequency,ref bufSizeFrequency);
 
 				// The format is Identifier/VendorIdentifier/ProcessorNameString, and the
 				// separators remain even when a value fails to read.
@@ -63,7 +63,7 @@ namespace UseTool
 		{
 			string chipset = "" ;
 			int pHKEY = 0,errno=0;
-			uint uID =1;
+			uint typeChipsetName =1;
 
 			// Only the first device under this class (subkey 0000) is read; the result is empty
 			// when it cannot be opened.
@@ -73,7 +73,7 @@ namespace UseTool
 				StringBuilder strChipsetName = new StringBuilder(512);
 				uint bufSizeChipsetName = 512;
 
-				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"DriverDesc",0,out uID ,strChipsetName,ref bufSizeChipsetName);
+				errno = Win32Lib.AdvApi.RegQueryValueEx(pHKEY,"DriverDesc",0,out typeChipsetName ,strChipsetName,ref bufSizeChipsetName);
 				chipset = strChipsetName.ToString();
 				Win32Lib.AdvApi.RegCloseKey(pHKEY);
 			}
