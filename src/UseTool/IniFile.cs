@@ -18,7 +18,7 @@ namespace UseTool
 		//写INI文件
 		public void WriteValue(string Section,string Key,string Value)
 		{
-			long OpStation= Win32Lib.Kernel.WritePrivateProfileString(Section,Key,Value,this.sPath);
+			Win32Lib.Kernel.WritePrivateProfileString(Section,Key,Value,this.sPath);
 		}
 
 		//读取INI文件

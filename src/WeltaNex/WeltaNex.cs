@@ -57,10 +57,9 @@ namespace WeltaNex
 
         public void AddAttachment(string at)
         {
-            string atc = at;
             // Attachment(string) opens the file by path here, so the file must exist when this is
             // called.
-            Attachment attachment = new Attachment(atc);
+            Attachment attachment = new Attachment(at);
             message.Attachments.Add(attachment);
         }
 
