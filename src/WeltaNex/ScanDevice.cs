@@ -66,9 +66,9 @@ namespace WeltaNex
                 string[] res = DiskInfo[i].strDriveName.Split(',');
                 if (res[0].Length == 0)
                 {
-                    // The cast to long comes before the multiplications, so the product of the
-                    // three geometry values is not limited to int range.
-                    lba = (long)Device_Geometry[i].Cylinders * Device_Geometry[i].TracksPerCylinder * Device_Geometry[i].SectorsPerTrack;
+                    // Cylinders is a long, so the product of the three geometry values is not
+                    // limited to int range.
+                    lba = Device_Geometry[i].Cylinders * Device_Geometry[i].TracksPerCylinder * Device_Geometry[i].SectorsPerTrack;
                     DiskInfo[i].strLBA = lba.ToString();
                 }
                 else
@@ -78,7 +78,7 @@ namespace WeltaNex
                     // and B skip this branch, so lba stays 0 and the capacity reads "0.00KB".
                     if (drvChar >= 0x43)
                     {
-                        lba = (long)PartionInfo[drvChar - 0x43].TotalLba;
+                        lba = PartionInfo[drvChar - 0x43].TotalLba;
                         DiskInfo[i].strLBA = lba.ToString();
                     }
                 }
@@ -87,7 +87,7 @@ namespace WeltaNex
                 // 31,116,288 sectors gives 15,558,144 KB, then 15,193.5 MB, then "14.84GB".
                 // Because the tests are strictly greater, a value of exactly 1024 stays in the
                 // lower unit.
-                double siz = lba * 512 / 1024;
+                double siz = lba * SystemIoFunction.SECTOR_SIZE / 1024;
                 if (siz > 1024)
                 {
                     siz /= 1024;
