@@ -624,7 +624,7 @@ namespace WeltaNex
         private void btn_SectorRead_Click(object sender, EventArgs e)
         {
             long start, end;
-            if (ReadSectorRange(out start, out end)) StartSector(0, start, end, "", new byte[(end - start + 1) * 512]);
+            if (ReadSectorRange(out start, out end)) StartSector(0, start, end, "", new byte[(end - start + 1) * SystemIoFunction.SECTOR_SIZE]);
         }
 
         private void btn_SectorWrite_Click(object sender, EventArgs e)
@@ -647,9 +647,9 @@ namespace WeltaNex
                     data.Add(b);
                 }
             }
-            if (data.Count != (end - start + 1) * 512)
+            if (data.Count != (end - start + 1) * SystemIoFunction.SECTOR_SIZE)
             {
-                MessageBox.Show("The hex box holds " + data.Count + " bytes; LBA " + start + " to " + end + " take " + (end - start + 1) * 512 + ".");
+                MessageBox.Show("The hex box holds " + data.Count + " bytes; LBA " + start + " to " + end + " take " + (end - start + 1) * SystemIoFunction.SECTOR_SIZE + ".");
                 return;
             }
             StartSector(1, start, end, "", data.ToArray());

@@ -402,7 +402,7 @@ namespace WeltaNex
                 strContent = strContent + "<table align=\"center\" width=\"900\" border=\"1\" cellpadding=\"3\" cellspacing=\"0\" bordercolor=\"#DFEEEE\" bgcolor=\"#FFFFFF\">\n" +
                            "<tr onmouseover=\"this.className='highlight'\" onmouseout=\"this.className='normal'\">";
                 // Exactly one sector of 512 bytes is dumped, as 32 rows of 16 bytes.
-                for (int i = 0 ; i < 512 ; i++)
+                for (int i = 0 ; i < SystemIoFunction.SECTOR_SIZE ; i++)
                 {
                     if (i % 16 == 0)
                     {
@@ -416,14 +416,14 @@ namespace WeltaNex
                     // is always read from its own bytes 0 to 511. With nOffset 2, bytes 1024 to
                     // 1535 of pByte are checked. pPatternByte needs at least 512 bytes and pByte
                     // at least (nOffset + 1) * 512, or this line throws IndexOutOfRangeException.
-                    if (pPatternByte[i] == pByte[i + nOffset * 512])
-                        strlog = "<td width=\"50\">" + string.Format("{0:X}", pByte[i + nOffset * 512]) + "</td>";
+                    if (pPatternByte[i] == pByte[i + nOffset * SystemIoFunction.SECTOR_SIZE])
+                        strlog = "<td width=\"50\">" + string.Format("{0:X}", pByte[i + nOffset * SystemIoFunction.SECTOR_SIZE]) + "</td>";
                     else
                     {
                         // A mismatching cell shows the read byte, then the expected byte in
                         // parentheses, on a red background. Since i stays below 512, i % 512
                         // equals i here.
-                        strlog = "<td width=\"50\" bgcolor=\"red\"><font color=\"white\">" + string.Format("{0:X}", pByte[i + nOffset * 512]) + "(" + string.Format("{0:X}", pPatternByte[i % 512]) + ")</font></td>";
+                        strlog = "<td width=\"50\" bgcolor=\"red\"><font color=\"white\">" + string.Format("{0:X}", pByte[i + nOffset * SystemIoFunction.SECTOR_SIZE]) + "(" + string.Format("{0:X}", pPatternByte[i % SystemIoFunction.SECTOR_SIZE]) + ")</font></td>";
                     }
                     strContent = strContent + strlog;
                     // After every 16th byte the row is closed and a new one opened. After byte 511
