@@ -18,7 +18,6 @@ namespace TestThread
     /// </summary>
     class ReadWriteModel
     {
-       #region 2016-02-02 add
         public Bitmap flag;
         /// <summary>
         /// Every buffer, offset and the KB figure SectorAmount / 2 assume 512-byte sectors.
@@ -2724,7 +2723,6 @@ namespace TestThread
         }
 
 
-             #endregion
 
     }
 }
