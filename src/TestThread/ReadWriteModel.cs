@@ -1108,7 +1108,7 @@ namespace TestThread
                 // times, and every sector in the chunk is identical. tmpbyte holds one such sector
                 // only for the error log.
                 byte[] tmp = GetMD5(sectorst.ToString());
-                for(int i1=0;i1<512;i1++)
+                for(int i1=0;i1<SECTOR_SIZE;i1++)
                     tmpbyte[i1]=tmp[i1%16];
                 for (int diffsector = 0; diffsector < SectorAmount; diffsector++)
                 {
@@ -1337,7 +1337,7 @@ namespace TestThread
 
             // rightdata is used only for the error log; the comparison below tests readbyte
             // against FormatData directly.
-            for (int i = 0; i < 512; i++)
+            for (int i = 0; i < SECTOR_SIZE; i++)
                 rightdata[i] = FormatData;
 
             drawdiagram.InitDraw(TimeSize);
