@@ -263,7 +263,7 @@ namespace TestThread
                     // When DelayGet is above 0, currentcount here is a non-zero multiple of
                     // DelayGet, so currentcount - j never goes below 0. When DelayGet is 0 this
                     // loop does not run.
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -275,7 +275,7 @@ namespace TestThread
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
                     // flag is replaced with the updated chart after every point.
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -409,7 +409,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -417,7 +417,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -566,7 +566,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -574,7 +574,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
                         testtime[diacount] =(double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -704,7 +704,7 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)DelayGet; t++)
+                    for (int t = 0; t < DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
@@ -723,7 +723,7 @@ namespace TestThread
                         Wtesttime[diacount] = (double)SectorAmount / 2 /256000 * 10000000;
                     if (Rtesttime[diacount] == 0)
                         Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, (double)Wtesttime[diacount], (double)Rtesttime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -886,7 +886,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -894,7 +894,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1046,7 +1046,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -1054,7 +1054,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1176,7 +1176,7 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)DelayGet; t++)
+                    for (int t = 0; t < DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
@@ -1195,7 +1195,7 @@ namespace TestThread
                         Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
                     if (Rtesttime[diacount] == 0)
                         Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, (double)Wtesttime[diacount], (double)Rtesttime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1266,7 +1266,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -1274,7 +1274,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1394,7 +1394,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -1402,7 +1402,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1543,7 +1543,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j1 = 0; j1 < (double)DelayGet; j1++)
+                    for (j1 = 0; j1 < DelayGet; j1++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j1] - tstart[currentcount - j1]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -1551,7 +1551,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1694,7 +1694,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -1702,7 +1702,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1845,7 +1845,7 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)DelayGet; t++)
+                    for (int t = 0; t < DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
@@ -1864,7 +1864,7 @@ namespace TestThread
                         Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
                     if (Rtesttime[diacount] == 0)
                         Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, (double)Wtesttime[diacount], (double)Rtesttime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1988,7 +1988,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -1996,7 +1996,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2194,7 +2194,7 @@ namespace TestThread
                             else
                                 delaygetflag = DelayGet;
                             testtime[diacount] = 0;
-                            for (j = 0; j < (double)DelayGet; j++)
+                            for (j = 0; j < DelayGet; j++)
                                 testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                             if (DelayGet != 0)
                                 testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -2202,7 +2202,7 @@ namespace TestThread
                                 testtime[diacount] = tend[currentcount] - tstart[currentcount];
                             if (testtime[diacount] == 0)
                                 testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                            flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                            flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                             ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                             diacount++;
                         }
@@ -2301,7 +2301,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -2309,7 +2309,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2417,7 +2417,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -2425,7 +2425,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2503,7 +2503,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -2511,7 +2511,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
                     diacount++;
                 }
@@ -2596,7 +2596,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -2604,7 +2604,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2702,7 +2702,7 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -2710,7 +2710,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
                     diacount++;
                 }
