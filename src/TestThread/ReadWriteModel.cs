@@ -187,7 +187,7 @@ namespace TestThread
                 {
                     // The +10 offset with Method:SEQ2 is what SequentialRead_PowCyc expects for
                     // sectors not marked RAND2. Writer and reader must agree on both.
-                    int seed = (int)iloop + (int)startsector + rd+10;
+                    int seed = iloop + (int)startsector + rd+10;
                     Random random = new Random(seed);
                     string lbastring = "LBA:" + (startsector + rd).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -342,7 +342,7 @@ namespace TestThread
                     // from the same seed and text. The (int) casts keep only the low 32 bits of
                     // the LBA. Both sides cast the same way, so the seeds still agree on large
                     // drives.
-                    int seed = (int)iloop +(int)startsector +rd;
+                    int seed = iloop +(int)startsector +rd;
                     // A fresh Random per sector, seeded from loop, LBA and offset, makes the
                     // payload reproducible at read time without storing it. Random.Next(255)
                     // returns 0 to 254, so from offset 64 on a byte is never 255.
@@ -497,7 +497,7 @@ namespace TestThread
                 {
                     // Expected bytes are rebuilt sector by sector with the same seed and fields
                     // that SequentialWrite used.
-                    int seed = (int)iloop + (int)startsector + i;
+                    int seed = iloop + (int)startsector + i;
                     Random random = new Random(seed);
                     lbastring = "LBA:" + (startsector + i).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -822,7 +822,7 @@ namespace TestThread
                 for (rd = 0; rd < SectorAmount; rd++)
                 {
                     // Seed offset +1 with Method:RAND; RandomRead must use the same values.
-                    int seed = (int)iloop +(int)sectorst +rd+ 1;
+                    int seed = iloop +(int)sectorst +rd+ 1;
                     Random random = new Random(seed);
                     string lbastring = "LBA:" + (sectorst + rd).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -1450,9 +1450,9 @@ namespace TestThread
             long rdvalue=0;
             rdvalue = rdsize[15] + rdsize[14] * 10 + rdsize[13] * 100 + rdsize[12] * 1000 + rdsize[11] * 10000 +
                 rdsize[10] * 100000 + rdsize[9] * 1000000 + rdsize[8] * 10000000 + rdsize[7] * 100000000 +
-                rdsize[6] * 1000000000 + rdsize[5] * (long)10000000000 + rdsize[4] * (long)100000000000 +
-                rdsize[3] * (long)1000000000000 + rdsize[2] * (long)10000000000000 + rdsize[1] * (long)100000000000000 +
-                rdsize[0] * (long)1000000000000000;
+                rdsize[6] * 1000000000 + rdsize[5] * 10000000000 + rdsize[4] * 100000000000 +
+                rdsize[3] * 1000000000000 + rdsize[2] * 10000000000000 + rdsize[1] * 100000000000000 +
+                rdsize[0] * 1000000000000000;
             return rdvalue;
         }
 
@@ -1924,7 +1924,7 @@ namespace TestThread
                     // Seed offset +11 with Method:RAND2 lets SequentialRead_PowCyc tell these
                     // sectors from SEQ2 sectors by the text at bytes 55 to 59. Both the offset and
                     // the text must stay in step with that method.
-                    int seed = (int)iloop + (int)sectorst + rd+11;
+                    int seed = iloop + (int)sectorst + rd+11;
                     Random random = new Random(seed);
                     string lbastring = "LBA:" + (sectorst + rd).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -2078,7 +2078,7 @@ namespace TestThread
                             readbyte[i * SECTOR_SIZE + 48 + 10] == 68 &&//'D'
                             readbyte[i * SECTOR_SIZE + 48 + 11] == 50)//'2'
                         {
-                            seed = (int)iloop + (int)startsector + i+11;
+                            seed = iloop + (int)startsector + i+11;
                             Random random1 = new Random(seed);
                             lbastring = "LBA:" + (startsector + i).ToString();
                             byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -2130,7 +2130,7 @@ namespace TestThread
                         }
                             else
                             {
-                                 seed = (int)iloop + (int)startsector + i+10;
+                                 seed = iloop + (int)startsector + i+10;
                                  Random random = new Random(seed);
                                  lbastring = "LBA:" + (startsector + i).ToString();
                                 byte[] entlba = Encoding.Default.GetBytes(lbastring);
