@@ -18,7 +18,7 @@ namespace TestThread
     /// </summary>
     class ReadWriteModel
     {
-        public Bitmap flag;
+        public Bitmap chart;
         /// <summary>
         /// Every buffer, offset and the KB figure SectorAmount / 2 assume 512-byte sectors.
         /// </summary>
@@ -174,7 +174,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             byte[] entepatt = Encoding.Default.GetBytes("SMI BURN-IN PATT");
             string loopstring = "LOOP:" + (iloop + 1).ToString();
@@ -274,8 +274,8 @@ namespace TestThread
                     // 128 KB, which gives 128 / 256000 s = 5,000 ticks, shown as 250 MB.
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    // flag is replaced with the updated chart after every point.
-                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    // chart is replaced with the updated chart after every point.
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -322,7 +322,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             // Each 512-byte sector gets four 16-byte text fields padded with 255. The fixed tag is
             // at offset 0, LOOP:n at 16, LBA:n at 32 and the method name at 48. The remaining 448
@@ -417,7 +417,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -457,7 +457,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             int i, j;
             string lbastring;
@@ -574,7 +574,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
                         testtime[diacount] =(double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -614,7 +614,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount; startsector=startsector+SectorAmount)
             {
                 // This pass uses its own pattern: each decimal digit of the LBA is stored as a
@@ -723,7 +723,7 @@ namespace TestThread
                         Wtesttime[diacount] = (double)SectorAmount / 2 /256000 * 10000000;
                     if (Rtesttime[diacount] == 0)
                         Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -797,7 +797,7 @@ namespace TestThread
             }
             
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
@@ -894,7 +894,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -932,7 +932,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum1,randnum;
@@ -1054,7 +1054,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1093,7 +1093,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
@@ -1195,7 +1195,7 @@ namespace TestThread
                         Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
                     if (Rtesttime[diacount] == 0)
                         Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1232,7 +1232,7 @@ namespace TestThread
             }
            
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             // The buffer is filled once and reused for every chunk.
             for (int i = 0; i < writebyte.Length; i++)
@@ -1274,7 +1274,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1341,7 +1341,7 @@ namespace TestThread
                 rightdata[i] = FormatData;
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             // Uses the same bound as the main loop of LowLevelFormat, so the tail that
             // LowLevelFormat writes separately is not read back here.
@@ -1402,7 +1402,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1480,7 +1480,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
@@ -1551,7 +1551,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1587,7 +1587,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum,randnum1;
@@ -1702,7 +1702,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1740,7 +1740,7 @@ namespace TestThread
             }
             
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
@@ -1864,7 +1864,7 @@ namespace TestThread
                         Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
                     if (Rtesttime[diacount] == 0)
                         Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1903,7 +1903,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
@@ -1996,7 +1996,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2032,7 +2032,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             int i, j;
             // The method field differs per sector here, so it is chosen inside the loop instead of
@@ -2202,7 +2202,7 @@ namespace TestThread
                                 testtime[diacount] = tend[currentcount] - tstart[currentcount];
                             if (testtime[diacount] == 0)
                                 testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                            flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                            chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                             ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                             diacount++;
                         }
@@ -2244,7 +2244,7 @@ namespace TestThread
                 return false;
             }
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
             // Besides the last full chunk, stops 16384 sectors (8 MiB at 512 bytes) before the end
             // of the range.
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount - 16384; startsector=startsector+SectorAmount)
@@ -2309,7 +2309,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2343,7 +2343,7 @@ namespace TestThread
                 return false;
             }
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
             // Same bound and file names as DataWrite_Sp.
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount - 16384; startsector=startsector+SectorAmount)
             {
@@ -2425,7 +2425,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2466,7 +2466,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount; startsector = startsector + SectorAmount)
             {
@@ -2511,7 +2511,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
                     diacount++;
                 }
@@ -2549,7 +2549,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum1, randnum;
@@ -2604,7 +2604,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2642,7 +2642,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum1, randnum;
@@ -2710,7 +2710,7 @@ namespace TestThread
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
                     diacount++;
                 }

@@ -432,7 +432,7 @@ namespace WeltaNex
 
         private void timer_Test_Tick(object sender, EventArgs e)
         {
-            pictureBox_Chart.Image = rwModel.flag;
+            pictureBox_Chart.Image = rwModel.chart;
             lbl_Info.Text = "LBA: " + rwModel.Info_Lba + "\nLoop: " + rwThread.Info_Loop +
                 "\nCurrent speed: " + rwModel.Info_currspeed + "\nMax speed: " + rwModel.Info_maxspeed +
                 "\nMin speed: " + rwModel.Info_minspeed + "\nAvg speed: " + rwModel.Info_avgspeed;
