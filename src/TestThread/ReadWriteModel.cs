@@ -802,22 +802,22 @@ namespace TestThread
             //random data
             randnum = loop;
             // Number of whole chunks in the inclusive range. Chunk k starts at StartSector + k *
-            // SectorAmount, and k < randnum2 keeps its last sector at or below EndSector. Example:
+            // SectorAmount, and k < chunkcount keeps its last sector at or below EndSector. Example:
             // StartSector 0, EndSector 999 and SectorAmount 100 give 10 chunks, the last covering
             // 900 to 999. There is one transfer per chunk slot, and the timing arrays have at
-            // least randnum2 entries.
-            long randnum2=(EndSector-StartSector+1)/SectorAmount;
+            // least chunkcount entries.
+            long chunkcount=(EndSector-StartSector+1)/SectorAmount;
             int rd,j;
             byte[] entepatt = Encoding.Default.GetBytes("SMI BURN-IN PATT");
             string loopstring =  "LOOP:" + (iloop + 1).ToString();
             byte[] entloop = Encoding.Default.GetBytes(loopstring);
             byte[] method = Encoding.Default.GetBytes("Method:RAND");
-            for (i = 0; i < randnum2; i++)
+            for (i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 byte[] md5value = GetMD5(sectorst.ToString());
                 for (rd = 0; rd < SectorAmount; rd++)
                 {
@@ -937,7 +937,7 @@ namespace TestThread
             //random sector
             long randnum1,randnum;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
             int i, j;
             string lbastring;
@@ -945,12 +945,12 @@ namespace TestThread
             string loopstring ="LOOP:" + (iloop + 1).ToString() ;
             byte[] entloop = Encoding.Default.GetBytes(loopstring);
             byte[] method = Encoding.Default.GetBytes("Method:RAND");
-            for (i = 0; i < randnum2; i++)
+            for (i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 // With Overlap set, stops at the visit where the earlier write failed, matched by
                 // both LBA and visit index.
@@ -1097,13 +1097,13 @@ namespace TestThread
 
             //random data
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
-            for (long i = 0; i < randnum2; i++)
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
+            for (long i = 0; i < chunkcount; i++)
             {                
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 // Each sector of the chunk is the 16-byte MD5 of the chunk start repeated 32
                 // times, and every sector in the chunk is identical. tmpbyte holds one such sector
                 // only for the error log.
@@ -1486,9 +1486,9 @@ namespace TestThread
             randnum = loop;
             // Same chunk count and rand32 order as the other random passes, so
             // RandomReadRandomSize revisits these chunks in the same order.
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
             int j1;
-            for (long i = 0; i < randnum2; i++)
+            for (long i = 0; i < chunkcount; i++)
             {
                 // new Random() is seeded from the clock, so instances created within one clock
                 // step give the same rdsize. The reader does not depend on the sequence of sizes,
@@ -1499,9 +1499,9 @@ namespace TestThread
                 int rdsize=ran.Next(1,(int)SectorAmount);
                 byte[] writebyte = new byte[SECTOR_SIZE * rdsize];
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 byte[] md5value = GetMD5(sectorst.ToString());
                 byte[] rdsizevalue = RandSizeToByte(rdsize);
                 // Every sector of the transfer carries the size digits in bytes 0 to 15 and the
@@ -1592,14 +1592,14 @@ namespace TestThread
             //random sector
             long randnum,randnum1;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
-            for (int i = 0; i < randnum2; i++)
+            for (int i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 if (Overlap && sectorst == ErrorLBA && ErrorCount == currentcount)
                 {
@@ -1744,8 +1744,8 @@ namespace TestThread
 
             //random data
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
-            for (long i = 0; i < randnum2; i++)
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
+            for (long i = 0; i < chunkcount; i++)
             {
 
                 // Clock-seeded as in RandomWriteRandomSize. Each size is used at once for both the
@@ -1755,9 +1755,9 @@ namespace TestThread
                 byte[] writebyte = new byte[SECTOR_SIZE * rdsize];
                 byte[] readbyte = new byte[SECTOR_SIZE * rdsize];
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 byte[] md5value = GetMD5(sectorst.ToString());
                 byte[] rdsizevalue = RandSizeToByte(rdsize);
                 for (int rd = 0; rd < rdsize; rd++)
@@ -1907,18 +1907,18 @@ namespace TestThread
 
             //random data
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
             int rd, j;
             byte[] entepatt = Encoding.Default.GetBytes("SMI BURN-IN PATT");
             string loopstring = "LOOP:" + (iloop + 1).ToString();
             byte[] entloop = Encoding.Default.GetBytes(loopstring);
             byte[] method = Encoding.Default.GetBytes("Method:RAND2");
-            for (i = 0; i < randnum2; i++)
+            for (i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 for (rd = 0; rd < SectorAmount; rd++)
                 {
                     // Seed offset +11 with Method:RAND2 lets SequentialRead_PowCyc tell these
@@ -2554,14 +2554,14 @@ namespace TestThread
             //random sector
             long randnum1, randnum;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
-            for (int i = 0; i < randnum2; i++)
+            for (int i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 if (Overlap && sectorst == ErrorLBA && ErrorCount == currentcount)
                 {
@@ -2647,14 +2647,14 @@ namespace TestThread
             //random sector
             long randnum1, randnum;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
-            for (int i = 0; i < randnum2; i++)
+            for (int i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 if (Overlap && sectorst == ErrorLBA && ErrorCount == currentcount)
                 {
