@@ -1107,14 +1107,14 @@ namespace TestThread
                 // Each sector of the chunk is the 16-byte MD5 of the chunk start repeated 32
                 // times, and every sector in the chunk is identical. tmpbyte holds one such sector
                 // only for the error log.
-                byte[] tmp = GetMD5(sectorst.ToString());
+                byte[] md5value = GetMD5(sectorst.ToString());
                 for(int i1=0;i1<SECTOR_SIZE;i1++)
-                    tmpbyte[i1]=tmp[i1%16];
+                    tmpbyte[i1]=md5value[i1%16];
                 for (int diffsector = 0; diffsector < SectorAmount; diffsector++)
                 {
                     for (int i2 = 0; i2 < SECTOR_SIZE; i2++)
                     {
-                        writebyte[diffsector * SECTOR_SIZE + i2] = tmp[i2%16];
+                        writebyte[diffsector * SECTOR_SIZE + i2] = md5value[i2%16];
                     }
                 }
 
@@ -1154,8 +1154,8 @@ namespace TestThread
                 {
                     for (int i3 = 0; i3 < SECTOR_SIZE; i3++)
                     {
-                        // The comparison uses tmp directly; tmpbyte is passed only to the log.
-                        if (readbyte[diffsector * SECTOR_SIZE + i3] != tmp[i3%16])
+                        // The comparison uses md5value directly; tmpbyte is passed only to the log.
+                        if (readbyte[diffsector * SECTOR_SIZE + i3] != md5value[i3%16])
                         {
                             SystemIoFunction.CloseReadWrite();
                             ErrorCode = -4;
