@@ -1289,17 +1289,17 @@ namespace TestThread
             // neither timed nor charted.
             if (Success)
             {
-                long tmpint = StartSector + currentcount * SectorAmount;
-                long tmpint1 = EndSector - tmpint;
-                writebyte = new byte[SECTOR_SIZE * tmpint1];
+                long tailstart = StartSector + currentcount * SectorAmount;
+                long tailcount = EndSector - tailstart;
+                writebyte = new byte[SECTOR_SIZE * tailcount];
                 for (int i = 0; i < writebyte.Length; i++)
                     writebyte[i] = FormatData;
-                Success = SystemIoFunction.WriteLBA(tmpint, SECTOR_SIZE * tmpint1, writebyte, Overlap);
+                Success = SystemIoFunction.WriteLBA(tailstart, SECTOR_SIZE * tailcount, writebyte, Overlap);
                 if (!Success)
                 {
                     SystemIoFunction.CloseReadWrite();
                      ErrorCode = -2;
-                     ErrorLBA = tmpint;
+                     ErrorLBA = tailstart;
                      ErrorCount = currentcount;
                 }
             }
