@@ -2251,8 +2251,8 @@ namespace TestThread
             {
                 // 0x43 is 'C', so drive 0 maps to C:. The name has no backslash, so each chunk
                 // becomes a file named by its start sector in the current directory of that drive.
-                string DriverName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
-                Success = SystemIoFunction.OpenData(DriverName, true);
+                string FileName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
+                Success = SystemIoFunction.OpenData(FileName, true);
                 if (!Success)
                 {
                     SysErrorCode=SystemIoFunction.GetLastError();
@@ -2353,8 +2353,8 @@ namespace TestThread
                     return Success;
                 }
 
-                string DriverName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
-                Success = SystemIoFunction.OpenData(DriverName, false);
+                string FileName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
+                Success = SystemIoFunction.OpenData(FileName, false);
                 if (!Success)
                 {
                     SysErrorCode = SystemIoFunction.GetLastError();
@@ -2435,7 +2435,7 @@ namespace TestThread
                 SystemIoFunction.CloseData();
                 // A chunk file is deleted only after it has been read and checked. Any failure
                 // returns before this, leaving that file and the files after it on disk.
-                File.Delete(DriverName);
+                File.Delete(FileName);
             }
 
             return Success;
