@@ -765,12 +765,10 @@ namespace TestThread
             {
                 tmpray[i] = byte.Parse(str.Substring(i, 1));
             }
-            byte[] md5;
-            System.Security.Cryptography.MD5 md52;
-            md52 = System.Security.Cryptography.MD5.Create();
-            md5 = md52.ComputeHash(tmpray);
+            System.Security.Cryptography.MD5 md5;
+            md5 = System.Security.Cryptography.MD5.Create();
 
-            return md5;
+            return md5.ComputeHash(tmpray);
         }
         /// <summary>
         /// Writes the RAND pattern to chunks in the order given by rand32, starting from loop.
