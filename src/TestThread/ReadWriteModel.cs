@@ -2451,7 +2451,6 @@ namespace TestThread
             int diacount = 0;
             bool Success = false;
             byte[] readbyte = new byte[SECTOR_SIZE * SectorAmount];
-            byte[] rightdata = new byte[SECTOR_SIZE];
             long[] tstart = new long[(EndSector - StartSector) / SectorAmount + 1];
             long[] tend = new long[(EndSector - StartSector) / SectorAmount + 1];
             Success = SystemIoFunction.InitReadWrite(drive, Physical, Overlap);
@@ -2534,7 +2533,6 @@ namespace TestThread
             int diacount = 0;
             bool Success = false;
             byte[] readbyte = new byte[SECTOR_SIZE * SectorAmount];
-            byte[] rightdata = new byte[SECTOR_SIZE];
             long[] tstart = new long[(EndSector - StartSector) / SectorAmount + 1];
             long[] tend = new long[(EndSector - StartSector) / SectorAmount + 1];
             Success = SystemIoFunction.InitReadWrite(drive, Physical, Overlap);
@@ -2627,7 +2625,6 @@ namespace TestThread
             int diacount = 0;
             bool Success = false;
             byte[] readbyte = new byte[SECTOR_SIZE];
-            byte[] tmpbyte = new byte[SECTOR_SIZE];
             long[] tstart = new long[(EndSector - StartSector) / SectorAmount + 1];
             long[] tend = new long[(EndSector - StartSector) / SectorAmount + 1];
             Success = SystemIoFunction.InitReadWrite(drive, Physical, Overlap);
