@@ -2509,7 +2509,7 @@ namespace TestThread
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
-                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
+                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
 
@@ -2706,7 +2706,7 @@ namespace TestThread
                     if (testtime[diacount] == 0)
                         testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
-                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
+                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
 
