@@ -74,23 +74,23 @@ namespace TestThread
                 // the number of chart points.
                 for (int i = 0; i < index + 1; i++)
                 {
-                    Awrite = Awrite + (value1[i] / 10000000);
-                    Aread = Aread + (value2[i] / 10000000);
+                    Awrite = Awrite + (value1[i] / TimeSpan.TicksPerSecond);
+                    Aread = Aread + (value2[i] / TimeSpan.TicksPerSecond);
                     if (i == 0)
                     {
-                        Miwrite = value1[i] / 10000000;
-                        Mawrite = value1[i] / 10000000;
-                        Miread = value2[i] / 10000000;
-                        Maread = value2[i] / 10000000;
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
+                        Miread = value2[i] / TimeSpan.TicksPerSecond;
+                        Maread = value2[i] / TimeSpan.TicksPerSecond;
                     }
-                    if (Mawrite < value1[i]/10000000)
-                        Mawrite = value1[i] / 10000000;
-                    if (Miwrite > value1[i] / 10000000)
-                        Miwrite = value1[i] / 10000000;
-                    if (Maread < value2[i] / 10000000)
-                        Maread = value2[i] / 10000000;
-                    if (Miread > value2[i] / 10000000)
-                        Miread = value2[i] / 10000000;
+                    if (Mawrite < value1[i]/TimeSpan.TicksPerSecond)
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
+                    if (Miwrite > value1[i] / TimeSpan.TicksPerSecond)
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
+                    if (Maread < value2[i] / TimeSpan.TicksPerSecond)
+                        Maread = value2[i] / TimeSpan.TicksPerSecond;
+                    if (Miread > value2[i] / TimeSpan.TicksPerSecond)
+                        Miread = value2[i] / TimeSpan.TicksPerSecond;
                 }
                 // The shortest time gives the highest speed, so the Mi values feed Info_maxspeed
                 // and the Ma values feed Info_minspeed below.
@@ -100,12 +100,12 @@ namespace TestThread
                 // per-point speeds.
                 Awrite = Awrite / (index + 1);
                 Awrite = (kbyte / Awrite) / 1024;
-                currwrite = (kbyte / (currwrite / 10000000)) / 1024;
+                currwrite = (kbyte / (currwrite / TimeSpan.TicksPerSecond)) / 1024;
                 Miread = (kbyte / Miread) / 1024;
                 Maread = (kbyte / Maread) / 1024;
                 Aread = Aread / (index + 1);
                 Aread = (kbyte / Aread) / 1024;
-                currread = (kbyte / (currread / 10000000)) / 1024;
+                currread = (kbyte / (currread / TimeSpan.TicksPerSecond)) / 1024;
                 Info_currspeed = currwrite.ToString("F3") + "/" + currread.ToString("F3") + "MB";
                 Info_maxspeed = Miwrite.ToString("F3") + "/" + Miread.ToString("F3") + "MB";
                 Info_minspeed = Mawrite.ToString("F3") + "/" + Maread.ToString("F3") + "MB";
@@ -120,23 +120,23 @@ namespace TestThread
                 currwrite = value1[index];
                 for (int i = 0; i < index + 1; i++)
                 {
-                    Awrite = Awrite + (value1[i] / 10000000);
+                    Awrite = Awrite + (value1[i] / TimeSpan.TicksPerSecond);
                     if (i == 0)
                     {
-                        Miwrite = value1[i] / 10000000;
-                        Mawrite = value1[i] / 10000000;
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
                     }
-                    if (Mawrite < value1[i] / 10000000)
-                        Mawrite = value1[i] / 10000000;
-                    if (Miwrite > value1[i] / 10000000)
-                        Miwrite = value1[i] / 10000000;
+                    if (Mawrite < value1[i] / TimeSpan.TicksPerSecond)
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
+                    if (Miwrite > value1[i] / TimeSpan.TicksPerSecond)
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
                 }
                 // Same conversion as the two-array branch, for one series.
                 Miwrite = (kbyte / Miwrite) / 1024;
                 Mawrite = (kbyte / Mawrite) / 1024;
                 Awrite = Awrite / (index + 1);
                 Awrite = (kbyte / Awrite) / 1024;
-                currwrite = (kbyte / (currwrite / 10000000)) / 1024;
+                currwrite = (kbyte / (currwrite / TimeSpan.TicksPerSecond)) / 1024;
                 Info_currspeed = currwrite.ToString("F3") + "MB";
                 Info_maxspeed = Miwrite.ToString("F3") + "MB";
                 Info_minspeed = Mawrite.ToString("F3") + "MB";
@@ -273,7 +273,7 @@ namespace TestThread
                     // KB/s, so ShowTestSpeed never divides by zero. Example: SectorAmount 256 is
                     // 128 KB, which gives 128 / 256000 s = 5,000 ticks, shown as 250 MB.
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     // chart is replaced with the updated chart after every point.
                     chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
@@ -416,7 +416,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -573,7 +573,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
-                        testtime[diacount] =(double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] =(double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -720,9 +720,9 @@ namespace TestThread
                         Rtesttime[diacount] = rend[currentcount] - rstart[currentcount];
                     }
                     if (Wtesttime[diacount] == 0)
-                        Wtesttime[diacount] = (double)SectorAmount / 2 /256000 * 10000000;
+                        Wtesttime[diacount] = (double)SectorAmount / 2 /256000 * TimeSpan.TicksPerSecond;
                     if (Rtesttime[diacount] == 0)
-                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
@@ -891,7 +891,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -1051,7 +1051,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -1190,9 +1190,9 @@ namespace TestThread
                         Rtesttime[diacount] = rend[currentcount] - rstart[currentcount];
                     }
                     if (Wtesttime[diacount] == 0)
-                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     if (Rtesttime[diacount] == 0)
-                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
@@ -1271,7 +1271,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -1399,7 +1399,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -1548,7 +1548,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -1699,7 +1699,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -1859,9 +1859,9 @@ namespace TestThread
                         Rtesttime[diacount] = rend[currentcount] - rstart[currentcount];
                     }
                     if (Wtesttime[diacount] == 0)
-                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     if (Rtesttime[diacount] == 0)
-                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
@@ -1993,7 +1993,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -2199,7 +2199,7 @@ namespace TestThread
                             else
                                 testtime[diacount] = tend[currentcount] - tstart[currentcount];
                             if (testtime[diacount] == 0)
-                                testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                                testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                             chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                             ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                             diacount++;
@@ -2306,7 +2306,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -2422,7 +2422,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -2507,7 +2507,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -2599,7 +2599,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
@@ -2704,7 +2704,7 @@ namespace TestThread
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
