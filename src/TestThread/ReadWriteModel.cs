@@ -760,15 +760,15 @@ namespace TestThread
         /// </summary>
         private byte[] GetMD5(string str)
         {
-            byte[] tmpray = new byte[str.Length];
+            byte[] digits = new byte[str.Length];
             for (int i = 0; i < str.Length; i++)
             {
-                tmpray[i] = byte.Parse(str.Substring(i, 1));
+                digits[i] = byte.Parse(str.Substring(i, 1));
             }
             System.Security.Cryptography.MD5 md5;
             md5 = System.Security.Cryptography.MD5.Create();
 
-            return md5.ComputeHash(tmpray);
+            return md5.ComputeHash(digits);
         }
         /// <summary>
         /// Writes the RAND pattern to chunks in the order given by rand32, starting from loop.
