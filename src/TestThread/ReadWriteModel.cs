@@ -18,12 +18,11 @@ namespace TestThread
     /// </summary>
     class ReadWriteModel
     {
-       #region 2016-02-02 add
-        public Bitmap flag;
+        public Bitmap chart;
         /// <summary>
         /// Every buffer, offset and the KB figure SectorAmount / 2 assume 512-byte sectors.
         /// </summary>
-        int SECTOR_SIZE = 512;
+        int SECTOR_SIZE = SystemIoFunction.SECTOR_SIZE;
         public TESTLOG Testlog;
         /// <summary>
         /// ErrorLBA and ErrorCount record the chunk start and the chunk index of the last failed
@@ -75,23 +74,23 @@ namespace TestThread
                 // the number of chart points.
                 for (int i = 0; i < index + 1; i++)
                 {
-                    Awrite = Awrite + (value1[i] / 10000000);
-                    Aread = Aread + (value2[i] / 10000000);
+                    Awrite = Awrite + (value1[i] / TimeSpan.TicksPerSecond);
+                    Aread = Aread + (value2[i] / TimeSpan.TicksPerSecond);
                     if (i == 0)
                     {
-                        Miwrite = value1[i] / 10000000;
-                        Mawrite = value1[i] / 10000000;
-                        Miread = value2[i] / 10000000;
-                        Maread = value2[i] / 10000000;
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
+                        Miread = value2[i] / TimeSpan.TicksPerSecond;
+                        Maread = value2[i] / TimeSpan.TicksPerSecond;
                     }
-                    if (Mawrite < value1[i]/10000000)
-                        Mawrite = value1[i] / 10000000;
-                    if (Miwrite > value1[i] / 10000000)
-                        Miwrite = value1[i] / 10000000;
-                    if (Maread < value2[i] / 10000000)
-                        Maread = value2[i] / 10000000;
-                    if (Miread > value2[i] / 10000000)
-                        Miread = value2[i] / 10000000;
+                    if (Mawrite < value1[i]/TimeSpan.TicksPerSecond)
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
+                    if (Miwrite > value1[i] / TimeSpan.TicksPerSecond)
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
+                    if (Maread < value2[i] / TimeSpan.TicksPerSecond)
+                        Maread = value2[i] / TimeSpan.TicksPerSecond;
+                    if (Miread > value2[i] / TimeSpan.TicksPerSecond)
+                        Miread = value2[i] / TimeSpan.TicksPerSecond;
                 }
                 // The shortest time gives the highest speed, so the Mi values feed Info_maxspeed
                 // and the Ma values feed Info_minspeed below.
@@ -101,12 +100,12 @@ namespace TestThread
                 // per-point speeds.
                 Awrite = Awrite / (index + 1);
                 Awrite = (kbyte / Awrite) / 1024;
-                currwrite = (kbyte / (currwrite / 10000000)) / 1024;
+                currwrite = (kbyte / (currwrite / TimeSpan.TicksPerSecond)) / 1024;
                 Miread = (kbyte / Miread) / 1024;
                 Maread = (kbyte / Maread) / 1024;
                 Aread = Aread / (index + 1);
                 Aread = (kbyte / Aread) / 1024;
-                currread = (kbyte / (currread / 10000000)) / 1024;
+                currread = (kbyte / (currread / TimeSpan.TicksPerSecond)) / 1024;
                 Info_currspeed = currwrite.ToString("F3") + "/" + currread.ToString("F3") + "MB";
                 Info_maxspeed = Miwrite.ToString("F3") + "/" + Miread.ToString("F3") + "MB";
                 Info_minspeed = Mawrite.ToString("F3") + "/" + Maread.ToString("F3") + "MB";
@@ -121,23 +120,23 @@ namespace TestThread
                 currwrite = value1[index];
                 for (int i = 0; i < index + 1; i++)
                 {
-                    Awrite = Awrite + (value1[i] / 10000000);
+                    Awrite = Awrite + (value1[i] / TimeSpan.TicksPerSecond);
                     if (i == 0)
                     {
-                        Miwrite = value1[i] / 10000000;
-                        Mawrite = value1[i] / 10000000;
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
                     }
-                    if (Mawrite < value1[i] / 10000000)
-                        Mawrite = value1[i] / 10000000;
-                    if (Miwrite > value1[i] / 10000000)
-                        Miwrite = value1[i] / 10000000;
+                    if (Mawrite < value1[i] / TimeSpan.TicksPerSecond)
+                        Mawrite = value1[i] / TimeSpan.TicksPerSecond;
+                    if (Miwrite > value1[i] / TimeSpan.TicksPerSecond)
+                        Miwrite = value1[i] / TimeSpan.TicksPerSecond;
                 }
                 // Same conversion as the two-array branch, for one series.
                 Miwrite = (kbyte / Miwrite) / 1024;
                 Mawrite = (kbyte / Mawrite) / 1024;
                 Awrite = Awrite / (index + 1);
                 Awrite = (kbyte / Awrite) / 1024;
-                currwrite = (kbyte / (currwrite / 10000000)) / 1024;
+                currwrite = (kbyte / (currwrite / TimeSpan.TicksPerSecond)) / 1024;
                 Info_currspeed = currwrite.ToString("F3") + "MB";
                 Info_maxspeed = Miwrite.ToString("F3") + "MB";
                 Info_minspeed = Mawrite.ToString("F3") + "MB";
@@ -175,7 +174,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             byte[] entepatt = Encoding.Default.GetBytes("SMI BURN-IN PATT");
             string loopstring = "LOOP:" + (iloop + 1).ToString();
@@ -188,7 +187,7 @@ namespace TestThread
                 {
                     // The +10 offset with Method:SEQ2 is what SequentialRead_PowCyc expects for
                     // sectors not marked RAND2. Writer and reader must agree on both.
-                    int seed = (int)iloop + (int)startsector + rd+10;
+                    int seed = iloop + (int)startsector + rd+10;
                     Random random = new Random(seed);
                     string lbastring = "LBA:" + (startsector + rd).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -264,7 +263,7 @@ namespace TestThread
                     // When DelayGet is above 0, currentcount here is a non-zero multiple of
                     // DelayGet, so currentcount - j never goes below 0. When DelayGet is 0 this
                     // loop does not run.
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
@@ -274,9 +273,9 @@ namespace TestThread
                     // KB/s, so ShowTestSpeed never divides by zero. Example: SectorAmount 256 is
                     // 128 KB, which gives 128 / 256000 s = 5,000 ticks, shown as 250 MB.
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    // flag is replaced with the updated chart after every point.
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    // chart is replaced with the updated chart after every point.
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -323,7 +322,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             // Each 512-byte sector gets four 16-byte text fields padded with 255. The fixed tag is
             // at offset 0, LOOP:n at 16, LBA:n at 32 and the method name at 48. The remaining 448
@@ -343,7 +342,7 @@ namespace TestThread
                     // from the same seed and text. The (int) casts keep only the low 32 bits of
                     // the LBA. Both sides cast the same way, so the seeds still agree on large
                     // drives.
-                    int seed = (int)iloop +(int)startsector +rd;
+                    int seed = iloop +(int)startsector +rd;
                     // A fresh Random per sector, seeded from loop, LBA and offset, makes the
                     // payload reproducible at read time without storing it. Random.Next(255)
                     // returns 0 to 254, so from offset 64 on a byte is never 255.
@@ -410,15 +409,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -458,7 +457,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             int i, j;
             string lbastring;
@@ -498,7 +497,7 @@ namespace TestThread
                 {
                     // Expected bytes are rebuilt sector by sector with the same seed and fields
                     // that SequentialWrite used.
-                    int seed = (int)iloop + (int)startsector + i;
+                    int seed = iloop + (int)startsector + i;
                     Random random = new Random(seed);
                     lbastring = "LBA:" + (startsector + i).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -567,15 +566,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
-                        testtime[diacount] =(double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] =(double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -615,7 +614,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount; startsector=startsector+SectorAmount)
             {
                 // This pass uses its own pattern: each decimal digit of the LBA is stored as a
@@ -705,7 +704,7 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)DelayGet; t++)
+                    for (int t = 0; t < DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
@@ -721,10 +720,10 @@ namespace TestThread
                         Rtesttime[diacount] = rend[currentcount] - rstart[currentcount];
                     }
                     if (Wtesttime[diacount] == 0)
-                        Wtesttime[diacount] = (double)SectorAmount / 2 /256000 * 10000000;
+                        Wtesttime[diacount] = (double)SectorAmount / 2 /256000 * TimeSpan.TicksPerSecond;
                     if (Rtesttime[diacount] == 0)
-                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, (double)Wtesttime[diacount], (double)Rtesttime[diacount], (double)SectorAmount / 2);
+                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -761,17 +760,15 @@ namespace TestThread
         /// </summary>
         private byte[] GetMD5(string str)
         {
-            byte[] tmpray = new byte[str.Length];
+            byte[] digits = new byte[str.Length];
             for (int i = 0; i < str.Length; i++)
             {
-                tmpray[i] = byte.Parse(str.Substring(i, 1));
+                digits[i] = byte.Parse(str.Substring(i, 1));
             }
-            byte[] md5;
-            System.Security.Cryptography.MD5 md52;
-            md52 = System.Security.Cryptography.MD5.Create();
-            md5 = md52.ComputeHash(tmpray);
+            System.Security.Cryptography.MD5 md5;
+            md5 = System.Security.Cryptography.MD5.Create();
 
-            return md5;
+            return md5.ComputeHash(digits);
         }
         /// <summary>
         /// Writes the RAND pattern to chunks in the order given by rand32, starting from loop.
@@ -798,32 +795,32 @@ namespace TestThread
             }
             
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
             // Number of whole chunks in the inclusive range. Chunk k starts at StartSector + k *
-            // SectorAmount, and k < randnum2 keeps its last sector at or below EndSector. Example:
+            // SectorAmount, and k < chunkcount keeps its last sector at or below EndSector. Example:
             // StartSector 0, EndSector 999 and SectorAmount 100 give 10 chunks, the last covering
             // 900 to 999. There is one transfer per chunk slot, and the timing arrays have at
-            // least randnum2 entries.
-            long randnum2=(EndSector-StartSector+1)/SectorAmount;
+            // least chunkcount entries.
+            long chunkcount=(EndSector-StartSector+1)/SectorAmount;
             int rd,j;
             byte[] entepatt = Encoding.Default.GetBytes("SMI BURN-IN PATT");
             string loopstring =  "LOOP:" + (iloop + 1).ToString();
             byte[] entloop = Encoding.Default.GetBytes(loopstring);
             byte[] method = Encoding.Default.GetBytes("Method:RAND");
-            for (i = 0; i < randnum2; i++)
+            for (i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 byte[] md5value = GetMD5(sectorst.ToString());
                 for (rd = 0; rd < SectorAmount; rd++)
                 {
                     // Seed offset +1 with Method:RAND; RandomRead must use the same values.
-                    int seed = (int)iloop +(int)sectorst +rd+ 1;
+                    int seed = iloop +(int)sectorst +rd+ 1;
                     Random random = new Random(seed);
                     string lbastring = "LBA:" + (sectorst + rd).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -887,15 +884,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -933,12 +930,12 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum1,randnum;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
             int i, j;
             string lbastring;
@@ -946,12 +943,12 @@ namespace TestThread
             string loopstring ="LOOP:" + (iloop + 1).ToString() ;
             byte[] entloop = Encoding.Default.GetBytes(loopstring);
             byte[] method = Encoding.Default.GetBytes("Method:RAND");
-            for (i = 0; i < randnum2; i++)
+            for (i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 // With Overlap set, stops at the visit where the earlier write failed, matched by
                 // both LBA and visit index.
@@ -1047,15 +1044,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if(testtime[diacount]==0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1094,28 +1091,28 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
-            for (long i = 0; i < randnum2; i++)
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
+            for (long i = 0; i < chunkcount; i++)
             {                
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 // Each sector of the chunk is the 16-byte MD5 of the chunk start repeated 32
                 // times, and every sector in the chunk is identical. tmpbyte holds one such sector
                 // only for the error log.
-                byte[] tmp = GetMD5(sectorst.ToString());
-                for(int i1=0;i1<512;i1++)
-                    tmpbyte[i1]=tmp[i1%16];
+                byte[] md5value = GetMD5(sectorst.ToString());
+                for(int i1=0;i1<SECTOR_SIZE;i1++)
+                    tmpbyte[i1]=md5value[i1%16];
                 for (int diffsector = 0; diffsector < SectorAmount; diffsector++)
                 {
                     for (int i2 = 0; i2 < SECTOR_SIZE; i2++)
                     {
-                        writebyte[diffsector * SECTOR_SIZE + i2] = tmp[i2%16];
+                        writebyte[diffsector * SECTOR_SIZE + i2] = md5value[i2%16];
                     }
                 }
 
@@ -1155,8 +1152,8 @@ namespace TestThread
                 {
                     for (int i3 = 0; i3 < SECTOR_SIZE; i3++)
                     {
-                        // The comparison uses tmp directly; tmpbyte is passed only to the log.
-                        if (readbyte[diffsector * SECTOR_SIZE + i3] != tmp[i3%16])
+                        // The comparison uses md5value directly; tmpbyte is passed only to the log.
+                        if (readbyte[diffsector * SECTOR_SIZE + i3] != md5value[i3%16])
                         {
                             SystemIoFunction.CloseReadWrite();
                             ErrorCode = -4;
@@ -1177,7 +1174,7 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)DelayGet; t++)
+                    for (int t = 0; t < DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
@@ -1193,10 +1190,10 @@ namespace TestThread
                         Rtesttime[diacount] = rend[currentcount] - rstart[currentcount];
                     }
                     if (Wtesttime[diacount] == 0)
-                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     if (Rtesttime[diacount] == 0)
-                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, (double)Wtesttime[diacount], (double)Rtesttime[diacount], (double)SectorAmount / 2);
+                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1233,7 +1230,7 @@ namespace TestThread
             }
            
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             // The buffer is filled once and reused for every chunk.
             for (int i = 0; i < writebyte.Length; i++)
@@ -1267,15 +1264,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1290,17 +1287,17 @@ namespace TestThread
             // neither timed nor charted.
             if (Success)
             {
-                long tmpint = StartSector + currentcount * SectorAmount;
-                long tmpint1 = EndSector - tmpint;
-                writebyte = new byte[SECTOR_SIZE * tmpint1];
+                long tailstart = StartSector + currentcount * SectorAmount;
+                long tailcount = EndSector - tailstart;
+                writebyte = new byte[SECTOR_SIZE * tailcount];
                 for (int i = 0; i < writebyte.Length; i++)
                     writebyte[i] = FormatData;
-                Success = SystemIoFunction.WriteLBA(tmpint, SECTOR_SIZE * tmpint1, writebyte, Overlap);
+                Success = SystemIoFunction.WriteLBA(tailstart, SECTOR_SIZE * tailcount, writebyte, Overlap);
                 if (!Success)
                 {
                     SystemIoFunction.CloseReadWrite();
                      ErrorCode = -2;
-                     ErrorLBA = tmpint;
+                     ErrorLBA = tailstart;
                      ErrorCount = currentcount;
                 }
             }
@@ -1338,11 +1335,11 @@ namespace TestThread
 
             // rightdata is used only for the error log; the comparison below tests readbyte
             // against FormatData directly.
-            for (int i = 0; i < 512; i++)
+            for (int i = 0; i < SECTOR_SIZE; i++)
                 rightdata[i] = FormatData;
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             // Uses the same bound as the main loop of LowLevelFormat, so the tail that
             // LowLevelFormat writes separately is not read back here.
@@ -1395,15 +1392,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1451,9 +1448,9 @@ namespace TestThread
             long rdvalue=0;
             rdvalue = rdsize[15] + rdsize[14] * 10 + rdsize[13] * 100 + rdsize[12] * 1000 + rdsize[11] * 10000 +
                 rdsize[10] * 100000 + rdsize[9] * 1000000 + rdsize[8] * 10000000 + rdsize[7] * 100000000 +
-                rdsize[6] * 1000000000 + rdsize[5] * (long)10000000000 + rdsize[4] * (long)100000000000 +
-                rdsize[3] * (long)1000000000000 + rdsize[2] * (long)10000000000000 + rdsize[1] * (long)100000000000000 +
-                rdsize[0] * (long)1000000000000000;
+                rdsize[6] * 1000000000 + rdsize[5] * 10000000000 + rdsize[4] * 100000000000 +
+                rdsize[3] * 1000000000000 + rdsize[2] * 10000000000000 + rdsize[1] * 100000000000000 +
+                rdsize[0] * 1000000000000000;
             return rdvalue;
         }
 
@@ -1481,15 +1478,15 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
             // Same chunk count and rand32 order as the other random passes, so
             // RandomReadRandomSize revisits these chunks in the same order.
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
             int j1;
-            for (long i = 0; i < randnum2; i++)
+            for (long i = 0; i < chunkcount; i++)
             {
                 // new Random() is seeded from the clock, so instances created within one clock
                 // step give the same rdsize. The reader does not depend on the sequence of sizes,
@@ -1500,9 +1497,9 @@ namespace TestThread
                 int rdsize=ran.Next(1,(int)SectorAmount);
                 byte[] writebyte = new byte[SECTOR_SIZE * rdsize];
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 byte[] md5value = GetMD5(sectorst.ToString());
                 byte[] rdsizevalue = RandSizeToByte(rdsize);
                 // Every sector of the transfer carries the size digits in bytes 0 to 15 and the
@@ -1544,15 +1541,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j1 = 0; j1 < (double)DelayGet; j1++)
+                    for (j1 = 0; j1 < DelayGet; j1++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j1] - tstart[currentcount - j1]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1588,19 +1585,19 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum,randnum1;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
-            for (int i = 0; i < randnum2; i++)
+            for (int i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 if (Overlap && sectorst == ErrorLBA && ErrorCount == currentcount)
                 {
@@ -1695,15 +1692,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount-j] - tstart[currentcount-j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1741,12 +1738,12 @@ namespace TestThread
             }
             
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
-            for (long i = 0; i < randnum2; i++)
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
+            for (long i = 0; i < chunkcount; i++)
             {
 
                 // Clock-seeded as in RandomWriteRandomSize. Each size is used at once for both the
@@ -1756,9 +1753,9 @@ namespace TestThread
                 byte[] writebyte = new byte[SECTOR_SIZE * rdsize];
                 byte[] readbyte = new byte[SECTOR_SIZE * rdsize];
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 byte[] md5value = GetMD5(sectorst.ToString());
                 byte[] rdsizevalue = RandSizeToByte(rdsize);
                 for (int rd = 0; rd < rdsize; rd++)
@@ -1846,7 +1843,7 @@ namespace TestThread
                         delaygetflag = DelayGet;
                     Wtesttime[diacount] = 0;
                     Rtesttime[diacount] = 0;
-                    for (int t = 0; t < (double)DelayGet; t++)
+                    for (int t = 0; t < DelayGet; t++)
                     {
                         Wtesttime[diacount] = Wtesttime[diacount] + (wend[currentcount - t] - wstart[currentcount - t]);
                         Rtesttime[diacount] = Rtesttime[diacount] + (rend[currentcount - t] - rstart[currentcount - t]);
@@ -1862,10 +1859,10 @@ namespace TestThread
                         Rtesttime[diacount] = rend[currentcount] - rstart[currentcount];
                     }
                     if (Wtesttime[diacount] == 0)
-                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
+                        Wtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
                     if (Rtesttime[diacount] == 0)
-                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteReadLBA(diacount, (double)Wtesttime[diacount], (double)Rtesttime[diacount], (double)SectorAmount / 2);
+                        Rtesttime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteReadLBA(diacount, Wtesttime[diacount], Rtesttime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,Wtesttime, Rtesttime, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -1904,28 +1901,28 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random data
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
             int rd, j;
             byte[] entepatt = Encoding.Default.GetBytes("SMI BURN-IN PATT");
             string loopstring = "LOOP:" + (iloop + 1).ToString();
             byte[] entloop = Encoding.Default.GetBytes(loopstring);
             byte[] method = Encoding.Default.GetBytes("Method:RAND2");
-            for (i = 0; i < randnum2; i++)
+            for (i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
                 for (rd = 0; rd < SectorAmount; rd++)
                 {
                     // Seed offset +11 with Method:RAND2 lets SequentialRead_PowCyc tell these
                     // sectors from SEQ2 sectors by the text at bytes 55 to 59. Both the offset and
                     // the text must stay in step with that method.
-                    int seed = (int)iloop + (int)sectorst + rd+11;
+                    int seed = iloop + (int)sectorst + rd+11;
                     Random random = new Random(seed);
                     string lbastring = "LBA:" + (sectorst + rd).ToString();
                     byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -1989,15 +1986,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (j = 0; j < (double)DelayGet; j++)
+                    for (j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2033,7 +2030,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             int i, j;
             // The method field differs per sector here, so it is chosen inside the loop instead of
@@ -2079,7 +2076,7 @@ namespace TestThread
                             readbyte[i * SECTOR_SIZE + 48 + 10] == 68 &&//'D'
                             readbyte[i * SECTOR_SIZE + 48 + 11] == 50)//'2'
                         {
-                            seed = (int)iloop + (int)startsector + i+11;
+                            seed = iloop + (int)startsector + i+11;
                             Random random1 = new Random(seed);
                             lbastring = "LBA:" + (startsector + i).ToString();
                             byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -2131,7 +2128,7 @@ namespace TestThread
                         }
                             else
                             {
-                                 seed = (int)iloop + (int)startsector + i+10;
+                                 seed = iloop + (int)startsector + i+10;
                                  Random random = new Random(seed);
                                  lbastring = "LBA:" + (startsector + i).ToString();
                                 byte[] entlba = Encoding.Default.GetBytes(lbastring);
@@ -2195,15 +2192,15 @@ namespace TestThread
                             else
                                 delaygetflag = DelayGet;
                             testtime[diacount] = 0;
-                            for (j = 0; j < (double)DelayGet; j++)
+                            for (j = 0; j < DelayGet; j++)
                                 testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                             if (DelayGet != 0)
                                 testtime[diacount] = testtime[diacount] / delaygetflag;
                             else
                                 testtime[diacount] = tend[currentcount] - tstart[currentcount];
                             if (testtime[diacount] == 0)
-                                testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                            flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                                testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                            chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                             ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                             diacount++;
                         }
@@ -2245,15 +2242,15 @@ namespace TestThread
                 return false;
             }
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
             // Besides the last full chunk, stops 16384 sectors (8 MiB at 512 bytes) before the end
             // of the range.
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount - 16384; startsector=startsector+SectorAmount)
             {
                 // 0x43 is 'C', so drive 0 maps to C:. The name has no backslash, so each chunk
                 // becomes a file named by its start sector in the current directory of that drive.
-                string DriverName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
-                Success = SystemIoFunction.OpenData(DriverName, true);
+                string FileName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
+                Success = SystemIoFunction.OpenData(FileName, true);
                 if (!Success)
                 {
                     SysErrorCode=SystemIoFunction.GetLastError();
@@ -2302,15 +2299,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawWriteLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawWriteLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2344,7 +2341,7 @@ namespace TestThread
                 return false;
             }
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
             // Same bound and file names as DataWrite_Sp.
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount - 16384; startsector=startsector+SectorAmount)
             {
@@ -2354,8 +2351,8 @@ namespace TestThread
                     return Success;
                 }
 
-                string DriverName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
-                Success = SystemIoFunction.OpenData(DriverName, false);
+                string FileName = char.ConvertFromUtf32(0x43 + drive) + ":" + startsector.ToString();
+                Success = SystemIoFunction.OpenData(FileName, false);
                 if (!Success)
                 {
                     SysErrorCode = SystemIoFunction.GetLastError();
@@ -2418,15 +2415,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount,testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2436,7 +2433,7 @@ namespace TestThread
                 SystemIoFunction.CloseData();
                 // A chunk file is deleted only after it has been read and checked. Any failure
                 // returns before this, leaving that file and the files after it on disk.
-                File.Delete(DriverName);
+                File.Delete(FileName);
             }
 
             return Success;
@@ -2454,7 +2451,6 @@ namespace TestThread
             int diacount = 0;
             bool Success = false;
             byte[] readbyte = new byte[SECTOR_SIZE * SectorAmount];
-            byte[] rightdata = new byte[SECTOR_SIZE];
             long[] tstart = new long[(EndSector - StartSector) / SectorAmount + 1];
             long[] tend = new long[(EndSector - StartSector) / SectorAmount + 1];
             Success = SystemIoFunction.InitReadWrite(drive, Physical, Overlap);
@@ -2467,7 +2463,7 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             for (long startsector = StartSector; startsector <= EndSector - SectorAmount; startsector = startsector + SectorAmount)
             {
@@ -2504,16 +2500,16 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
-                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
 
@@ -2537,7 +2533,6 @@ namespace TestThread
             int diacount = 0;
             bool Success = false;
             byte[] readbyte = new byte[SECTOR_SIZE * SectorAmount];
-            byte[] rightdata = new byte[SECTOR_SIZE];
             long[] tstart = new long[(EndSector - StartSector) / SectorAmount + 1];
             long[] tend = new long[(EndSector - StartSector) / SectorAmount + 1];
             Success = SystemIoFunction.InitReadWrite(drive, Physical, Overlap);
@@ -2550,19 +2545,19 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum1, randnum;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
-            for (int i = 0; i < randnum2; i++)
+            for (int i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 if (Overlap && sectorst == ErrorLBA && ErrorCount == currentcount)
                 {
@@ -2597,15 +2592,15 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
                     ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
@@ -2630,7 +2625,6 @@ namespace TestThread
             int diacount = 0;
             bool Success = false;
             byte[] readbyte = new byte[SECTOR_SIZE];
-            byte[] tmpbyte = new byte[SECTOR_SIZE];
             long[] tstart = new long[(EndSector - StartSector) / SectorAmount + 1];
             long[] tend = new long[(EndSector - StartSector) / SectorAmount + 1];
             Success = SystemIoFunction.InitReadWrite(drive, Physical, Overlap);
@@ -2643,19 +2637,19 @@ namespace TestThread
             }
 
             drawdiagram.InitDraw(TimeSize);
-            flag = drawdiagram.DrawBase();
+            chart = drawdiagram.DrawBase();
 
             //random sector
             long randnum1, randnum;
             randnum = loop;
-            long randnum2 = (EndSector - StartSector + 1) / SectorAmount;
+            long chunkcount = (EndSector - StartSector + 1) / SectorAmount;
 
-            for (int i = 0; i < randnum2; i++)
+            for (int i = 0; i < chunkcount; i++)
             {
                 randnum1 = rand32(randnum);
-                long randnumend = randnum1 % randnum2;
+                long chunkindex = randnum1 % chunkcount;
                 randnum = randnum1;
-                long sectorst = StartSector + randnumend * SectorAmount;
+                long sectorst = StartSector + chunkindex * SectorAmount;
 
                 if (Overlap && sectorst == ErrorLBA && ErrorCount == currentcount)
                 {
@@ -2703,16 +2697,16 @@ namespace TestThread
                     else
                         delaygetflag = DelayGet;
                     testtime[diacount] = 0;
-                    for (int j = 0; j < (double)DelayGet; j++)
+                    for (int j = 0; j < DelayGet; j++)
                         testtime[diacount] = testtime[diacount] + (tend[currentcount - j] - tstart[currentcount - j]);
                     if (DelayGet != 0)
                         testtime[diacount] = testtime[diacount] / delaygetflag;
                     else
                         testtime[diacount] = tend[currentcount] - tstart[currentcount];
                     if (testtime[diacount] == 0)
-                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * 10000000;
-                    flag = drawdiagram.DrawReadLBA(diacount, (double)testtime[diacount], (double)SectorAmount / 2);
-                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2); ;
+                        testtime[diacount] = (double)SectorAmount / 2 / 256000 * TimeSpan.TicksPerSecond;
+                    chart = drawdiagram.DrawReadLBA(diacount, testtime[diacount], (double)SectorAmount / 2);
+                    ShowTestSpeed(diacount, testtime, null, (double)SectorAmount / 2);
                     diacount++;
                 }
 
@@ -2724,7 +2718,6 @@ namespace TestThread
         }
 
 
-             #endregion
 
     }
 }
