@@ -85,7 +85,7 @@ namespace WeltaNex
             {
                 // The value is stored scaled down by 10,000,000, and all MB figures below divide
                 // kByte by this stored value.
-                ReadArray[index] = value / 10000000;
+                ReadArray[index] = value / TimeSpan.TicksPerSecond;
                 // A single point cannot form a line, so the first sample is only stored. The
                 // bitmap is returned as it stands, which is null if DrawBase was never called.
                 if (index == 0)
@@ -184,7 +184,7 @@ namespace WeltaNex
             double maxTime = value;
             if (index < WriteArray.Length)
             {
-                WriteArray[index] = value / 10000000;
+                WriteArray[index] = value / TimeSpan.TicksPerSecond;
                 if (index == 0)
                 {
                     return chart;
@@ -267,8 +267,8 @@ namespace WeltaNex
             // length.
             if (index < WriteArray.Length)
             {
-                WriteArray[index] = Wvalue / 10000000;
-                ReadArray[index] = Rvalue / 10000000;
+                WriteArray[index] = Wvalue / TimeSpan.TicksPerSecond;
+                ReadArray[index] = Rvalue / TimeSpan.TicksPerSecond;
                 if (index == 0)
                 {
                     return chart;
@@ -432,12 +432,12 @@ namespace WeltaNex
                 // clearing the other.
                 if (Wvalue != 0)
                 {
-                    WriteArray[index] = Wvalue / 10000000;
+                    WriteArray[index] = Wvalue / TimeSpan.TicksPerSecond;
                     WMBspeed[index] = (kByte / 1024) / WriteArray[index];
                 }
                 if (Rvalue != 0)
                 {
-                    ReadArray[index] = Rvalue / 10000000;
+                    ReadArray[index] = Rvalue / TimeSpan.TicksPerSecond;
                     RMBspeed[index] = (kByte / 1024) / ReadArray[index];
                 }
                 for (int i = 0; i < 15; i++)
@@ -503,12 +503,12 @@ namespace WeltaNex
 
                 if (Wvalue != 0)
                 {
-                    dbWriteArray[index] = Wvalue / 10000000;
+                    dbWriteArray[index] = Wvalue / TimeSpan.TicksPerSecond;
                     dbWMBspeed[index] = (kByte / 1024) / dbWriteArray[index];
                 }
                 if (Rvalue != 0)
                 {
-                    dbReadArray[index] = Rvalue / 10000000;
+                    dbReadArray[index] = Rvalue / TimeSpan.TicksPerSecond;
                     dbRMBspeed[index] = (kByte / 1024) / dbReadArray[index];
                 }
                 // The scale includes both runs so their bars share one height scale.
