@@ -161,11 +161,10 @@ namespace WeltaNex
             // DiskInfo needs at least 26 entries. A drive that answers DFP_GET_VERSION goes
             // through ATA IDENTIFY. One that does not is set to "Unknown" and then tried as NVMe.
             // Always returns true, and drives that fail to open keep their old contents.
-            byte[] Tstring11 = new byte[256];
-            byte[] Tstring12 = new byte[256];
-            byte[] Tstring13 = new byte[256];
-            byte[] Tstring21 = new byte[256];
-            byte[] Tstring22 = new byte[256];
+            byte[] modelBytes = new byte[256];
+            byte[] fieldBytes = new byte[256];
+            byte[] nvmeModelBytes = new byte[256];
+            byte[] nvmeFirmwareBytes = new byte[256];
             uint j, k;
 
             Win32Lib.STORAGE_PROPERTY_QUERY Query = new Win32Lib.STORAGE_PROPERTY_QUERY();
@@ -272,32 +271,32 @@ namespace WeltaNex
                                 // The arrays are 256 bytes and at most 40 are copied, so the tail
                                 // stays zero. That is why the strings below trim '\0' as well as
                                 // spaces.
-                                Tstring12 = new byte[256];
+                                fieldBytes = new byte[256];
                                 // Offsets into the returned Identify bytes as this code reads
                                 // them: 4..23 for serial, 24..63 for model, 64..71 for firmware.
                                 for (j = 4, k = 0; j < 24; j++, k++)
                                 {
-                                    Tstring12[k] = resultWithBuffer.Buffer[j];
+                                    fieldBytes[k] = resultWithBuffer.Buffer[j];
                                 }
 
-                                Array.Clear(Tstring13, 0, 256);
+                                Array.Clear(nvmeModelBytes, 0, 256);
                                 for (j = 24, k = 0; j < 64; j++, k++)
                                 {
-                                    Tstring13[k] = resultWithBuffer.Buffer[j];
+                                    nvmeModelBytes[k] = resultWithBuffer.Buffer[j];
                                 }
 
-                                Array.Clear(Tstring22, 0, 256);
+                                Array.Clear(nvmeFirmwareBytes, 0, 256);
                                 for (j = 64, k = 0; j < 72; j++, k++)
                                 {
-                                    Tstring22[k] = resultWithBuffer.Buffer[j];
+                                    nvmeFirmwareBytes[k] = resultWithBuffer.Buffer[j];
                                 }
 
                                 // Trim() alone leaves '\0', so TrimEnd removes the NUL padding and
                                 // any spaces that sat in front of it.
-                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(Tstring22).Trim().TrimEnd(' ', '\0');
-                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(Tstring13).Trim().TrimEnd(' ', '\0');
+                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(nvmeFirmwareBytes).Trim().TrimEnd(' ', '\0');
+                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(nvmeModelBytes).Trim().TrimEnd(' ', '\0');
                                 DiskInfo[i].strManufacturer = "Copyright (c) By LANDEZO Digital Co., Ltd";
-                                DiskInfo[i].strSN = Encoding.ASCII.GetString(Tstring12).Trim().TrimEnd(' ', '\0');
+                                DiskInfo[i].strSN = Encoding.ASCII.GetString(fieldBytes).Trim().TrimEnd(' ', '\0');
                                 DiskInfo[i].strDiskBusType = "PCIe";
 
                                 Win32Lib.DISK_GEOMETRY_EX pdiskGeometryEx = new Win32Lib.DISK_GEOMETRY_EX();
@@ -424,7 +423,7 @@ namespace WeltaNex
                                 }
 
                                 //ModelNumber
-                                Tstring12 = new byte[outParamsF.bBuffer.sModelNumber.Length];
+                                fieldBytes = new byte[outParamsF.bBuffer.sModelNumber.Length];
 
                                 // ATA identify strings keep two characters per word with the bytes
                                 // swapped, so each pair is swapped back: stored "TS" reads "ST".
@@ -432,29 +431,29 @@ namespace WeltaNex
                                 // length is odd.
                                 for (j = 0; j < outParamsF.bBuffer.sModelNumber.Length - 1; j += 2)
                                 {
-                                    Tstring12[j] = outParamsF.bBuffer.sModelNumber[j + 1];
-                                    Tstring12[j + 1] = outParamsF.bBuffer.sModelNumber[j];
+                                    fieldBytes[j] = outParamsF.bBuffer.sModelNumber[j + 1];
+                                    fieldBytes[j + 1] = outParamsF.bBuffer.sModelNumber[j];
                                 }
 
                                 // NUL bytes become spaces so that Trim can remove the padding.
-                                Tstring11 = new byte[100];
-                                for (j = 0, k = 0; j < Tstring12.Length; j++, k++)
+                                modelBytes = new byte[100];
+                                for (j = 0, k = 0; j < fieldBytes.Length; j++, k++)
                                 {
-                                    switch (Tstring12[j])
+                                    switch (fieldBytes[j])
                                     {
                                         case 0:
-                                            Tstring11[k] = 0x20;
+                                            modelBytes[k] = 0x20;
                                             break;
                                         case 0x26:
-                                            Tstring11[k] = 0x26;
+                                            modelBytes[k] = 0x26;
                                             break;
                                         default:
-                                            Tstring11[k] = Tstring12[j];
+                                            modelBytes[k] = fieldBytes[j];
                                             break;
                                     }
                                 }
 
-                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(Tstring11).Trim();
+                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(modelBytes).Trim();
 
                                 // The first two characters of the model pick a fixed manufacturer
                                 // string; any other prefix gets the default text.
@@ -472,24 +471,24 @@ namespace WeltaNex
                                 }
 
                                 //SerialNumber
-                                Tstring12 = new byte[outParamsF.bBuffer.sSerialNumber.Length];
+                                fieldBytes = new byte[outParamsF.bBuffer.sSerialNumber.Length];
 
                                 for (j = 0; j < outParamsF.bBuffer.sSerialNumber.Length - 1; j += 2)
                                 {
-                                    Tstring12[j] = outParamsF.bBuffer.sSerialNumber[j + 1];
-                                    Tstring12[j + 1] = outParamsF.bBuffer.sSerialNumber[j];
+                                    fieldBytes[j] = outParamsF.bBuffer.sSerialNumber[j + 1];
+                                    fieldBytes[j + 1] = outParamsF.bBuffer.sSerialNumber[j];
                                 }
-                                DiskInfo[i].strSN = Encoding.ASCII.GetString(Tstring12).Trim();
+                                DiskInfo[i].strSN = Encoding.ASCII.GetString(fieldBytes).Trim();
 
                                 //Firmware
-                                Tstring12 = new byte[outParamsF.bBuffer.sFirmwareRev.Length];
+                                fieldBytes = new byte[outParamsF.bBuffer.sFirmwareRev.Length];
 
                                 for (j = 0; j < outParamsF.bBuffer.sFirmwareRev.Length - 1; j += 2)
                                 {
-                                    Tstring12[j] = outParamsF.bBuffer.sFirmwareRev[j + 1];
-                                    Tstring12[j + 1] = outParamsF.bBuffer.sFirmwareRev[j];
+                                    fieldBytes[j] = outParamsF.bBuffer.sFirmwareRev[j + 1];
+                                    fieldBytes[j + 1] = outParamsF.bBuffer.sFirmwareRev[j];
                                 }
-                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(Tstring12).Trim();
+                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(fieldBytes).Trim();
 
                                 // CHS data
                                 DiskInfo[i].iCylinders = outParamsF.bBuffer.wNumCurrentCyls;
