@@ -176,7 +176,7 @@ namespace WeltaNex
                 Win32Lib.SendCmdInParams inParams = new Win32Lib.SendCmdInParams();
                 Win32Lib.SendCmdOutParams outParams = new Win32Lib.SendCmdOutParams();
                 Win32Lib.SendCmdOutParamsF outParamsF = new Win32Lib.SendCmdOutParamsF();
-                uint Temp = 0;
+                uint cbBytesReturned = 0;
 
                 string szFileName = @"\\.\PhysicalDrive" + i.ToString();
 
@@ -203,7 +203,7 @@ namespace WeltaNex
                         0,
                         ref version,
                         (uint)Marshal.SizeOf(version),
-                        ref Temp,
+                        ref cbBytesReturned,
                         IntPtr.Zero) == 0)
                     {
                         if (retry++ >= 5) break;
@@ -220,7 +220,7 @@ namespace WeltaNex
                         0,
                         ref version,
                         (uint)Marshal.SizeOf(version),
-                        ref Temp,
+                        ref cbBytesReturned,
                         IntPtr.Zero) == 0)
                     {
                         // Fields are reset first, so a drive whose NVMe query also fails shows
@@ -323,28 +323,28 @@ namespace WeltaNex
                                     // / 512 = 976,773,168 sectors.
                                     DiskInfo[i].strLBA = (pdiskGeometryEx.DiskSize.QuadPart / SECTOR_SIZE).ToString();
 
-                                    long Temp1 = long.Parse(DiskInfo[i].strLBA);
-                                    if (Temp1 > 0)
+                                    long sectorCount = long.Parse(DiskInfo[i].strLBA);
+                                    if (sectorCount > 0)
                                     {
                                         // With 512-byte sectors, sectors / 2 gives KiB, and each
                                         // further / 1024 moves up one unit. Example: 976,773,168
                                         // sectors make 488,386,584 KiB, 476,940.02 MiB and 465.76
                                         // GiB, shown as "465.76GB". A count of zero leaves
                                         // strCapacity unchanged.
-                                        if (Temp1 / 2 >= 1024)
+                                        if (sectorCount / 2 >= 1024)
                                         {
-                                            if ((Temp1 / 2 / 1024) >= 1024)
+                                            if ((sectorCount / 2 / 1024) >= 1024)
                                             {
-                                                if ((Temp1 / 2 / 1024 / 1024) >= 1024)
-                                                    DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                                if ((sectorCount / 2 / 1024 / 1024) >= 1024)
+                                                    DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
                                                 else
-                                                    DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                                    DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
                                             }
                                             else
-                                                DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                                DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0)).ToString("F2") + "MB";
                                         }
                                         else
-                                            DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0)).ToString("F2") + "KB";
+                                            DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0)).ToString("F2") + "KB";
                                     }
                                 }
                             }
@@ -387,7 +387,7 @@ namespace WeltaNex
                               (uint)Marshal.SizeOf(inParams),
                               ref outParams,
                               (uint)Marshal.SizeOf(outParams),
-                              ref Temp,
+                              ref cbBytesReturned,
                               IntPtr.Zero
                               ) == 0 ||
                                 Win32Lib.Kernel.DeviceIoControl(
@@ -397,7 +397,7 @@ namespace WeltaNex
                                   (uint)Marshal.SizeOf(inParams),
                                   ref outParamsF,
                                   (uint)Marshal.SizeOf(outParamsF),
-                                  ref Temp,
+                                  ref cbBytesReturned,
                                   IntPtr.Zero
                                   ) == 0)
                             {
@@ -523,23 +523,23 @@ namespace WeltaNex
 
                                 // strLBA is parsed back from the string built just above, so the
                                 // 28-bit and 48-bit counts go through the same capacity ladder.
-                                long Temp1 = long.Parse(DiskInfo[i].strLBA);
-                                if (Temp1 > 0)
+                                long sectorCount = long.Parse(DiskInfo[i].strLBA);
+                                if (sectorCount > 0)
                                 {
-                                    if (Temp1 / 2 >= 1024)
+                                    if (sectorCount / 2 >= 1024)
                                     {
-                                        if ((Temp1 / 2 / 1024) >= 1024)
+                                        if ((sectorCount / 2 / 1024) >= 1024)
                                         {
-                                            if ((Temp1 / 2 / 1024 / 1024) >= 1024)
-                                                DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                            if ((sectorCount / 2 / 1024 / 1024) >= 1024)
+                                                DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
                                             else
-                                                DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                                DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
                                         }
                                         else
-                                            DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                            DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0)).ToString("F2") + "MB";
                                     }
                                     else
-                                        DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0)).ToString("F2") + "KB";
+                                        DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0)).ToString("F2") + "KB";
                                 }
 
                                 // UDMA
@@ -551,20 +551,20 @@ namespace WeltaNex
                                 {
                                     if ((outParams.bBuffer[53] & 0x04) != 0 && outParams.bBuffer[88] != 0)
                                     {
-                                        ushort Temp11, Temp12;
+                                        ushort mode, supportedModes;
                                         // Word 88 holds the supported UDMA modes in its low byte
                                         // and the selected mode in its high byte. The loop keeps
                                         // the highest bit position set in either byte, so 0x207F
                                         // gives UDMA6.
                                         ushort iUDMAMode = (ushort)(outParams.bBuffer[88] >> 8);
-                                        Temp12 = outParams.bBuffer[88];
+                                        supportedModes = outParams.bBuffer[88];
                                         int iActive = 0;
-                                        for (Temp11 = 0; Temp11 <= 7; Temp11++)
+                                        for (mode = 0; mode <= 7; mode++)
                                         {
-                                            if ((iUDMAMode & 0x01) != 0 || (Temp12 & 0x01) != 0)
-                                                iActive = Temp11;
+                                            if ((iUDMAMode & 0x01) != 0 || (supportedModes & 0x01) != 0)
+                                                iActive = mode;
 
-                                            Temp12 >>= 1;
+                                            supportedModes >>= 1;
                                             iUDMAMode >>= 1;
                                         }
                                         DiskInfo[i].strUDMAMode = "UDMA" + iActive;
@@ -579,13 +579,13 @@ namespace WeltaNex
                                 // mode number: 0x03 becomes 0x1F, giving PIO4.
                                 if ((outParams.bBuffer[53] & 0x02) != 0 && (outParams.bBuffer[64] & 0xff) != 0)
                                 {
-                                    ushort Temp11 = (ushort)(((outParams.bBuffer[64] & 0xff) << 3) | 7);
+                                    ushort pioModes = (ushort)(((outParams.bBuffer[64] & 0xff) << 3) | 7);
                                     for (ushort i1 = 0; i1 <= 8; i1++)
                                     {
-                                        if ((Temp11 & 0x01) != 0)
+                                        if ((pioModes & 0x01) != 0)
                                             iPIO = i1;
 
-                                        Temp11 >>= 1;
+                                        pioModes >>= 1;
                                     }
                                     DiskInfo[i].strPIOMode = "PIO" + iPIO;
                                 }
@@ -658,7 +658,7 @@ namespace WeltaNex
                                     (uint)Marshal.SizeOf(Query),
                                     ref dd,
                                     (uint)Marshal.SizeOf(dd),
-                                    ref Temp,
+                                    ref cbBytesReturned,
                                     IntPtr.Zero
                                 ) != 0)
                                 {
@@ -811,25 +811,25 @@ namespace WeltaNex
                         ParitionInfo[i].StartLba = (Parition[i].StartingOffset.highpart * 4294967295 + Parition[i].StartingOffset.highpart + Parition[i].StartingOffset.lowpart) / SECTOR_SIZE;
                         ParitionInfo[i].TotalLba = (Parition[i].PartitionLength.highpart * 4294967295 + Parition[i].PartitionLength.highpart + Parition[i].PartitionLength.lowpart) / SECTOR_SIZE;
 
-                        long Temp1 = ParitionInfo[i].TotalLba;
+                        long sectorCount = ParitionInfo[i].TotalLba;
                         // Same KiB/MiB/GiB/TiB ladder as in GetPhysicalDriveInfo; a zero length
                         // leaves PartitionCapacity unset.
-                        if (Temp1 > 0)
+                        if (sectorCount > 0)
                         {
-                            if (Temp1 / 2 >= 1024)
+                            if (sectorCount / 2 >= 1024)
                             {
-                                if ((Temp1 / 2 / 1024) >= 1024)
+                                if ((sectorCount / 2 / 1024) >= 1024)
                                 {
-                                    if ((Temp1 / 2 / 1024 / 1024) >= 1024)
-                                        ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                    if ((sectorCount / 2 / 1024 / 1024) >= 1024)
+                                        ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
                                     else
-                                        ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                        ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
                                 }
                                 else
-                                    ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                    ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0 / 1024.0)).ToString("F2") + "MB";
                             }
                             else
-                                ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0)).ToString("F2") + "KB";
+                                ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0)).ToString("F2") + "KB";
                         }
                     }
                     Win32Lib.Kernel.CloseHandle(hDevice);
