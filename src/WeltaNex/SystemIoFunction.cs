@@ -936,42 +936,41 @@ namespace WeltaNex
 
                                     ulong iValue = 0;
                                     long iWorst = 0;
-                                    // Temp2 points at the first raw byte and Temp22 at the worst
+                                    // rawOffset points at the first raw byte and worstOffset at the worst
                                     // byte; the per-ID reads below are offsets from these. IDs not
                                     // listed leave both values at 0.
-                                    int Temp2 = 2 + j * 12 + 5;
-                                    int Temp22 = 2 + j * 12 + 4;
+                                    int rawOffset = 2 + j * 12 + 5;
+                                    int worstOffset = 2 + j * 12 + 4;
 
                                     DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribIndex = OutParams.bBuffer[2 + j * 12];
                                     DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iValue = OutParams.bBuffer[2 + j * 12 + 3];
 
-                                    int Temp1 = OutParams.bBuffer[2 + j * 12];
-                                    switch (Temp1)
+                                    switch (OutParams.bBuffer[2 + j * 12])
                                     {
                                         case 0xC4:
-                                            iValue = (ulong)((OutParams.bBuffer[Temp2 + 6] << 8) + OutParams.bBuffer[Temp2 + 5]);
-                                            iWorst = (OutParams.bBuffer[Temp2 + 4] << 8) + OutParams.bBuffer[Temp2 + 3];
+                                            iValue = (ulong)((OutParams.bBuffer[rawOffset + 6] << 8) + OutParams.bBuffer[rawOffset + 5]);
+                                            iWorst = (OutParams.bBuffer[rawOffset + 4] << 8) + OutParams.bBuffer[rawOffset + 3];
                                             break;
                                         case 0xC7:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCB:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCC:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xE5:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
-                                                            ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24)) +
+                                                            ((ulong)(uint)(OutParams.bBuffer[worstOffset + 4] + (OutParams.bBuffer[worstOffset + 5] << 8) + (OutParams.bBuffer[worstOffset + 6] << 16) + (OutParams.bBuffer[worstOffset + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                         case 0xE8:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
-                                                           ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24)) +
+                                                           ((ulong)(uint)(OutParams.bBuffer[worstOffset + 4] + (OutParams.bBuffer[worstOffset + 5] << 8) + (OutParams.bBuffer[worstOffset + 6] << 16) + (OutParams.bBuffer[worstOffset + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                     }
@@ -1870,15 +1869,14 @@ namespace WeltaNex
             //断点数据
             if (QuadPart > 0xffffffff)
             {
-                long Temp = QuadPart & 0xffffffff;
-                largeInteger.lowpart = (UInt32)Temp;
+                largeInteger.lowpart = (UInt32)(QuadPart & 0xffffffff);
 
-                long Temp1 = QuadPart & 0x0FFFFFFF00000000;
+                long highPart = QuadPart & 0x0FFFFFFF00000000;
                 // Since 2^32 mod (2^32 - 1) is 1, h * 2^32 % 0xffffffff gives h back for every
                 // high half the mask allows. Example: 0x1_0000_0200 yields highpart 1 and lowpart
                 // 0x200.
-                Temp1 = Temp1 % 0xffffffff;
-                largeInteger.highpart = (int)Temp1;
+                highPart = highPart % 0xffffffff;
+                largeInteger.highpart = (int)highPart;
             }
             else
             {
