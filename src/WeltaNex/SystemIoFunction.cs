@@ -1491,21 +1491,21 @@ namespace WeltaNex
                                 // Device paths start with the 4-character prefix \\?\, so the next
                                 // 7 characters name the enumerator; the compare is exact and
                                 // case-sensitive.
-                                string strTemp = DevicePathBuffer.DevicePath.Substring(4, 7);
+                                string enumeratorName = DevicePathBuffer.DevicePath.Substring(4, 7);
 
                                 // The < 26 bound keeps the device number inside the array.
-                                if (strTemp == "usbstor" && sdn.DeviceNumber < 26)
+                                if (enumeratorName == "usbstor" && sdn.DeviceNumber < 26)
                                 {
                                     DiskInfo[sdn.DeviceNumber].strDiskBusType = "USB";
                                     // Split on '#', element 2 is the instance ID. The part before
                                     // its first '&' is upper-cased and stored as the serial.
                                     // InitRemovableDiskList later matches this value against the
                                     // USB serial descriptor with an exact compare.
-                                    string[] strDeviceID1 = DevicePathBuffer.DevicePath.Split('#');
-                                    if (strDeviceID1.Length >= 3)
+                                    string[] pathParts = DevicePathBuffer.DevicePath.Split('#');
+                                    if (pathParts.Length >= 3)
                                     {
                                         //STOR#RAWDISK&Ven_Prolific&Prod_sp_ATA_SATA_ATAPIBridge&Rev_1034la78#D0733233084A02C1&0#{53f56307-b6bf-11d0-94f2-00a0c91efb8b}
-                                        DiskInfo[sdn.DeviceNumber].strSN = strDeviceID1[2].Substring(0, strDeviceID1[2].IndexOf('&')).ToUpper();
+                                        DiskInfo[sdn.DeviceNumber].strSN = pathParts[2].Substring(0, pathParts[2].IndexOf('&')).ToUpper();
                                     }
                                     //獲得裝置VID/PID/Rev
                                     var Query = new Win32Lib.STORAGE_PROPERTY_QUERY();
@@ -1523,61 +1523,61 @@ namespace WeltaNex
                                         ref cbBytesReturned,
                                         IntPtr.Zero) != 0)
                                     {
-                                        string productId = "";
+                                        string vendorId = "";
                                         string productName = "";
-                                        string deviceID = "";
+                                        string productRevision = "";
                                         // The driver's offsets count from the start of
                                         // STORAGE_DEVICE_DESCRIPTOR, whose fixed header is 36
                                         // bytes, so 36 is subtracted to index RawDeviceProperties;
                                         // an offset of 0 (no such string) reads as empty. Each
                                         // string ends at the first byte below 32, and that test
                                         // already covers NUL.
-                                        byte[] pTemp = new byte[dd.RawDeviceProperties.Length];
+                                        byte[] propertyBytes = new byte[dd.RawDeviceProperties.Length];
                                         int j = 0;
                                         for (int i1 = (int)dd.ProductIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
-                                            pTemp[j] = dd.RawDeviceProperties[i1];
+                                            propertyBytes[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
                                             {
                                                 break;
                                             }
                                             j++;
                                         }//for
-                                        productName = System.Text.Encoding.ASCII.GetString(pTemp, 0, j).Trim();
+                                        productName = System.Text.Encoding.ASCII.GetString(propertyBytes, 0, j).Trim();
 
-                                        pTemp = new byte[dd.RawDeviceProperties.Length];
+                                        propertyBytes = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
                                         for (int i1 = (int)dd.ProductRevisionOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
-                                            pTemp[j] = dd.RawDeviceProperties[i1];
+                                            propertyBytes[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
                                             {
                                                 break;
                                             }
                                             j++;
                                         }//for
-                                        deviceID = System.Text.Encoding.ASCII.GetString(pTemp, 0, j).Trim();
+                                        productRevision = System.Text.Encoding.ASCII.GetString(propertyBytes, 0, j).Trim();
 
-                                        pTemp = new byte[dd.RawDeviceProperties.Length];
+                                        propertyBytes = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
                                         for (int i1 = (int)dd.VendorIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
-                                            pTemp[j] = dd.RawDeviceProperties[i1];
+                                            propertyBytes[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
                                             {
                                                 break;
                                             }
                                             j++;
                                         }//for
-                                        // productId is read from VendorIdOffset and deviceID from
+                                        // vendorId is read from VendorIdOffset and productRevision from
                                         // ProductRevisionOffset. The model therefore becomes
                                         // "vendor product", and the firmware field gets the
                                         // revision.
-                                        productId = System.Text.Encoding.ASCII.GetString(pTemp, 0, j).Trim();
+                                        vendorId = System.Text.Encoding.ASCII.GetString(propertyBytes, 0, j).Trim();
 
-                                        DiskInfo[sdn.DeviceNumber].strFirmware = deviceID.Trim();
-                                        if (productId != "")
-                                            DiskInfo[sdn.DeviceNumber].strModelName = productId.Trim() + " " + productName.Trim();
+                                        DiskInfo[sdn.DeviceNumber].strFirmware = productRevision.Trim();
+                                        if (vendorId != "")
+                                            DiskInfo[sdn.DeviceNumber].strModelName = vendorId.Trim() + " " + productName.Trim();
                                         else
                                             DiskInfo[sdn.DeviceNumber].strModelName = productName.Trim();
                                     }
