@@ -1755,7 +1755,7 @@ namespace WeltaNex
             var DescriptorRequest = new Win32Lib.USB_DESCRIPTOR_REQUEST();
             // The string only reserves unmanaged memory: 2048 bytes of characters, enough for the
             // request header plus the reply.
-            string temp = new string('\0', 1024 * 2 / Marshal.SystemDefaultCharSize);
+            string requestBuffer = new string('\0', 1024 * 2 / Marshal.SystemDefaultCharSize);
             uint cbBytesReturned = 0;
             DescriptorRequest.ConnectionIndex = ConnectionIndex;
             // The high byte 3 is the STRING descriptor type and the low byte is the index, so
@@ -1766,7 +1766,7 @@ namespace WeltaNex
             // byte.
             DescriptorRequest.SetupPacket.wLength = 255;
 
-            IntPtr ptrRequest = Marshal.StringToHGlobalAuto(temp);
+            IntPtr ptrRequest = Marshal.StringToHGlobalAuto(requestBuffer);
             Marshal.StructureToPtr(DescriptorRequest, ptrRequest, true);
 
             if (Win32Lib.Kernel.DeviceIoControl(
@@ -1900,7 +1900,7 @@ namespace WeltaNex
             // Writes dwLength bytes from pBuffer at sector dwLBA of the device opened by
             // InitReadWrite. Returns false when no device is open, the call fails, or an
             // overlapped write does not finish within 7 seconds.
-            Win32Lib.LARGE_INTEGER big = new Win32Lib.LARGE_INTEGER();
+            Win32Lib.LARGE_INTEGER byteOffset = new Win32Lib.LARGE_INTEGER();
             Win32Lib.LARGE_INTEGER RealPointer = new Win32Lib.LARGE_INTEGER();
 
             if (hRWDevice.ToInt32() <= 0)
@@ -1908,7 +1908,7 @@ namespace WeltaNex
 
             // Example: LBA 0x40000 becomes 0x8000000 bytes = 134,217,728, all in the low half; LBA
             // 0x800000 becomes 0x1_0000_0000 bytes, so highpart is 1.
-            big = Large_Integer(dwLBA * SECTOR_SIZE);
+            byteOffset = Large_Integer(dwLBA * SECTOR_SIZE);
 
             try
             {
@@ -1918,8 +1918,8 @@ namespace WeltaNex
                     // file pointer. The wait below treats only a return of 0 (WAIT_OBJECT_0) as
                     // success.
                     var Ovl = new Win32Lib.OVERLAPPED();
-                    Ovl.OffsetHigh = (uint)big.highpart;
-                    Ovl.Offset = big.lowpart;
+                    Ovl.OffsetHigh = (uint)byteOffset.highpart;
+                    Ovl.Offset = byteOffset.lowpart;
 
                     //写数据到指定的文件或输入／输出(I／O)设备的重叠操作
                     if (!Win32Lib.Kernel.WriteFileEx(
@@ -1942,18 +1942,18 @@ namespace WeltaNex
                     //当读写句柄改变时，原先的位置将丢失，需要重新设定文件指针
                     Win32Lib.Kernel.SetFilePointerEx(
                         hRWDevice,
-                        big,
+                        byteOffset,
                         ref RealPointer,
                         /*文件指针的移动方法*/
                         Win32Lib.Kernel.FILE_BEGIN);
 
-                    ulong temp = 0;
+                    ulong bytesWritten = 0;
 
                     //写数据到指定的文件或输入／输出(I／O)设备
                     if (Win32Lib.Kernel.WriteFile(hRWDevice,
                         pBuffer,
                         (uint)dwLength,
-                        ref temp,
+                        ref bytesWritten,
                         0) <= 0)
                         return false;
                 }
@@ -1979,14 +1979,14 @@ namespace WeltaNex
         {
             // Reads dwLength bytes at sector dwLBA into pBuffer, which must already hold at least
             // that many bytes. An overlapped read is given 60 seconds.
-            Win32Lib.LARGE_INTEGER big = new Win32Lib.LARGE_INTEGER();
+            Win32Lib.LARGE_INTEGER byteOffset = new Win32Lib.LARGE_INTEGER();
             Win32Lib.LARGE_INTEGER RealPointer = new Win32Lib.LARGE_INTEGER();
 
             if (hRWDevice.ToInt32() <= 0)
                 return false;
 
             //(0x40000* 512)转換成"32位的LONG"格式             
-            big = Large_Integer(dwLBA * SECTOR_SIZE);
+            byteOffset = Large_Integer(dwLBA * SECTOR_SIZE);
 
             try
             {
@@ -1994,8 +1994,8 @@ namespace WeltaNex
                 {
                     var Ovl = new Win32Lib.OVERLAPPED();
 
-                    Ovl.OffsetHigh = (uint)big.highpart;
-                    Ovl.Offset = big.lowpart;
+                    Ovl.OffsetHigh = (uint)byteOffset.highpart;
+                    Ovl.Offset = byteOffset.lowpart;
 
                     //读数据由文件或输入／输出(I/o)设备的重叠操作
                     if (!Win32Lib.Kernel.ReadFileEx(
@@ -2020,22 +2020,22 @@ namespace WeltaNex
                     // FILE_FLAG_OVERLAPPED, ReadFile reads at that offset and returns when done.
                     Win32Lib.Kernel.SetFilePointerEx(
                     hRWDevice,
-                    big,
+                    byteOffset,
                     ref RealPointer,
                     /*文件指针的移动方法*/
                     Win32Lib.Kernel.FILE_BEGIN);
 
-                    ulong temp = 0;
+                    ulong bytesRead = 0;
                     var lpOverlapped = new NativeOverlapped(); //Overlaped
-                    lpOverlapped.OffsetHigh = big.highpart;
-                    lpOverlapped.OffsetLow = (Int32)big.lowpart;
+                    lpOverlapped.OffsetHigh = byteOffset.highpart;
+                    lpOverlapped.OffsetLow = (Int32)byteOffset.lowpart;
 
                     //从文件中读出多个字节，并且从制定开始的地方读取数据
                     if (!Win32Lib.Kernel.ReadFile(
                     hRWDevice,
                     pBuffer,
                     (uint)dwLength,
-                    out temp,
+                    out bytesRead,
                     ref lpOverlapped))
                         return false;
                 }
@@ -2130,14 +2130,14 @@ namespace WeltaNex
             // goes in as the low 32 bits with a zero high part, so it reaches at most
             // int.MaxValue, about 2 GiB. Returns false if the write fails or the wait that follows
             // does not return 0 within 5 seconds.
-            uint p = 0;
-            ulong temp = 0;
+            uint offsetHigh = 0;
+            ulong bytesWritten = 0;
 
             //当读写句柄改变时，原先的位置将丢失，需要重新设定文件指针
             Win32Lib.Kernel.SetFilePointer(
                 hRWData,
                offset,
-               ref p,
+               ref offsetHigh,
                /*文件指针的移动方法*/
               /*位移量参照文件开头计算*/
               Win32Lib.Kernel.FILE_BEGIN);
@@ -2148,7 +2148,7 @@ namespace WeltaNex
                 pBuffer,
                 /*写入长度*/
                 (uint)dwLength,
-                ref temp,
+                ref bytesWritten,
                 0) <= 0)
             {
                 Debug.Write("ClassCommon::SystemIoFunction::WriteData" + Marshal.GetLastWin32Error());
@@ -2181,14 +2181,14 @@ namespace WeltaNex
             // Reads dwLength bytes into pBuffer, which must already be that large. The same
             // 5-second wait decides success.
             var lpOverlapped = new NativeOverlapped(); //Overlaped 
-            uint p = 0;
-            ulong temp = 0;
+            uint offsetHigh = 0;
+            ulong bytesRead = 0;
 
             //当读写句柄改变时，原先的位置将丢失，需要重新设定文件指针
             Win32Lib.Kernel.SetFilePointer(
                 hRWData,
                 offset,
-                ref p,
+                ref offsetHigh,
                 /*文件指针的移动方法*/
               /*位移量参照文件开头计算*/
                Win32Lib.Kernel.FILE_BEGIN);
@@ -2197,7 +2197,7 @@ namespace WeltaNex
                 hRWData,
                 pBuffer,
                 (uint)dwLength,
-                out temp,
+                out bytesRead,
                 ref lpOverlapped))
             {
                 Debug.Write("error");
