@@ -336,15 +336,15 @@ namespace WeltaNex
                                             if ((sectorCount / 2 / 1024) >= 1024)
                                             {
                                                 if ((sectorCount / 2 / 1024 / 1024) >= 1024)
-                                                    DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                                    DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0).ToString("F2") + "TB";
                                                 else
-                                                    DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                                    DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0).ToString("F2") + "GB";
                                             }
                                             else
-                                                DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                                DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0).ToString("F2") + "MB";
                                         }
                                         else
-                                            DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0)).ToString("F2") + "KB";
+                                            DiskInfo[i].strCapacity = (sectorCount / 2.0).ToString("F2") + "KB";
                                     }
                                 }
                             }
@@ -412,7 +412,7 @@ namespace WeltaNex
                                 // or FIXED with the value in hex: 0x0040 gives FIXED(40).
                                 if (outParamsF.bBuffer.wGenConfig == 0x848A || outParamsF.bBuffer.wGenConfig == 0x844A)
                                 {
-                                    DiskInfo[i].strDiskType = "CompactFlash ATA(" + (int)outParamsF.bBuffer.wGenConfig + ")";
+                                    DiskInfo[i].strDiskType = "CompactFlash ATA(" + outParamsF.bBuffer.wGenConfig + ")";
                                 }
                                 else
                                 {
@@ -531,15 +531,15 @@ namespace WeltaNex
                                         if ((sectorCount / 2 / 1024) >= 1024)
                                         {
                                             if ((sectorCount / 2 / 1024 / 1024) >= 1024)
-                                                DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                                DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0).ToString("F2") + "TB";
                                             else
-                                                DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                                DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0).ToString("F2") + "GB";
                                         }
                                         else
-                                            DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                            DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0).ToString("F2") + "MB";
                                     }
                                     else
-                                        DiskInfo[i].strCapacity = ((Double)(sectorCount / 2.0)).ToString("F2") + "KB";
+                                        DiskInfo[i].strCapacity = (sectorCount / 2.0).ToString("F2") + "KB";
                                 }
 
                                 // UDMA
@@ -597,7 +597,7 @@ namespace WeltaNex
                                     if ((outParams.bBuffer[51] >> 8) <= 2)
                                     {
                                         for (ushort i1 = 0; i1 <= (outParams.bBuffer[51] >> 8); i1++)
-                                            iPIO = (int)i1;
+                                            iPIO = i1;
 
                                         DiskInfo[i].strPIOMode = "PIO" + iPIO;
                                     }
@@ -821,15 +821,15 @@ namespace WeltaNex
                                 if ((sectorCount / 2 / 1024) >= 1024)
                                 {
                                     if ((sectorCount / 2 / 1024 / 1024) >= 1024)
-                                        ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                        ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0).ToString("F2") + "TB";
                                     else
-                                        ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                        ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0).ToString("F2") + "GB";
                                 }
                                 else
-                                    ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                    ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0 / 1024.0).ToString("F2") + "MB";
                             }
                             else
-                                ParitionInfo[i].PartitionCapacity = ((Double)(sectorCount / 2.0)).ToString("F2") + "KB";
+                                ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0).ToString("F2") + "KB";
                         }
                     }
                     Win32Lib.Kernel.CloseHandle(hDevice);
