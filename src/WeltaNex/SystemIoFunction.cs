@@ -367,9 +367,9 @@ namespace WeltaNex
                             // 0xB0, which selects device 1; that value is used for odd drive
                             // numbers.
                             if ((i & 0x01) != 0)
-                                inParams.irDriveRegs.bDriveHeadReg = (byte)(160 ^ 0x10);
+                                inParams.irDriveRegs.bDriveHeadReg = (byte)(Win32Lib.Kernel.DRIVE_HEAD_REG ^ 0x10);
                             else
-                                inParams.irDriveRegs.bDriveHeadReg = 160;
+                                inParams.irDriveRegs.bDriveHeadReg = Win32Lib.Kernel.DRIVE_HEAD_REG;
 
                             inParams.irDriveRegs.bCommandReg = Win32Lib.Kernel.ID_CMD;
 
