@@ -1602,7 +1602,6 @@ namespace WeltaNex
             // ports are examined; nothing here descends into downstream hubs.
             string szFileName;
             uint cbBytesReturned = 0;
-            var ControlCode = CTL_CODE();
             for (int i = 0; i < 16; i++)
             {
                 var UsbRootHubName = new Win32Lib.USB_ROOT_HUB_NAME();
