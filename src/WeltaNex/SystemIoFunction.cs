@@ -1760,7 +1760,7 @@ namespace WeltaNex
             // The high byte 3 is the STRING descriptor type and the low byte is the index, so
             // index 2 gives 0x0302. Index 0 asks for the list of language IDs instead of a string.
             DescriptorRequest.SetupPacket.wValue = (short)((0x03 << 8) + DescriptorIndex);  //STRING Descriptor
-            DescriptorRequest.SetupPacket.wIndex = (ushort)Win32Lib.Kernel.GetSystemDefaultLangID();
+            DescriptorRequest.SetupPacket.wIndex = Win32Lib.Kernel.GetSystemDefaultLangID();
             // 255 is the largest size one descriptor can have, since its length field is a single
             // byte.
             DescriptorRequest.SetupPacket.wLength = 255;
