@@ -161,11 +161,10 @@ namespace WeltaNex
             // DiskInfo needs at least 26 entries. A drive that answers DFP_GET_VERSION goes
             // through ATA IDENTIFY. One that does not is set to "Unknown" and then tried as NVMe.
             // Always returns true, and drives that fail to open keep their old contents.
-            byte[] Tstring11 = new byte[256];
-            byte[] Tstring12 = new byte[256];
-            byte[] Tstring13 = new byte[256];
-            byte[] Tstring21 = new byte[256];
-            byte[] Tstring22 = new byte[256];
+            byte[] modelBytes = new byte[256];
+            byte[] fieldBytes = new byte[256];
+            byte[] nvmeModelBytes = new byte[256];
+            byte[] nvmeFirmwareBytes = new byte[256];
             uint j, k;
 
             Win32Lib.STORAGE_PROPERTY_QUERY Query = new Win32Lib.STORAGE_PROPERTY_QUERY();
@@ -177,7 +176,7 @@ namespace WeltaNex
                 Win32Lib.SendCmdInParams inParams = new Win32Lib.SendCmdInParams();
                 Win32Lib.SendCmdOutParams outParams = new Win32Lib.SendCmdOutParams();
                 Win32Lib.SendCmdOutParamsF outParamsF = new Win32Lib.SendCmdOutParamsF();
-                uint Temp = 0;
+                uint cbBytesReturned = 0;
 
                 string szFileName = @"\\.\PhysicalDrive" + i.ToString();
 
@@ -204,7 +203,7 @@ namespace WeltaNex
                         0,
                         ref version,
                         (uint)Marshal.SizeOf(version),
-                        ref Temp,
+                        ref cbBytesReturned,
                         IntPtr.Zero) == 0)
                     {
                         if (retry++ >= 5) break;
@@ -221,7 +220,7 @@ namespace WeltaNex
                         0,
                         ref version,
                         (uint)Marshal.SizeOf(version),
-                        ref Temp,
+                        ref cbBytesReturned,
                         IntPtr.Zero) == 0)
                     {
                         // Fields are reset first, so a drive whose NVMe query also fails shows
@@ -272,32 +271,32 @@ namespace WeltaNex
                                 // The arrays are 256 bytes and at most 40 are copied, so the tail
                                 // stays zero. That is why the strings below trim '\0' as well as
                                 // spaces.
-                                Tstring12 = new byte[256];
+                                fieldBytes = new byte[256];
                                 // Offsets into the returned Identify bytes as this code reads
                                 // them: 4..23 for serial, 24..63 for model, 64..71 for firmware.
                                 for (j = 4, k = 0; j < 24; j++, k++)
                                 {
-                                    Tstring12[k] = resultWithBuffer.Buffer[j];
+                                    fieldBytes[k] = resultWithBuffer.Buffer[j];
                                 }
 
-                                Array.Clear(Tstring13, 0, 256);
+                                Array.Clear(nvmeModelBytes, 0, 256);
                                 for (j = 24, k = 0; j < 64; j++, k++)
                                 {
-                                    Tstring13[k] = resultWithBuffer.Buffer[j];
+                                    nvmeModelBytes[k] = resultWithBuffer.Buffer[j];
                                 }
 
-                                Array.Clear(Tstring22, 0, 256);
+                                Array.Clear(nvmeFirmwareBytes, 0, 256);
                                 for (j = 64, k = 0; j < 72; j++, k++)
                                 {
-                                    Tstring22[k] = resultWithBuffer.Buffer[j];
+                                    nvmeFirmwareBytes[k] = resultWithBuffer.Buffer[j];
                                 }
 
                                 // Trim() alone leaves '\0', so TrimEnd removes the NUL padding and
                                 // any spaces that sat in front of it.
-                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(Tstring22).Trim().TrimEnd(' ', '\0');
-                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(Tstring13).Trim().TrimEnd(' ', '\0');
+                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(nvmeFirmwareBytes).Trim().TrimEnd(' ', '\0');
+                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(nvmeModelBytes).Trim().TrimEnd(' ', '\0');
                                 DiskInfo[i].strManufacturer = "Copyright (c) By LANDEZO Digital Co., Ltd";
-                                DiskInfo[i].strSN = Encoding.ASCII.GetString(Tstring12).Trim().TrimEnd(' ', '\0');
+                                DiskInfo[i].strSN = Encoding.ASCII.GetString(fieldBytes).Trim().TrimEnd(' ', '\0');
                                 DiskInfo[i].strDiskBusType = "PCIe";
 
                                 Win32Lib.DISK_GEOMETRY_EX pdiskGeometryEx = new Win32Lib.DISK_GEOMETRY_EX();
@@ -324,28 +323,28 @@ namespace WeltaNex
                                     // / 512 = 976,773,168 sectors.
                                     DiskInfo[i].strLBA = (pdiskGeometryEx.DiskSize.QuadPart / SECTOR_SIZE).ToString();
 
-                                    long Temp1 = long.Parse(DiskInfo[i].strLBA);
-                                    if (Temp1 > 0)
+                                    long sectorCount = long.Parse(DiskInfo[i].strLBA);
+                                    if (sectorCount > 0)
                                     {
                                         // With 512-byte sectors, sectors / 2 gives KiB, and each
                                         // further / 1024 moves up one unit. Example: 976,773,168
                                         // sectors make 488,386,584 KiB, 476,940.02 MiB and 465.76
                                         // GiB, shown as "465.76GB". A count of zero leaves
                                         // strCapacity unchanged.
-                                        if (Temp1 / 2 >= 1024)
+                                        if (sectorCount / 2 >= 1024)
                                         {
-                                            if ((Temp1 / 2 / 1024) >= 1024)
+                                            if ((sectorCount / 2 / 1024) >= 1024)
                                             {
-                                                if ((Temp1 / 2 / 1024 / 1024) >= 1024)
-                                                    DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                                if ((sectorCount / 2 / 1024 / 1024) >= 1024)
+                                                    DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0).ToString("F2") + "TB";
                                                 else
-                                                    DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                                    DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0).ToString("F2") + "GB";
                                             }
                                             else
-                                                DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                                DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0).ToString("F2") + "MB";
                                         }
                                         else
-                                            DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0)).ToString("F2") + "KB";
+                                            DiskInfo[i].strCapacity = (sectorCount / 2.0).ToString("F2") + "KB";
                                     }
                                 }
                             }
@@ -368,9 +367,9 @@ namespace WeltaNex
                             // 0xB0, which selects device 1; that value is used for odd drive
                             // numbers.
                             if ((i & 0x01) != 0)
-                                inParams.irDriveRegs.bDriveHeadReg = (byte)(160 ^ 0x10);
+                                inParams.irDriveRegs.bDriveHeadReg = (byte)(Win32Lib.Kernel.DRIVE_HEAD_REG ^ 0x10);
                             else
-                                inParams.irDriveRegs.bDriveHeadReg = 160;
+                                inParams.irDriveRegs.bDriveHeadReg = Win32Lib.Kernel.DRIVE_HEAD_REG;
 
                             inParams.irDriveRegs.bCommandReg = Win32Lib.Kernel.ID_CMD;
 
@@ -388,7 +387,7 @@ namespace WeltaNex
                               (uint)Marshal.SizeOf(inParams),
                               ref outParams,
                               (uint)Marshal.SizeOf(outParams),
-                              ref Temp,
+                              ref cbBytesReturned,
                               IntPtr.Zero
                               ) == 0 ||
                                 Win32Lib.Kernel.DeviceIoControl(
@@ -398,7 +397,7 @@ namespace WeltaNex
                                   (uint)Marshal.SizeOf(inParams),
                                   ref outParamsF,
                                   (uint)Marshal.SizeOf(outParamsF),
-                                  ref Temp,
+                                  ref cbBytesReturned,
                                   IntPtr.Zero
                                   ) == 0)
                             {
@@ -413,7 +412,7 @@ namespace WeltaNex
                                 // or FIXED with the value in hex: 0x0040 gives FIXED(40).
                                 if (outParamsF.bBuffer.wGenConfig == 0x848A || outParamsF.bBuffer.wGenConfig == 0x844A)
                                 {
-                                    DiskInfo[i].strDiskType = "CompactFlash ATA(" + (int)outParamsF.bBuffer.wGenConfig + ")";
+                                    DiskInfo[i].strDiskType = "CompactFlash ATA(" + outParamsF.bBuffer.wGenConfig + ")";
                                 }
                                 else
                                 {
@@ -424,7 +423,7 @@ namespace WeltaNex
                                 }
 
                                 //ModelNumber
-                                Tstring12 = new byte[outParamsF.bBuffer.sModelNumber.Length];
+                                fieldBytes = new byte[outParamsF.bBuffer.sModelNumber.Length];
 
                                 // ATA identify strings keep two characters per word with the bytes
                                 // swapped, so each pair is swapped back: stored "TS" reads "ST".
@@ -432,29 +431,29 @@ namespace WeltaNex
                                 // length is odd.
                                 for (j = 0; j < outParamsF.bBuffer.sModelNumber.Length - 1; j += 2)
                                 {
-                                    Tstring12[j] = outParamsF.bBuffer.sModelNumber[j + 1];
-                                    Tstring12[j + 1] = outParamsF.bBuffer.sModelNumber[j];
+                                    fieldBytes[j] = outParamsF.bBuffer.sModelNumber[j + 1];
+                                    fieldBytes[j + 1] = outParamsF.bBuffer.sModelNumber[j];
                                 }
 
                                 // NUL bytes become spaces so that Trim can remove the padding.
-                                Tstring11 = new byte[100];
-                                for (j = 0, k = 0; j < Tstring12.Length; j++, k++)
+                                modelBytes = new byte[100];
+                                for (j = 0, k = 0; j < fieldBytes.Length; j++, k++)
                                 {
-                                    switch (Tstring12[j])
+                                    switch (fieldBytes[j])
                                     {
                                         case 0:
-                                            Tstring11[k] = 0x20;
+                                            modelBytes[k] = 0x20;
                                             break;
                                         case 0x26:
-                                            Tstring11[k] = 0x26;
+                                            modelBytes[k] = 0x26;
                                             break;
                                         default:
-                                            Tstring11[k] = Tstring12[j];
+                                            modelBytes[k] = fieldBytes[j];
                                             break;
                                     }
                                 }
 
-                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(Tstring11).Trim();
+                                DiskInfo[i].strModelName = Encoding.ASCII.GetString(modelBytes).Trim();
 
                                 // The first two characters of the model pick a fixed manufacturer
                                 // string; any other prefix gets the default text.
@@ -472,24 +471,24 @@ namespace WeltaNex
                                 }
 
                                 //SerialNumber
-                                Tstring12 = new byte[outParamsF.bBuffer.sSerialNumber.Length];
+                                fieldBytes = new byte[outParamsF.bBuffer.sSerialNumber.Length];
 
                                 for (j = 0; j < outParamsF.bBuffer.sSerialNumber.Length - 1; j += 2)
                                 {
-                                    Tstring12[j] = outParamsF.bBuffer.sSerialNumber[j + 1];
-                                    Tstring12[j + 1] = outParamsF.bBuffer.sSerialNumber[j];
+                                    fieldBytes[j] = outParamsF.bBuffer.sSerialNumber[j + 1];
+                                    fieldBytes[j + 1] = outParamsF.bBuffer.sSerialNumber[j];
                                 }
-                                DiskInfo[i].strSN = Encoding.ASCII.GetString(Tstring12).Trim();
+                                DiskInfo[i].strSN = Encoding.ASCII.GetString(fieldBytes).Trim();
 
                                 //Firmware
-                                Tstring12 = new byte[outParamsF.bBuffer.sFirmwareRev.Length];
+                                fieldBytes = new byte[outParamsF.bBuffer.sFirmwareRev.Length];
 
                                 for (j = 0; j < outParamsF.bBuffer.sFirmwareRev.Length - 1; j += 2)
                                 {
-                                    Tstring12[j] = outParamsF.bBuffer.sFirmwareRev[j + 1];
-                                    Tstring12[j + 1] = outParamsF.bBuffer.sFirmwareRev[j];
+                                    fieldBytes[j] = outParamsF.bBuffer.sFirmwareRev[j + 1];
+                                    fieldBytes[j + 1] = outParamsF.bBuffer.sFirmwareRev[j];
                                 }
-                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(Tstring12).Trim();
+                                DiskInfo[i].strFirmware = Encoding.ASCII.GetString(fieldBytes).Trim();
 
                                 // CHS data
                                 DiskInfo[i].iCylinders = outParamsF.bBuffer.wNumCurrentCyls;
@@ -524,23 +523,23 @@ namespace WeltaNex
 
                                 // strLBA is parsed back from the string built just above, so the
                                 // 28-bit and 48-bit counts go through the same capacity ladder.
-                                long Temp1 = long.Parse(DiskInfo[i].strLBA);
-                                if (Temp1 > 0)
+                                long sectorCount = long.Parse(DiskInfo[i].strLBA);
+                                if (sectorCount > 0)
                                 {
-                                    if (Temp1 / 2 >= 1024)
+                                    if (sectorCount / 2 >= 1024)
                                     {
-                                        if ((Temp1 / 2 / 1024) >= 1024)
+                                        if ((sectorCount / 2 / 1024) >= 1024)
                                         {
-                                            if ((Temp1 / 2 / 1024 / 1024) >= 1024)
-                                                DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                            if ((sectorCount / 2 / 1024 / 1024) >= 1024)
+                                                DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0).ToString("F2") + "TB";
                                             else
-                                                DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                                DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0).ToString("F2") + "GB";
                                         }
                                         else
-                                            DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                            DiskInfo[i].strCapacity = (sectorCount / 2.0 / 1024.0).ToString("F2") + "MB";
                                     }
                                     else
-                                        DiskInfo[i].strCapacity = ((Double)(Temp1 / 2.0)).ToString("F2") + "KB";
+                                        DiskInfo[i].strCapacity = (sectorCount / 2.0).ToString("F2") + "KB";
                                 }
 
                                 // UDMA
@@ -552,20 +551,20 @@ namespace WeltaNex
                                 {
                                     if ((outParams.bBuffer[53] & 0x04) != 0 && outParams.bBuffer[88] != 0)
                                     {
-                                        ushort Temp11, Temp12;
+                                        ushort mode, supportedModes;
                                         // Word 88 holds the supported UDMA modes in its low byte
                                         // and the selected mode in its high byte. The loop keeps
                                         // the highest bit position set in either byte, so 0x207F
                                         // gives UDMA6.
                                         ushort iUDMAMode = (ushort)(outParams.bBuffer[88] >> 8);
-                                        Temp12 = outParams.bBuffer[88];
+                                        supportedModes = outParams.bBuffer[88];
                                         int iActive = 0;
-                                        for (Temp11 = 0; Temp11 <= 7; Temp11++)
+                                        for (mode = 0; mode <= 7; mode++)
                                         {
-                                            if ((iUDMAMode & 0x01) != 0 || (Temp12 & 0x01) != 0)
-                                                iActive = Temp11;
+                                            if ((iUDMAMode & 0x01) != 0 || (supportedModes & 0x01) != 0)
+                                                iActive = mode;
 
-                                            Temp12 >>= 1;
+                                            supportedModes >>= 1;
                                             iUDMAMode >>= 1;
                                         }
                                         DiskInfo[i].strUDMAMode = "UDMA" + iActive;
@@ -580,13 +579,13 @@ namespace WeltaNex
                                 // mode number: 0x03 becomes 0x1F, giving PIO4.
                                 if ((outParams.bBuffer[53] & 0x02) != 0 && (outParams.bBuffer[64] & 0xff) != 0)
                                 {
-                                    ushort Temp11 = (ushort)(((outParams.bBuffer[64] & 0xff) << 3) | 7);
+                                    ushort pioModes = (ushort)(((outParams.bBuffer[64] & 0xff) << 3) | 7);
                                     for (ushort i1 = 0; i1 <= 8; i1++)
                                     {
-                                        if ((Temp11 & 0x01) != 0)
+                                        if ((pioModes & 0x01) != 0)
                                             iPIO = i1;
 
-                                        Temp11 >>= 1;
+                                        pioModes >>= 1;
                                     }
                                     DiskInfo[i].strPIOMode = "PIO" + iPIO;
                                 }
@@ -598,7 +597,7 @@ namespace WeltaNex
                                     if ((outParams.bBuffer[51] >> 8) <= 2)
                                     {
                                         for (ushort i1 = 0; i1 <= (outParams.bBuffer[51] >> 8); i1++)
-                                            iPIO = (int)i1;
+                                            iPIO = i1;
 
                                         DiskInfo[i].strPIOMode = "PIO" + iPIO;
                                     }
@@ -659,7 +658,7 @@ namespace WeltaNex
                                     (uint)Marshal.SizeOf(Query),
                                     ref dd,
                                     (uint)Marshal.SizeOf(dd),
-                                    ref Temp,
+                                    ref cbBytesReturned,
                                     IntPtr.Zero
                                 ) != 0)
                                 {
@@ -812,25 +811,25 @@ namespace WeltaNex
                         ParitionInfo[i].StartLba = (Parition[i].StartingOffset.highpart * 4294967295 + Parition[i].StartingOffset.highpart + Parition[i].StartingOffset.lowpart) / SECTOR_SIZE;
                         ParitionInfo[i].TotalLba = (Parition[i].PartitionLength.highpart * 4294967295 + Parition[i].PartitionLength.highpart + Parition[i].PartitionLength.lowpart) / SECTOR_SIZE;
 
-                        long Temp1 = ParitionInfo[i].TotalLba;
+                        long sectorCount = ParitionInfo[i].TotalLba;
                         // Same KiB/MiB/GiB/TiB ladder as in GetPhysicalDriveInfo; a zero length
                         // leaves PartitionCapacity unset.
-                        if (Temp1 > 0)
+                        if (sectorCount > 0)
                         {
-                            if (Temp1 / 2 >= 1024)
+                            if (sectorCount / 2 >= 1024)
                             {
-                                if ((Temp1 / 2 / 1024) >= 1024)
+                                if ((sectorCount / 2 / 1024) >= 1024)
                                 {
-                                    if ((Temp1 / 2 / 1024 / 1024) >= 1024)
-                                        ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0 / 1024.0)).ToString("F2") + "TB";
+                                    if ((sectorCount / 2 / 1024 / 1024) >= 1024)
+                                        ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0 / 1024.0).ToString("F2") + "TB";
                                     else
-                                        ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0 / 1024.0 / 1024.0)).ToString("F2") + "GB";
+                                        ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0 / 1024.0 / 1024.0).ToString("F2") + "GB";
                                 }
                                 else
-                                    ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0 / 1024.0)).ToString("F2") + "MB";
+                                    ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0 / 1024.0).ToString("F2") + "MB";
                             }
                             else
-                                ParitionInfo[i].PartitionCapacity = ((Double)(Temp1 / 2.0)).ToString("F2") + "KB";
+                                ParitionInfo[i].PartitionCapacity = (sectorCount / 2.0).ToString("F2") + "KB";
                         }
                     }
                     Win32Lib.Kernel.CloseHandle(hDevice);
@@ -937,42 +936,41 @@ namespace WeltaNex
 
                                     ulong iValue = 0;
                                     long iWorst = 0;
-                                    // Temp2 points at the first raw byte and Temp22 at the worst
+                                    // rawOffset points at the first raw byte and worstOffset at the worst
                                     // byte; the per-ID reads below are offsets from these. IDs not
                                     // listed leave both values at 0.
-                                    int Temp2 = 2 + j * 12 + 5;
-                                    int Temp22 = 2 + j * 12 + 4;
+                                    int rawOffset = 2 + j * 12 + 5;
+                                    int worstOffset = 2 + j * 12 + 4;
 
                                     DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iAttribIndex = OutParams.bBuffer[2 + j * 12];
                                     DiskInfo[i].mSmartInfoCSS[DiskInfo[i].iSmartValueCSS].iValue = OutParams.bBuffer[2 + j * 12 + 3];
 
-                                    int Temp1 = OutParams.bBuffer[2 + j * 12];
-                                    switch (Temp1)
+                                    switch (OutParams.bBuffer[2 + j * 12])
                                     {
                                         case 0xC4:
-                                            iValue = (ulong)((OutParams.bBuffer[Temp2 + 6] << 8) + OutParams.bBuffer[Temp2 + 5]);
-                                            iWorst = (OutParams.bBuffer[Temp2 + 4] << 8) + OutParams.bBuffer[Temp2 + 3];
+                                            iValue = (ulong)((OutParams.bBuffer[rawOffset + 6] << 8) + OutParams.bBuffer[rawOffset + 5]);
+                                            iWorst = (OutParams.bBuffer[rawOffset + 4] << 8) + OutParams.bBuffer[rawOffset + 3];
                                             break;
                                         case 0xC7:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCB:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xCC:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24));
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24));
                                             iWorst = 0;
                                             break;
                                         case 0xE5:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
-                                                            ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24)) +
+                                                            ((ulong)(uint)(OutParams.bBuffer[worstOffset + 4] + (OutParams.bBuffer[worstOffset + 5] << 8) + (OutParams.bBuffer[worstOffset + 6] << 16) + (OutParams.bBuffer[worstOffset + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                         case 0xE8:
-                                            iValue = (uint)(OutParams.bBuffer[Temp22] + (OutParams.bBuffer[Temp22 + 1] << 8) + (OutParams.bBuffer[Temp22 + 2] << 16) + (OutParams.bBuffer[Temp22 + 3] << 24)) +
-                                                           ((ulong)(uint)(OutParams.bBuffer[Temp22 + 4] + (OutParams.bBuffer[Temp22 + 5] << 8) + (OutParams.bBuffer[Temp22 + 6] << 16) + (OutParams.bBuffer[Temp22 + 7] << 24)) << 32);
+                                            iValue = (uint)(OutParams.bBuffer[worstOffset] + (OutParams.bBuffer[worstOffset + 1] << 8) + (OutParams.bBuffer[worstOffset + 2] << 16) + (OutParams.bBuffer[worstOffset + 3] << 24)) +
+                                                           ((ulong)(uint)(OutParams.bBuffer[worstOffset + 4] + (OutParams.bBuffer[worstOffset + 5] << 8) + (OutParams.bBuffer[worstOffset + 6] << 16) + (OutParams.bBuffer[worstOffset + 7] << 24)) << 32);
                                             iWorst = 0;
                                             break;
                                     }
@@ -1493,21 +1491,21 @@ namespace WeltaNex
                                 // Device paths start with the 4-character prefix \\?\, so the next
                                 // 7 characters name the enumerator; the compare is exact and
                                 // case-sensitive.
-                                string strTemp = DevicePathBuffer.DevicePath.Substring(4, 7);
+                                string enumeratorName = DevicePathBuffer.DevicePath.Substring(4, 7);
 
                                 // The < 26 bound keeps the device number inside the array.
-                                if (strTemp == "usbstor" && sdn.DeviceNumber < 26)
+                                if (enumeratorName == "usbstor" && sdn.DeviceNumber < 26)
                                 {
                                     DiskInfo[sdn.DeviceNumber].strDiskBusType = "USB";
                                     // Split on '#', element 2 is the instance ID. The part before
                                     // its first '&' is upper-cased and stored as the serial.
                                     // InitRemovableDiskList later matches this value against the
                                     // USB serial descriptor with an exact compare.
-                                    string[] strDeviceID1 = DevicePathBuffer.DevicePath.Split('#');
-                                    if (strDeviceID1.Length >= 3)
+                                    string[] pathParts = DevicePathBuffer.DevicePath.Split('#');
+                                    if (pathParts.Length >= 3)
                                     {
                                         //STOR#RAWDISK&Ven_Prolific&Prod_sp_ATA_SATA_ATAPIBridge&Rev_1034la78#D0733233084A02C1&0#{53f56307-b6bf-11d0-94f2-00a0c91efb8b}
-                                        DiskInfo[sdn.DeviceNumber].strSN = strDeviceID1[2].Substring(0, strDeviceID1[2].IndexOf('&')).ToUpper();
+                                        DiskInfo[sdn.DeviceNumber].strSN = pathParts[2].Substring(0, pathParts[2].IndexOf('&')).ToUpper();
                                     }
                                     //獲得裝置VID/PID/Rev
                                     var Query = new Win32Lib.STORAGE_PROPERTY_QUERY();
@@ -1525,61 +1523,61 @@ namespace WeltaNex
                                         ref cbBytesReturned,
                                         IntPtr.Zero) != 0)
                                     {
-                                        string productId = "";
+                                        string vendorId = "";
                                         string productName = "";
-                                        string deviceID = "";
+                                        string productRevision = "";
                                         // The driver's offsets count from the start of
                                         // STORAGE_DEVICE_DESCRIPTOR, whose fixed header is 36
                                         // bytes, so 36 is subtracted to index RawDeviceProperties;
                                         // an offset of 0 (no such string) reads as empty. Each
                                         // string ends at the first byte below 32, and that test
                                         // already covers NUL.
-                                        byte[] pTemp = new byte[dd.RawDeviceProperties.Length];
+                                        byte[] propertyBytes = new byte[dd.RawDeviceProperties.Length];
                                         int j = 0;
                                         for (int i1 = (int)dd.ProductIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
-                                            pTemp[j] = dd.RawDeviceProperties[i1];
+                                            propertyBytes[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
                                             {
                                                 break;
                                             }
                                             j++;
                                         }//for
-                                        productName = System.Text.Encoding.ASCII.GetString(pTemp, 0, j).Trim();
+                                        productName = System.Text.Encoding.ASCII.GetString(propertyBytes, 0, j).Trim();
 
-                                        pTemp = new byte[dd.RawDeviceProperties.Length];
+                                        propertyBytes = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
                                         for (int i1 = (int)dd.ProductRevisionOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
-                                            pTemp[j] = dd.RawDeviceProperties[i1];
+                                            propertyBytes[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
                                             {
                                                 break;
                                             }
                                             j++;
                                         }//for
-                                        deviceID = System.Text.Encoding.ASCII.GetString(pTemp, 0, j).Trim();
+                                        productRevision = System.Text.Encoding.ASCII.GetString(propertyBytes, 0, j).Trim();
 
-                                        pTemp = new byte[dd.RawDeviceProperties.Length];
+                                        propertyBytes = new byte[dd.RawDeviceProperties.Length];
                                         j = 0;
                                         for (int i1 = (int)dd.VendorIdOffset - 36; i1 >= 0 && i1 < dd.RawDeviceProperties.Length; i1++)
                                         {
-                                            pTemp[j] = dd.RawDeviceProperties[i1];
+                                            propertyBytes[j] = dd.RawDeviceProperties[i1];
                                             if (dd.RawDeviceProperties[i1] == 0 || dd.RawDeviceProperties[i1] < 32)
                                             {
                                                 break;
                                             }
                                             j++;
                                         }//for
-                                        // productId is read from VendorIdOffset and deviceID from
+                                        // vendorId is read from VendorIdOffset and productRevision from
                                         // ProductRevisionOffset. The model therefore becomes
                                         // "vendor product", and the firmware field gets the
                                         // revision.
-                                        productId = System.Text.Encoding.ASCII.GetString(pTemp, 0, j).Trim();
+                                        vendorId = System.Text.Encoding.ASCII.GetString(propertyBytes, 0, j).Trim();
 
-                                        DiskInfo[sdn.DeviceNumber].strFirmware = deviceID.Trim();
-                                        if (productId != "")
-                                            DiskInfo[sdn.DeviceNumber].strModelName = productId.Trim() + " " + productName.Trim();
+                                        DiskInfo[sdn.DeviceNumber].strFirmware = productRevision.Trim();
+                                        if (vendorId != "")
+                                            DiskInfo[sdn.DeviceNumber].strModelName = vendorId.Trim() + " " + productName.Trim();
                                         else
                                             DiskInfo[sdn.DeviceNumber].strModelName = productName.Trim();
                                     }
@@ -1604,7 +1602,6 @@ namespace WeltaNex
             // ports are examined; nothing here descends into downstream hubs.
             string szFileName;
             uint cbBytesReturned = 0;
-            var ControlCode = CTL_CODE();
             for (int i = 0; i < 16; i++)
             {
                 var UsbRootHubName = new Win32Lib.USB_ROOT_HUB_NAME();
@@ -1757,18 +1754,18 @@ namespace WeltaNex
             var DescriptorRequest = new Win32Lib.USB_DESCRIPTOR_REQUEST();
             // The string only reserves unmanaged memory: 2048 bytes of characters, enough for the
             // request header plus the reply.
-            string temp = new string('\0', 1024 * 2 / Marshal.SystemDefaultCharSize);
+            string requestBuffer = new string('\0', 1024 * 2 / Marshal.SystemDefaultCharSize);
             uint cbBytesReturned = 0;
             DescriptorRequest.ConnectionIndex = ConnectionIndex;
             // The high byte 3 is the STRING descriptor type and the low byte is the index, so
             // index 2 gives 0x0302. Index 0 asks for the list of language IDs instead of a string.
             DescriptorRequest.SetupPacket.wValue = (short)((0x03 << 8) + DescriptorIndex);  //STRING Descriptor
-            DescriptorRequest.SetupPacket.wIndex = (ushort)Win32Lib.Kernel.GetSystemDefaultLangID();
+            DescriptorRequest.SetupPacket.wIndex = Win32Lib.Kernel.GetSystemDefaultLangID();
             // 255 is the largest size one descriptor can have, since its length field is a single
             // byte.
             DescriptorRequest.SetupPacket.wLength = 255;
 
-            IntPtr ptrRequest = Marshal.StringToHGlobalAuto(temp);
+            IntPtr ptrRequest = Marshal.StringToHGlobalAuto(requestBuffer);
             Marshal.StructureToPtr(DescriptorRequest, ptrRequest, true);
 
             if (Win32Lib.Kernel.DeviceIoControl(
@@ -1871,15 +1868,14 @@ namespace WeltaNex
             //断点数据
             if (QuadPart > 0xffffffff)
             {
-                long Temp = QuadPart & 0xffffffff;
-                largeInteger.lowpart = (UInt32)Temp;
+                largeInteger.lowpart = (UInt32)(QuadPart & 0xffffffff);
 
-                long Temp1 = QuadPart & 0x0FFFFFFF00000000;
+                long highPart = QuadPart & 0x0FFFFFFF00000000;
                 // Since 2^32 mod (2^32 - 1) is 1, h * 2^32 % 0xffffffff gives h back for every
                 // high half the mask allows. Example: 0x1_0000_0200 yields highpart 1 and lowpart
                 // 0x200.
-                Temp1 = Temp1 % 0xffffffff;
-                largeInteger.highpart = (int)Temp1;
+                highPart = highPart % 0xffffffff;
+                largeInteger.highpart = (int)highPart;
             }
             else
             {
@@ -1903,7 +1899,7 @@ namespace WeltaNex
             // Writes dwLength bytes from pBuffer at sector dwLBA of the device opened by
             // InitReadWrite. Returns false when no device is open, the call fails, or an
             // overlapped write does not finish within 7 seconds.
-            Win32Lib.LARGE_INTEGER big = new Win32Lib.LARGE_INTEGER();
+            Win32Lib.LARGE_INTEGER byteOffset = new Win32Lib.LARGE_INTEGER();
             Win32Lib.LARGE_INTEGER RealPointer = new Win32Lib.LARGE_INTEGER();
 
             if (hRWDevice.ToInt32() <= 0)
@@ -1911,7 +1907,7 @@ namespace WeltaNex
 
             // Example: LBA 0x40000 becomes 0x8000000 bytes = 134,217,728, all in the low half; LBA
             // 0x800000 becomes 0x1_0000_0000 bytes, so highpart is 1.
-            big = Large_Integer(dwLBA * SECTOR_SIZE);
+            byteOffset = Large_Integer(dwLBA * SECTOR_SIZE);
 
             try
             {
@@ -1921,8 +1917,8 @@ namespace WeltaNex
                     // file pointer. The wait below treats only a return of 0 (WAIT_OBJECT_0) as
                     // success.
                     var Ovl = new Win32Lib.OVERLAPPED();
-                    Ovl.OffsetHigh = (uint)big.highpart;
-                    Ovl.Offset = big.lowpart;
+                    Ovl.OffsetHigh = (uint)byteOffset.highpart;
+                    Ovl.Offset = byteOffset.lowpart;
 
                     //写数据到指定的文件或输入／输出(I／O)设备的重叠操作
                     if (!Win32Lib.Kernel.WriteFileEx(
@@ -1945,18 +1941,18 @@ namespace WeltaNex
                     //当读写句柄改变时，原先的位置将丢失，需要重新设定文件指针
                     Win32Lib.Kernel.SetFilePointerEx(
                         hRWDevice,
-                        big,
+                        byteOffset,
                         ref RealPointer,
                         /*文件指针的移动方法*/
                         Win32Lib.Kernel.FILE_BEGIN);
 
-                    ulong temp = 0;
+                    ulong bytesWritten = 0;
 
                     //写数据到指定的文件或输入／输出(I／O)设备
                     if (Win32Lib.Kernel.WriteFile(hRWDevice,
                         pBuffer,
                         (uint)dwLength,
-                        ref temp,
+                        ref bytesWritten,
                         0) <= 0)
                         return false;
                 }
@@ -1982,14 +1978,14 @@ namespace WeltaNex
         {
             // Reads dwLength bytes at sector dwLBA into pBuffer, which must already hold at least
             // that many bytes. An overlapped read is given 60 seconds.
-            Win32Lib.LARGE_INTEGER big = new Win32Lib.LARGE_INTEGER();
+            Win32Lib.LARGE_INTEGER byteOffset = new Win32Lib.LARGE_INTEGER();
             Win32Lib.LARGE_INTEGER RealPointer = new Win32Lib.LARGE_INTEGER();
 
             if (hRWDevice.ToInt32() <= 0)
                 return false;
 
             //(0x40000* 512)转換成"32位的LONG"格式             
-            big = Large_Integer(dwLBA * SECTOR_SIZE);
+            byteOffset = Large_Integer(dwLBA * SECTOR_SIZE);
 
             try
             {
@@ -1997,8 +1993,8 @@ namespace WeltaNex
                 {
                     var Ovl = new Win32Lib.OVERLAPPED();
 
-                    Ovl.OffsetHigh = (uint)big.highpart;
-                    Ovl.Offset = big.lowpart;
+                    Ovl.OffsetHigh = (uint)byteOffset.highpart;
+                    Ovl.Offset = byteOffset.lowpart;
 
                     //读数据由文件或输入／输出(I/o)设备的重叠操作
                     if (!Win32Lib.Kernel.ReadFileEx(
@@ -2023,22 +2019,22 @@ namespace WeltaNex
                     // FILE_FLAG_OVERLAPPED, ReadFile reads at that offset and returns when done.
                     Win32Lib.Kernel.SetFilePointerEx(
                     hRWDevice,
-                    big,
+                    byteOffset,
                     ref RealPointer,
                     /*文件指针的移动方法*/
                     Win32Lib.Kernel.FILE_BEGIN);
 
-                    ulong temp = 0;
+                    ulong bytesRead = 0;
                     var lpOverlapped = new NativeOverlapped(); //Overlaped
-                    lpOverlapped.OffsetHigh = big.highpart;
-                    lpOverlapped.OffsetLow = (Int32)big.lowpart;
+                    lpOverlapped.OffsetHigh = byteOffset.highpart;
+                    lpOverlapped.OffsetLow = (Int32)byteOffset.lowpart;
 
                     //从文件中读出多个字节，并且从制定开始的地方读取数据
                     if (!Win32Lib.Kernel.ReadFile(
                     hRWDevice,
                     pBuffer,
                     (uint)dwLength,
-                    out temp,
+                    out bytesRead,
                     ref lpOverlapped))
                         return false;
                 }
@@ -2133,14 +2129,14 @@ namespace WeltaNex
             // goes in as the low 32 bits with a zero high part, so it reaches at most
             // int.MaxValue, about 2 GiB. Returns false if the write fails or the wait that follows
             // does not return 0 within 5 seconds.
-            uint p = 0;
-            ulong temp = 0;
+            uint offsetHigh = 0;
+            ulong bytesWritten = 0;
 
             //当读写句柄改变时，原先的位置将丢失，需要重新设定文件指针
             Win32Lib.Kernel.SetFilePointer(
                 hRWData,
                offset,
-               ref p,
+               ref offsetHigh,
                /*文件指针的移动方法*/
               /*位移量参照文件开头计算*/
               Win32Lib.Kernel.FILE_BEGIN);
@@ -2151,7 +2147,7 @@ namespace WeltaNex
                 pBuffer,
                 /*写入长度*/
                 (uint)dwLength,
-                ref temp,
+                ref bytesWritten,
                 0) <= 0)
             {
                 Debug.Write("ClassCommon::SystemIoFunction::WriteData" + Marshal.GetLastWin32Error());
@@ -2184,14 +2180,14 @@ namespace WeltaNex
             // Reads dwLength bytes into pBuffer, which must already be that large. The same
             // 5-second wait decides success.
             var lpOverlapped = new NativeOverlapped(); //Overlaped 
-            uint p = 0;
-            ulong temp = 0;
+            uint offsetHigh = 0;
+            ulong bytesRead = 0;
 
             //当读写句柄改变时，原先的位置将丢失，需要重新设定文件指针
             Win32Lib.Kernel.SetFilePointer(
                 hRWData,
                 offset,
-                ref p,
+                ref offsetHigh,
                 /*文件指针的移动方法*/
               /*位移量参照文件开头计算*/
                Win32Lib.Kernel.FILE_BEGIN);
@@ -2200,7 +2196,7 @@ namespace WeltaNex
                 hRWData,
                 pBuffer,
                 (uint)dwLength,
-                out temp,
+                out bytesRead,
                 ref lpOverlapped))
             {
                 Debug.Write("error");
