@@ -92,12 +92,12 @@ namespace TestThread
                     Stream fs=null;
                     if(mode ==2)
                         fs = File.Open(filepath,FileMode.Create);
-                    byte[] buffer = new byte[512];
+                    byte[] buffer = new byte[SystemIoFunction.SECTOR_SIZE];
                     // The range is inclusive. For modes 0 and 1, data must hold (elba - slba + 1)
                     // * 512 bytes; for example, slba 100 and elba 103 need 2048 bytes.
                     for (long t = slba; t <= elba; t++)
                     {
-                        if (!SystemIoFunction.ReadLBA(t, 512, ref buffer, false))
+                        if (!SystemIoFunction.ReadLBA(t, SystemIoFunction.SECTOR_SIZE, ref buffer, false))
                         {
                             if (fs != null) fs.Close();
                             OnLBAFinish(-2, "Read Lba Error", data);
@@ -106,14 +106,14 @@ namespace TestThread
                         }
                         if (mode == 2 && fs!=null)
                         {
-                            fs.Write(buffer, 0, 512);
+                            fs.Write(buffer, 0, SystemIoFunction.SECTOR_SIZE);
                             // Code 5 reports progress every 100 sectors, with the LBA as the
                             // message.
                             if(t% 100 ==0)  OnLBAFinish(5, t.ToString(), null);
                         }
                         else
                         {
-                            for (int i = 0; i < 512; i++) data[(t - slba) * 512 + i] = buffer[i];
+                            for (int i = 0; i < SystemIoFunction.SECTOR_SIZE; i++) data[(t - slba) * SystemIoFunction.SECTOR_SIZE + i] = buffer[i];
                         }
                     }
                     if (mode == 2)
@@ -132,21 +132,21 @@ namespace TestThread
                             // Only whole sectors of the file are written. For example, a
                             // 1,048,576-byte file at slba 0 gives elba 2047, and a trailing
                             // partial sector is dropped.
-                            elba = slba + fs1.Length/ 512 - 1;
+                            elba = slba + fs1.Length/ SystemIoFunction.SECTOR_SIZE - 1;
                         }
-                        byte[] buffer1 = new byte[512]; 
+                        byte[] buffer1 = new byte[SystemIoFunction.SECTOR_SIZE]; 
                         for (long t = slba; t <= elba; t++)
                         {
                             if (mode == 3 && fs1 != null)
                             {
-                                fs1.Read(buffer1, 0, 512);
+                                fs1.Read(buffer1, 0, SystemIoFunction.SECTOR_SIZE);
                                 if (t % 100 == 0) OnLBAFinish(5, t.ToString(), null);
                             }
                             else
                             {
-                                for (int i = 0; i < 512; i++) buffer1[i] = data[(t - slba) * 512 + i];
+                                for (int i = 0; i < SystemIoFunction.SECTOR_SIZE; i++) buffer1[i] = data[(t - slba) * SystemIoFunction.SECTOR_SIZE + i];
                             }
-                            if (!SystemIoFunction.WriteLBA(t, 512, buffer1, false))
+                            if (!SystemIoFunction.WriteLBA(t, SystemIoFunction.SECTOR_SIZE, buffer1, false))
                             {
                                 if (fs1 != null) fs1.Close();
                                 OnLBAFinish(-3, "Write Lba Error", null);
