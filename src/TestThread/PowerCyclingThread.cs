@@ -108,8 +108,7 @@ namespace TestThread
 			// The pin stays at PowerPin for 10 s before 0xFF is written.
 			for(int ii=10;ii>0;ii--)
 			{
-				String st = "Power OFF (wait " + ii.ToString() + " sec.)";
-                OnProgress(1,st);
+                OnProgress(1,"Power OFF (wait " + ii.ToString() + " sec.)");
 				Thread.Sleep(1000);
 			}
 
@@ -117,8 +116,7 @@ namespace TestThread
 
 			for(int ii=15;ii>0;ii--)
 			{
-				String st = "Power On (wait " + ii.ToString() + " sec.)";
-                OnProgress(2,st);
+                OnProgress(2,"Power On (wait " + ii.ToString() + " sec.)");
 				Thread.Sleep(1000);
 			}
 
