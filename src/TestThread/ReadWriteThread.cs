@@ -717,8 +717,7 @@ namespace TestThread
 					DateTime currentlocaltime = System.DateTime.Now;
 					// Integer division truncates to whole seconds before the comparison.
 					long elapsedTime = (currentlocaltime.Ticks - testStart.Ticks)/10000000;
-					double et = (double)elapsedTime;
-					if ( et >= (double)(TestTime*3600))
+					if ( elapsedTime >= TestTime*3600)
 						break;
 				}
 				else 
