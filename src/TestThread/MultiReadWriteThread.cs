@@ -117,8 +117,8 @@ namespace TestThread
         {
             bool bStartTimeLog;
             int iNowLog;
-            int iAvgLog2 = 0;
-            int iAvgLog3 = 0;
+            int iWriteAvgCount = 0;
+            int iReadAvgCount = 0;
             while (true)
             {
                 bStartTimeLog = false;
@@ -188,9 +188,9 @@ namespace TestThread
                         fWSpeed = (float)DataSize * iNowLog / ((timeStart1.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
-                        iAvgLog2++;
+                        iWriteAvgCount++;
                         // Running mean of all samples: new = (old * (n - 1) + sample) / n.
-                        fWASpeed = (fWASpeed * (iAvgLog2 - 1) + fWSpeed) / (float)iAvgLog2;
+                        fWASpeed = (fWASpeed * (iWriteAvgCount - 1) + fWSpeed) / (float)iWriteAvgCount;
                     }
                     else
                     {
@@ -247,8 +247,8 @@ namespace TestThread
                        fRSpeed = (float)DataSize * iNowLog / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
-                        iAvgLog3++;
-                        fRASpeed = (fRASpeed * (iAvgLog3 - 1) + fRSpeed) / (float)iAvgLog3;
+                        iReadAvgCount++;
+                        fRASpeed = (fRASpeed * (iReadAvgCount - 1) + fRSpeed) / (float)iReadAvgCount;
 
                     }
                     else
