@@ -127,7 +127,7 @@ namespace TestThread
                 DateTime timeStart = DateTime.Now;
                 // Incremented before work, so the first pass reports 1.
                 iLoop++;
-                DateTime timeStart1, timeEnd;
+                DateTime timeWriteEnd, timeEnd;
                 int i = 0;
                 byte[] tWriteBuffer = new byte[DataSize * 1024];
                 for (i = 0; i < DataCount; i++)
@@ -179,13 +179,13 @@ namespace TestThread
                     {
                     }
 
-                    timeStart1 = DateTime.Now;
+                    timeWriteEnd = DateTime.Now;
                     // A speed sample is taken only after more than 100,000 ticks (10 ms); until
                     // then iNowLog counts the files in the current window. For example, DataSize
                     // 1024 over 0.02 s with iNowLog 1 gives 51,200.
-                    if((timeStart1.Ticks - timeStart.Ticks) > 100000)
+                    if((timeWriteEnd.Ticks - timeStart.Ticks) > 100000)
                     {
-                        fWSpeed = (float)DataSize * iNowLog / ((timeStart1.Ticks - timeStart.Ticks) / 10000000f);
+                        fWSpeed = (float)DataSize * iNowLog / ((timeWriteEnd.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
                         iWriteAvgCount++;
