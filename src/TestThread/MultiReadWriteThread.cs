@@ -190,7 +190,7 @@ namespace TestThread
                         iNowLog = 0;
                         iWriteAvgCount++;
                         // Running mean of all samples: new = (old * (n - 1) + sample) / n.
-                        fWASpeed = (fWASpeed * (iWriteAvgCount - 1) + fWSpeed) / (float)iWriteAvgCount;
+                        fWASpeed = (fWASpeed * (iWriteAvgCount - 1) + fWSpeed) / iWriteAvgCount;
                     }
                     else
                     {
@@ -248,7 +248,7 @@ namespace TestThread
                         bStartTimeLog = false;
                         iNowLog = 0;
                         iReadAvgCount++;
-                        fRASpeed = (fRASpeed * (iReadAvgCount - 1) + fRSpeed) / (float)iReadAvgCount;
+                        fRASpeed = (fRASpeed * (iReadAvgCount - 1) + fRSpeed) / iReadAvgCount;
 
                     }
                     else
