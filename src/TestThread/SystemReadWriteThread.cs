@@ -173,17 +173,17 @@ namespace TestThread
                     // KB written is (iLoop1 - 1) full passes plus j blocks of the last one. For
                     // example, 4 KB blocks with iLoop 256, iLoop1 3 and j 256 give 4*256*2 + 4*256
                     // = 3072 KB.
-                    double fspeed = (float)BlockSize / 1024f * iLoop * (iLoop1 - 1) + (float)BlockSize / 1024f * j;
+                    double kbWritten = (float)BlockSize / 1024f * iLoop * (iLoop1 - 1) + (float)BlockSize / 1024f * j;
                     // The second DoubleCheck pass fills w2/r2 and draws on the DoubleCheck chart.
                     if ((iWR == 1) && (DoubleCheck))
                     {
                         w2[x] = timeEnd.Ticks - timeStart.Ticks;
-                        drawhistogram.DrawSpeedTest_DoubleCheck(x, w2[x], 0, fspeed);
+                        drawhistogram.DrawSpeedTest_DoubleCheck(x, w2[x], 0, kbWritten);
                     }
                     else
                     {
                         w1[x] = timeEnd.Ticks - timeStart.Ticks;
-                        drawhistogram.DrawSpeedTest(x, w1[x], 0, fspeed);
+                        drawhistogram.DrawSpeedTest(x, w1[x], 0, kbWritten);
                     }
                     Thread.Sleep(1000);
 
@@ -230,13 +230,13 @@ namespace TestThread
                         timeEnd = DateTime.Now;
                         // Rate in MB/s. For example, 1 MB read in 0.005 s gives 200 MB/s, which
                         // triggers another repeat.
-                        double fspeed1 = (((float)BlockSize / 1024f / 1024f) * iLoop * (iLoop1 - 1) + ((float)BlockSize / 1024f / 1024f) * j) / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
+                        double readMBps = (((float)BlockSize / 1024f / 1024f) * iLoop * (iLoop1 - 1) + ((float)BlockSize / 1024f / 1024f) * j) / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
                         // Checked before incrementing, so the read loop runs at most 15 repeats.
                         if (iLoop1 >= 15)
                             break;
                         // Zero elapsed ticks make the float division above infinite rather than
                         // throwing, so that case is repeated too.
-                        if ((fspeed1 > 166) || ((timeEnd.Ticks - timeStart.Ticks) == 0))
+                        if ((readMBps > 166) || ((timeEnd.Ticks - timeStart.Ticks) == 0))
                             iLoop1++;
                         else
                             break;
@@ -245,22 +245,22 @@ namespace TestThread
 
                     } while (true);
 
-                    double fspeed2 = (float)BlockSize / 1024f * iLoop * (iLoop1 - 1) + (float)BlockSize / 1024f * j;
+                    double kbRead = (float)BlockSize / 1024f * iLoop * (iLoop1 - 1) + (float)BlockSize / 1024f * j;
                     // Reported KB is capped at 166 * 1024 = 169,984.
-                    if (fspeed2 > (166f * 1024f))
+                    if (kbRead > (166f * 1024f))
                     {
-                        fspeed2 = (166f * 1024f);
+                        kbRead = (166f * 1024f);
                         r1[x] = 10000000;
                     }
                     if ((iWR == 1) && (DoubleCheck))
                     {
                         r2[x] = timeEnd.Ticks - timeStart.Ticks;
-                        drawhistogram.DrawSpeedTest_DoubleCheck(x, 0, r2[x], fspeed2);
+                        drawhistogram.DrawSpeedTest_DoubleCheck(x, 0, r2[x], kbRead);
                     }
                     else
                     {
                         r1[x] = timeEnd.Ticks - timeStart.Ticks;
-                        drawhistogram.DrawSpeedTest(x, 0, r1[x], fspeed2);
+                        drawhistogram.DrawSpeedTest(x, 0, r1[x], kbRead);
                     }
                 }
             }
