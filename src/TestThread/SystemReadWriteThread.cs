@@ -173,7 +173,7 @@ namespace TestThread
                     // KB written is (iLoop1 - 1) full passes plus j blocks of the last one. For
                     // example, 4 KB blocks with iLoop 256, iLoop1 3 and j 256 give 4*256*2 + 4*256
                     // = 3072 KB.
-                    double kbWritten = (float)BlockSize / 1024f * iLoop * (iLoop1 - 1) + (float)BlockSize / 1024f * j;
+                    double kbWritten = BlockSize / 1024f * iLoop * (iLoop1 - 1) + BlockSize / 1024f * j;
                     // The second DoubleCheck pass fills w2/r2 and draws on the DoubleCheck chart.
                     if ((iWR == 1) && (DoubleCheck))
                     {
@@ -230,7 +230,7 @@ namespace TestThread
                         timeEnd = DateTime.Now;
                         // Rate in MB/s. For example, 1 MB read in 0.005 s gives 200 MB/s, which
                         // triggers another repeat.
-                        double readMBps = (((float)BlockSize / 1024f / 1024f) * iLoop * (iLoop1 - 1) + ((float)BlockSize / 1024f / 1024f) * j) / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
+                        double readMBps = ((BlockSize / 1024f / 1024f) * iLoop * (iLoop1 - 1) + (BlockSize / 1024f / 1024f) * j) / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
                         // Checked before incrementing, so the read loop runs at most 15 repeats.
                         if (iLoop1 >= 15)
                             break;
@@ -245,7 +245,7 @@ namespace TestThread
 
                     } while (true);
 
-                    double kbRead = (float)BlockSize / 1024f * iLoop * (iLoop1 - 1) + (float)BlockSize / 1024f * j;
+                    double kbRead = BlockSize / 1024f * iLoop * (iLoop1 - 1) + BlockSize / 1024f * j;
                     // Reported KB is capped at 166 * 1024 = 169,984.
                     if (kbRead > (166f * 1024f))
                     {
