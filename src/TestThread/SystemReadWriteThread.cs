@@ -89,7 +89,7 @@ namespace TestThread
             long[] r2 = new long[15];
 
             DateTime timeStart, timeEnd;
-            int iLoop = 1, iLoop1 = 1;
+            int iLoop = 1, iRepeatCount = 1;
             int BlockSize;
             byte[] readBuffer = new byte[DataSize * 1024];
             int DTotal;
@@ -111,9 +111,9 @@ namespace TestThread
                     // DataSize 1024 with 4096-byte blocks gives 256 writes.
                     if ((DataSize * 1024) / BlockSize > 1) iLoop = (DataSize * 1024) / BlockSize;
                     else iLoop = 1;
-                    iLoop1 = 1;
+                    iRepeatCount = 1;
                     int i = 0, j = 0;
-                    // Repeats the whole-file write iLoop1 times, adding one repeat until a pass
+                    // Repeats the whole-file write iRepeatCount times, adding one repeat until a pass
                     // lasts at least 0.1 s, so tiny fast writes are timed over a measurable span.
                     do
                     {
@@ -123,7 +123,7 @@ namespace TestThread
                             writeBuffer[p] = (byte)((p % 255) - rd.Next(255));
                         timeStart = DateTime.Now;
                         i = 0;
-                        for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)
+                        for (int iRepeat = 0; iRepeat < iRepeatCount; iRepeat++)
                         {
                             i++;
                             // Each repeat creates the file anew (CREATE_NEW fails on an existing file).
@@ -163,17 +163,17 @@ namespace TestThread
                         }
                         timeEnd = DateTime.Now;
                         if (((timeEnd.Ticks - timeStart.Ticks) / 10000000f) < 0.1f)
-                            iLoop1++;
+                            iRepeatCount++;
                         else
                         {
                             break;
                         }
                     } while (true);
 
-                    // KB written is (iLoop1 - 1) full passes plus j blocks of the last one. For
-                    // example, 4 KB blocks with iLoop 256, iLoop1 3 and j 256 give 4*256*2 + 4*256
+                    // KB written is (iRepeatCount - 1) full passes plus j blocks of the last one. For
+                    // example, 4 KB blocks with iLoop 256, iRepeatCount 3 and j 256 give 4*256*2 + 4*256
                     // = 3072 KB.
-                    double kbWritten = BlockSize / 1024f * iLoop * (iLoop1 - 1) + BlockSize / 1024f * j;
+                    double kbWritten = BlockSize / 1024f * iLoop * (iRepeatCount - 1) + BlockSize / 1024f * j;
                     // The second DoubleCheck pass fills w2/r2 and draws on the DoubleCheck chart.
                     if ((iWR == 1) && (DoubleCheck))
                     {
@@ -187,7 +187,7 @@ namespace TestThread
                     }
                     Thread.Sleep(1000);
 
-                    iLoop1 = 1;
+                    iRepeatCount = 1;
                     i = 0;
                     j = 0;
                     // The read phase reads back the file just written; the file is opened with
@@ -197,7 +197,7 @@ namespace TestThread
                         byte[] writeBuffer = new byte[BlockSize];
                         timeStart = DateTime.Now;
                         i = 0;
-                        for (int iRepeat = 0; iRepeat < iLoop1; iRepeat++)
+                        for (int iRepeat = 0; iRepeat < iRepeatCount; iRepeat++)
                         {
                             i++;
                             if (!SystemIoFunction.OpenData(LogicalDrive + ":\\TESTFILE", false))
@@ -230,14 +230,14 @@ namespace TestThread
                         timeEnd = DateTime.Now;
                         // Rate in MB/s. For example, 1 MB read in 0.005 s gives 200 MB/s, which
                         // triggers another repeat.
-                        double readMBps = ((BlockSize / 1024f / 1024f) * iLoop * (iLoop1 - 1) + (BlockSize / 1024f / 1024f) * j) / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
+                        double readMBps = ((BlockSize / 1024f / 1024f) * iLoop * (iRepeatCount - 1) + (BlockSize / 1024f / 1024f) * j) / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
                         // Checked before incrementing, so the read loop runs at most 15 repeats.
-                        if (iLoop1 >= 15)
+                        if (iRepeatCount >= 15)
                             break;
                         // Zero elapsed ticks make the float division above infinite rather than
                         // throwing, so that case is repeated too.
                         if ((readMBps > 166) || ((timeEnd.Ticks - timeStart.Ticks) == 0))
-                            iLoop1++;
+                            iRepeatCount++;
                         else
                             break;
 
@@ -245,7 +245,7 @@ namespace TestThread
 
                     } while (true);
 
-                    double kbRead = BlockSize / 1024f * iLoop * (iLoop1 - 1) + BlockSize / 1024f * j;
+                    double kbRead = BlockSize / 1024f * iLoop * (iRepeatCount - 1) + BlockSize / 1024f * j;
                     // Reported KB is capped at 166 * 1024 = 169,984.
                     if (kbRead > (166f * 1024f))
                     {
