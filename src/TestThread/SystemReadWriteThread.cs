@@ -194,7 +194,7 @@ namespace TestThread
                     // false in place of true.
                     do
                     {
-                        byte[] writeBuffer = new byte[BlockSize];
+                        byte[] readBlock = new byte[BlockSize];
                         timeStart = DateTime.Now;
                         i = 0;
                         for (int iRepeat = 0; iRepeat < iRepeatCount; iRepeat++)
@@ -210,7 +210,7 @@ namespace TestThread
                             for (int k = 0; k < iLoop; k++)
                             {
                                 j++;
-                                if (!SystemIoFunction.ReadData(BlockSize * k, writeBuffer.Length, ref writeBuffer))
+                                if (!SystemIoFunction.ReadData(BlockSize * k, readBlock.Length, ref readBlock))
                                 {
                                     SystemIoFunction.CloseData();
                                     OnFinish(-3, 0, "Read file error");
