@@ -67,7 +67,7 @@ namespace TestThread
                     threadTest = new Thread(new ThreadStart(Proc_Thread));
                     threadTest.Start();
                 }
-                catch (Exception exc)
+                catch (Exception)
                 {
                     return false;
                 }

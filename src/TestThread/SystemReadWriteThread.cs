@@ -50,7 +50,7 @@ namespace TestThread
                     threadTest = new Thread(new ThreadStart(Proc_Thread));
                     threadTest.Start();
                 }
-                catch (Exception exc)
+                catch (Exception)
                 {
                     return false;
                 }
