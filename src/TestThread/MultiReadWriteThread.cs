@@ -67,7 +67,7 @@ namespace TestThread
                     threadTest = new Thread(new ThreadStart(Proc_Thread));
                     threadTest.Start();
                 }
-                catch (Exception exc)
+                catch (Exception)
                 {
                     return false;
                 }
@@ -117,8 +117,8 @@ namespace TestThread
         {
             bool bStartTimeLog;
             int iNowLog;
-            int iAvgLog2 = 0;
-            int iAvgLog3 = 0;
+            int iWriteAvgCount = 0;
+            int iReadAvgCount = 0;
             while (true)
             {
                 bStartTimeLog = false;
@@ -127,7 +127,7 @@ namespace TestThread
                 DateTime timeStart = DateTime.Now;
                 // Incremented before work, so the first pass reports 1.
                 iLoop++;
-                DateTime timeStart1, timeEnd;
+                DateTime timeWriteEnd, timeEnd;
                 int i = 0;
                 byte[] tWriteBuffer = new byte[DataSize * 1024];
                 for (i = 0; i < DataCount; i++)
@@ -179,18 +179,18 @@ namespace TestThread
                     {
                     }
 
-                    timeStart1 = DateTime.Now;
+                    timeWriteEnd = DateTime.Now;
                     // A speed sample is taken only after more than 100,000 ticks (10 ms); until
                     // then iNowLog counts the files in the current window. For example, DataSize
                     // 1024 over 0.02 s with iNowLog 1 gives 51,200.
-                    if((timeStart1.Ticks - timeStart.Ticks) > 100000)
+                    if((timeWriteEnd.Ticks - timeStart.Ticks) > 100000)
                     {
-                        fWSpeed = (float)DataSize * iNowLog / ((timeStart1.Ticks - timeStart.Ticks) / 10000000f);
+                        fWSpeed = (float)DataSize * iNowLog / ((timeWriteEnd.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
-                        iAvgLog2++;
+                        iWriteAvgCount++;
                         // Running mean of all samples: new = (old * (n - 1) + sample) / n.
-                        fWASpeed = (fWASpeed * (iAvgLog2 - 1) + fWSpeed) / (float)iAvgLog2;
+                        fWASpeed = (fWASpeed * (iWriteAvgCount - 1) + fWSpeed) / iWriteAvgCount;
                     }
                     else
                     {
@@ -247,8 +247,8 @@ namespace TestThread
                        fRSpeed = (float)DataSize * iNowLog / ((timeEnd.Ticks - timeStart.Ticks) / 10000000f);
                         bStartTimeLog = false;
                         iNowLog = 0;
-                        iAvgLog3++;
-                        fRASpeed = (fRASpeed * (iAvgLog3 - 1) + fRSpeed) / (float)iAvgLog3;
+                        iReadAvgCount++;
+                        fRASpeed = (fRASpeed * (iReadAvgCount - 1) + fRSpeed) / iReadAvgCount;
 
                     }
                     else
