@@ -22,7 +22,7 @@ namespace TestThread
         /// <summary>
         /// Every buffer, offset and the KB figure SectorAmount / 2 assume 512-byte sectors.
         /// </summary>
-        int SECTOR_SIZE = SystemIoFunction.SECTOR_SIZE;
+        const int SECTOR_SIZE = SystemIoFunction.SECTOR_SIZE;
         public TESTLOG Testlog;
         /// <summary>
         /// ErrorLBA and ErrorCount record the chunk start and the chunk index of the last failed
