@@ -432,7 +432,7 @@ namespace TestThread
 						// starting again from 1.
 						failCnt = 1;
 						OnProgress(1,"Sequential Read(power cycle)" );
-						r = RWModel.SequentialRead_PowCyc(loopcnt, Drive, PowerCycleOnOff, split, totalSectorNum, StartSector, EndSector, SectorAmount, Physical, ref rtesttime, ref failCnt, ref errCnt);
+						r = RWModel.SequentialReadOnly(Drive, PowerCycleOnOff, split, totalSectorNum, StartSector, EndSector, SectorAmount, Physical, ref rtesttime, ref failCnt, ref errCnt);
 						OnSavePic(3,"SR");
 						if ( ! r )
 						{

@@ -64,6 +64,23 @@ namespace WeltaNex.Tests
             Assert.Equal("SMI BURN-IN PATT", System.Text.Encoding.ASCII.GetString(first));
         }
 
+        [Fact]
+        public void DataEraseAndCheckPassesAndLeavesTheFormatData()
+        {
+            DRAROTIXTools form = Open("Data Erase and Check(SMCrypto-level2)", "128", "4096", "128");
+            Assert.True(form.StartTest());
+            Assert.Equal("PASS", Result(form));
+            string report = Report(form);
+            form.Dispose();
+            Assert.Contains("Low Level Format Check ,Loop:1", report);
+            Assert.Contains("Sequential Read(power cycle) ,Loop:1", report);
+            using (FileStream img = File.OpenRead("PhysicalDrive0.img"))
+            {
+                img.Position = 128 * 512;
+                Assert.Equal(255, img.ReadByte());
+            }
+        }
+
         [Theory]
         [InlineData("Sequential Write -> Sequential Read", "Sequential Read", "PhysicalDrive0.img", 32000L * 512 + 100, "32000")]
         // The last chunk of the power-cycle sequential read, and chunk 0 of the data-file read.
